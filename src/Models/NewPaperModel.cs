@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+
+namespace GarbeRel.Models
+{
+    public class NewPaperModel
+    {
+        private GarbeRelEntities sdl = new GarbeRelEntities();
+        public int idPaper { get; set; }
+        public int Number { get; set; }
+        public string ImageUrl { get; set; }
+        public string ImageAlt { get; set; }
+        public bool IsActive { get; set; }
+        public bool boSuuTap { get; set; }
+        public bool IsRemove { get; set; }
+        public DateTime Datetime { get; set; }
+
+        /// <summary>
+        /// Counts matches for the same number filter GetListSearch uses.
+        /// </summary>
+        public int GetTotalSearch(string qsearch)
+        {
+            IQueryable<NewPaper> query = GenerateQuerySearch(qsearch);
+            return query.Count();
+        }
+
+        private IQueryable<NewPaper> GenerateQuerySearch(string Search)
+        {
+            // Only "0" and null mean any number; an empty string goes to Convert.ToInt32 and
+            // throws FormatException.
+            int sobao = (Search != "0" && Search != null) ? Convert.ToInt32(Search) : 0;
+            // With no number, only rows where IsRemove is true match; with a number, any row of
+            // that number matches.
+            IQueryable<NewPaper> query = sdl.NewPaper.Where(d => d.Number.Value == sobao || (sobao == 0 && d.IsRemove == true));
+            return query;
+        }
+        /// <summary>
+        /// start is the number of rows to skip and offset the page size; the list also keeps only
+        /// rows where IsRemove is true.
+        /// </summary>
+        public List<NewPaper> GetListSearch(int start, int offset, string qsearch)
+        {
+            IQueryable<NewPaper> query = GenerateQuerySearch(qsearch);
+            return query.OrderBy(d=> d.Number).Where(s => s.IsRemove == true).Skip(start).Take(offset).ToList();
+        }
+        /// <summary>
+        /// Returns null when no issue has this id.
+        /// </summary>
+        public NewPaper GetPaper(int id)
+        {
+            return sdl.NewPaper.Where(d => d.idPaper == id).FirstOrDefault();
+        }
+    }
+}
