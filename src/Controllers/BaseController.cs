@@ -17,7 +17,7 @@ namespace GarbeRel.Controllers
 
         public string GetAppPath()
         {
-            string appPath = HttpContext.Current.Request.ApplicationPath;
+            string appPath = System.Web.HttpContext.Current.Request.ApplicationPath;
             if (String.IsNullOrEmpty(appPath) || appPath.Equals("/"))
             {
                 //Нет подкаталога в имени хоста

@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using GarbeRel.Models;
 using System.Web.Security;
 using System.Data.Entity;
-using GarbeRel.Themes;
 namespace GarbeRel.Controllers
 {
     public partial class HomeController : BaseController
@@ -46,13 +45,13 @@ namespace GarbeRel.Controllers
             var page = id ?? 0;
             page = page == 0 ? 1 : page;
             FileModel fmd = new FileModel();
-            int total = fmd.GetTotalSearch2(title: null);
+            int total = fmd.GetTotalSearch2(qsearch: null);
             PagingControllerWidthCount(Url.Action("DownloadTaiLieu/"), total, page, null, 10);
             List<udv_Files> list = new List<udv_Files>();
             // With no files the query is skipped and the view gets an empty list.
             if (total > 0)
             {
-                list = fmd.GetListSearch2(title: null, offset: start, limit: offset);
+                list = fmd.GetListSearch2(qsearch: null, start: start, offset: offset);
             }
             return View("DownloadTaiLieu", list);
         }

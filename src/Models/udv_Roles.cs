@@ -6,7 +6,7 @@ namespace GarbeRel.Models
     /// <summary>
     /// Plain record describing a user role; it holds data only.
     /// </summary>
-    public class Roles
+    public class udv_Roles
     {
         public Guid RoleId { get; set; }
         public string RoleName { get; set; }

@@ -1,0 +1,23 @@
+using System;
+
+namespace GarbeRel.Models
+{
+    /// <summary>
+    /// A reader's comment on a photo album; it is listed once IsActive is true.
+    /// </summary>
+    public class udv_CateGalleryImageComment
+    {
+        public int CommentID { get; set; }
+        public Nullable<int> GalleryID { get; set; }
+        public string Title { get; set; }
+        public Nullable<int> Levels { get; set; }
+        public string Comment { get; set; }
+        public Nullable<int> DisplayOrder { get; set; }
+        public Nullable<bool> IsActive { get; set; }
+        public Nullable<System.DateTime> AddedDate { get; set; }
+        public Nullable<System.DateTime> UpdatedDate { get; set; }
+        public string UpdatedBy { get; set; }
+        public string AddedBy { get; set; }
+        public virtual udv_CateGalleryImage udv_CateGalleryImage { get; set; }
+    }
+}
