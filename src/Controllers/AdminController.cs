@@ -229,8 +229,7 @@ namespace GarbeRel.Controllers
             bool result = false; try { mm.From = new System.Net.Mail.MailAddress("support@company.example", "Support Software"); mm.Body += "<br><br>Trân trọng!<br><i>Support Software</i>";
                 mm.Body += "<br><hr><i>* <u>Note</u>: Đây là email tự động. Anh/Chị vui lòng không Reply!</i></hr></body></html>";
                 mm.IsBodyHtml = true;
-                System.Net.Mail.SmtpClient mtmp = new System.Net.Mail.SmtpClient("mail.company.example");
-                mtmp.Port = 25;
+                System.Net.Mail.SmtpClient mtmp = new System.Net.Mail.SmtpClient();
                 mtmp.Credentials = new System.Net.NetworkCredential("support@company.example", "<SMTP_PASSWORD>");
                 mtmp.Send(mm);
                 result = true;

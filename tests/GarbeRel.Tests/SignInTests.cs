@@ -1,0 +1,24 @@
+using Xunit;
+
+namespace GarbeRel.Tests
+{
+    public class SignInTests
+    {
+        [Fact]
+        public void SignInPageShowsItsForm()
+        {
+            var page = new Browser().Get("/Admin/Login");
+            Assert.Contains("name=\"UserName\"", page);
+            Assert.Contains("name=\"Password\"", page);
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefusedWithTheMessage()
+        {
+            var browser = new Browser();
+            var page = browser.Post("/Admin/Login", "UserName", "admin", "Password", "wrong");
+            Assert.Equal("/Admin/Login", browser.Address);
+            Assert.Contains("Tên đăng nhập và mật khẩu không đúng", page);
+        }
+    }
+}
