@@ -1,7 +1,6 @@
 // Stand-in for Infragistics.Documents.Excel (no registry serves it): only the members that
 // RoyaltyController calls. It writes a real Excel 97-2003 workbook by handing on to NPOI's HSSF.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
@@ -17,9 +16,11 @@ namespace Infragistics.Documents.Excel
     {
         private readonly HSSFWorkbook book = new HSSFWorkbook();
         private readonly WorksheetCollection worksheets;
+        private WorkbookFormat format;
 
         public Workbook(WorkbookFormat format)
         {
+            this.format = format;
             worksheets = new WorksheetCollection(book);
         }
 
@@ -28,13 +29,16 @@ namespace Infragistics.Documents.Excel
             get { return worksheets; }
         }
 
-        // Excel 97-2003 is the only format this stand-in writes.
         public void SetCurrentFormat(WorkbookFormat format)
         {
+            this.format = format;
         }
 
+        // Excel 97-2003 (BIFF8) is the only format this stand-in writes.
         public void Save(Stream stream)
         {
+            if (format != WorkbookFormat.Excel97To2003)
+                throw new NotSupportedException("Only Excel 97-2003 workbooks are written.");
             book.Write(stream);
         }
     }
