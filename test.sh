@@ -14,6 +14,7 @@ trap 'stop_all "$RUN"; rm -rf "$RUN"' EXIT
     dotnet build "$ROOT/tests/GarbeRel.Tests/GarbeRel.Tests.csproj" -nologo -v q -clp:"ErrorsOnly;NoSummary"
     mkdir -p "$RUN/site" "$RUN/tests"
     tar -C "$ROOT/src" --exclude=./obj --exclude=./UserUpload --exclude='./App_Data/*.db' -cf - . | tar -C "$RUN/site" -xf -
+    (cd "$ROOT/src" && find UserUpload -name .gitkeep 2>/dev/null | tar -T - -cf - | tar -C "$RUN/site" -xf -)
     cp -r "$ROOT/tests/GarbeRel.Tests/bin/." "$RUN/tests/"
 ) 9> /tmp/garberel-build.lock
 make_db "$RUN/site"
