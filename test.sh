@@ -27,7 +27,7 @@ set +e
 GARBEREL_URL="http://127.0.0.1:$PORT" GARBEREL_SITE="$RUN/site" GARBEREL_DB="$RUN/site/App_Data/GarbeRel.db" \
 GARBEREL_MAIL_LOG="$RUN/mail.log" \
     mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.4.1/tools/net472/xunit.console.exe" \
-    "$RUN/tests/GarbeRel.Tests.dll" "$@" | tee "$RUN/xunit.log"
+    "$RUN/tests/GarbeRel.Tests.dll" -noshadow "$@" | tee "$RUN/xunit.log"
 summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' "$RUN/xunit.log" | tail -1)
 if [ -z "$summary" ]; then
     echo "0 passed, 0 failed (the test runner gave no summary)"
