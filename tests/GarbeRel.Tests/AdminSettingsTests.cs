@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Xml.Linq;
+using Xunit;
+
+namespace GarbeRel.Tests
+{
+    public class AdminSettingsTests
+    {
+        [Fact]
+        public void SettingsAreSavedIntoTheFileAndShownAgain()
+        {
+            string file = Site.PathOf("Xml/Setting.xml");
+            byte[] before = File.ReadAllBytes(file);
+            try
+            {
+                var browser = Browser.Admin();
+                Assert.Contains("name=\"titleWebSite\"", browser.Get("/Admin"));
+                string title = Site.Unique("Trang"), logo = Site.Unique("logo").Replace(" ", "") + ".png";
+                browser.PostMultipart("/Admin/Index", new Dictionary<string, byte[]> { { logo, new byte[] { 1, 2, 3 } } },
+                    "titleWebSite", title, "metaKeywords", "k", "metaDescription", "d", "logo", "@file:" + logo,
+                    "linkFacebook", "<a href=\"https://fb.example\">fb</a>", "googleMap", "<iframe src=\"map\"></iframe>", "footerContent", "<b>Chân trang</b>",
+                    "colorBody", "#111111", "colorHeader", "#222222", "colorMenu", "#333333", "colorFooter", "#444444");
+
+                var site = XDocument.Load(file).Root;
+                Assert.Equal(title, site.Element("titleWebSite").Value);
+                Assert.Equal(logo, site.Element("logo").Value);
+                Assert.Equal("", site.Element("banner").Value);
+                Assert.Equal("#444444", site.Element("colorFooter").Value);
+                Assert.DoesNotContain("<b>", site.Element("footerContent").Value);
+                Assert.Equal("<b>Chân trang</b>", WebUtility.HtmlDecode(site.Element("footerContent").Value));
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Site.PathOf("images/Setting/" + logo)));
+
+                var page = browser.Get("/Admin");
+                Assert.Contains("value=\"" + title + "\"", page);
+                Assert.Contains("/images/Setting/" + logo, page);
+                Assert.Contains("<b>Chân trang</b>", page);
+
+                page = new Browser().Get("/");
+                Assert.Contains("<strong>" + title + "</strong>", page);
+                Assert.Contains("/images/Setting/" + logo, page);
+                Assert.Contains("<b>Chân trang</b>", page);
+            }
+            finally
+            {
+                File.WriteAllBytes(file, before);
+            }
+        }
+
+        [Fact]
+        public void TheForgottenPasswordPageSendsTheMailToTheSink()
+        {
+            var browser = new Browser();
+            Assert.Contains("Gửi mật khẩu", browser.Get("/Admin/ForgetPassword"));
+            int sent = Mails().Count;
+            browser.Post("/Admin/ForgetPassword");
+            Assert.Equal(HttpStatusCode.OK, browser.Status);
+            for (int i = 0; i < 50 && Mails().Count == sent; i++)
+                Thread.Sleep(200);
+            var mail = Assert.Single(Mails().GetRange(sent, Mails().Count - sent));
+            Assert.Contains("To: recipient@mail.example", mail);
+            Assert.Contains("From: \"Support Software\" <support@company.example>", mail);
+        }
+
+        static List<string> Mails()
+        {
+            var mails = new List<string>();
+            foreach (Match m in Regex.Matches(File.ReadAllText(Site.MailLog), "MESSAGE FOLLOWS(.*?)END MESSAGE", RegexOptions.Singleline))
+                mails.Add(m.Groups[1].Value);
+            return mails;
+        }
+    }
+}
