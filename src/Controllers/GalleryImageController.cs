@@ -100,7 +100,7 @@ namespace GarbeRel.Controllers
                 #endregion
                 int imageId = info.GalleryID;
 
-                return RedirectToAction("Index", "UploadMvc3", new { id = imageId });
+                return RedirectToAction("Index", "UploadMvc3", new { idUpload = imageId });
             }
             catch
             {
@@ -256,7 +256,7 @@ namespace GarbeRel.Controllers
                 if (cateModel.boSuuTap == true)
                 {
 
-                    return RedirectToAction("Index", "UploadMvc3", new { id = galleryId });
+                    return RedirectToAction("Index", "UploadMvc3", new { idUpload = galleryId });
                 }
                 else
                 {
@@ -297,7 +297,8 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                DeleteFileWhenEdit(ImageUrl);
+                FileInfo fi = new FileInfo(HttpContext.Server.MapPath("~/UserUpload/GalleryImages/Ablum/") + Path.GetFileName(ImageUrl));
+                if (fi.Exists) fi.Delete();
                 //xoa tren db
                 udv_GalleryImage acountInfo = sdl.udv_GalleryImage.Where(d => d.ImageID == imageId).SingleOrDefault();
                 sdl.udv_GalleryImage.Remove(acountInfo);

@@ -39,7 +39,7 @@ namespace GarbeRel.Controllers
             ViewData["lst"] = lstLoad;
             VideoClipsModel video_modal = new VideoClipsModel();
             ViewBag.Country = GetCountrySelectList();
-            ViewBag.CateId = new SelectList(sdl.udv_Categories.Where(d=> d.ParentID.Equals(210)), "CateId", "Title","");
+            ViewBag.CateId = new SelectList(sdl.udv_Categories.Where(d=> d.ParentID == 210), "CateId", "Title","");
             return View("Index", video_modal);
         }
 
@@ -193,7 +193,7 @@ namespace GarbeRel.Controllers
                videos.IsTop = videoModel.IsTop; 
                videos.MetaDescription = videoModel.MetaDescription;
                videos.MetaKeywords = videoModel.MetaKeywords;
-               videos.AddedBy = (string)Session["tenNguoiDung"];
+               videos.UpdatedBy = (string)Session["tenNguoiDung"];
                videos.UpdatedDate = DateTime.Now;
                sdl.SaveChanges();
                return RedirectToAction("Index");

@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Data.Entity;
 using System.Linq;
 
 namespace GarbeRel.Models
 {
     /// <summary>
     /// The stored procedures of the site's database. SQLite has none, so each one computes its
-    /// result here with LINQ over the sets: the rows come back as a list, and the three that
-    /// change rows return how many rows they changed.
+    /// result here with LINQ over the sets: the rows come back as a list, read from the database
+    /// (not from rows this context has changed but not saved), and the three that change rows
+    /// return how many rows they changed.
     /// Flags: Remove/IsRemove true (or 1) means live; an article is published when StatusID is 1
     /// and IsApproved is true.
     /// </summary>
@@ -16,7 +18,7 @@ namespace GarbeRel.Models
     {
         private IQueryable<udv_Articles> PublishedArticles()
         {
-            return udv_Articles.Where(a => a.StatusID == 1 && a.IsApproved == true);
+            return udv_Articles.AsNoTracking().Where(a => a.StatusID == 1 && a.IsApproved == true);
         }
 
         // Page pageIndex (from 1) of pageSize rows; a null page size takes every row.
@@ -132,7 +134,7 @@ namespace GarbeRel.Models
         /// </summary>
         public List<sp_TestCategories_Result> sp_TestCategories(int? cateId)
         {
-            return udv_Categories.Where(c => c.ParentID == cateId && c.Remove == true).OrderBy(c => c.DisplayOrder).ToList()
+            return udv_Categories.AsNoTracking().Where(c => c.ParentID == cateId && c.Remove == true).OrderBy(c => c.DisplayOrder).ToList()
                 .Select(c => new sp_TestCategories_Result
                 {
                     CateID = c.CateID, AddedDate = c.AddedDate, UpdatedDate = c.UpdatedDate, AddedBy = c.AddedBy, UpdatedBy = c.UpdatedBy,
@@ -226,7 +228,7 @@ namespace GarbeRel.Models
 
         public List<sp_GetCateGalleryImage_Result> sp_GetCateGalleryImage(int? galleryId)
         {
-            return udv_CateGalleryImage.Where(g => g.GalleryID == galleryId).ToList()
+            return udv_CateGalleryImage.AsNoTracking().Where(g => g.GalleryID == galleryId).ToList()
                 .Select(g => new sp_GetCateGalleryImage_Result
                 {
                     GalleryID = g.GalleryID, AddedDate = g.AddedDate, UpdatedDate = g.UpdatedDate, AddedBy = g.AddedBy, UpdatedBy = g.UpdatedBy,
@@ -251,13 +253,13 @@ namespace GarbeRel.Models
 
         public List<sp_GetRaoVatIndex_Result> sp_GetRaoVatIndex(int? pageIndex, int? pageSize)
         {
-            var rows = Page(udv_RaoVat.Where(r => r.IsActive == true && r.IsRemove == true).OrderByDescending(r => r.AddedDate).ThenByDescending(r => r.ID), pageIndex, pageSize);
+            var rows = Page(udv_RaoVat.AsNoTracking().Where(r => r.IsActive == true && r.IsRemove == true).OrderByDescending(r => r.AddedDate).ThenByDescending(r => r.ID), pageIndex, pageSize);
             return rows.Select((r, i) => new sp_GetRaoVatIndex_Result { ID = r.ID, Title = r.Title, RN = RowNumber(pageIndex, pageSize, i) }).ToList();
         }
 
         public List<sp_GetViecLamIndex_Result> sp_GetViecLamIndex(int? pageIndex, int? pageSize)
         {
-            var rows = Page(udv_ViecLam.Where(v => v.IsActive == true && v.IsRemove == true).OrderByDescending(v => v.AddedDate).ThenByDescending(v => v.ID), pageIndex, pageSize);
+            var rows = Page(udv_ViecLam.AsNoTracking().Where(v => v.IsActive == true && v.IsRemove == true).OrderByDescending(v => v.AddedDate).ThenByDescending(v => v.ID), pageIndex, pageSize);
             return rows.Select((v, i) => new sp_GetViecLamIndex_Result { ID = v.ID, Title = v.Title, RN = RowNumber(pageIndex, pageSize, i) }).ToList();
         }
 
@@ -267,7 +269,7 @@ namespace GarbeRel.Models
         public List<sp_GetAdvertisingDisplay_Result> sp_GetAdvertisingDisplay(int? position)
         {
             DateTime today = DateTime.Today, tomorrow = today.AddDays(1);
-            return udv_Advertise.Where(a => a.Position == position && a.IsActive == true && (a.ReleaseDate == null || a.ReleaseDate < tomorrow) && (a.ExpireDate == null || a.ExpireDate >= today))
+            return udv_Advertise.AsNoTracking().Where(a => a.Position == position && a.IsActive == true && (a.ReleaseDate == null || a.ReleaseDate < tomorrow) && (a.ExpireDate == null || a.ExpireDate >= today))
                 .OrderBy(a => a.DisplayOrder).ThenBy(a => a.AdvID).ToList()
                 .Select(a => new sp_GetAdvertisingDisplay_Result
                 {
@@ -281,13 +283,13 @@ namespace GarbeRel.Models
 
         public List<sp_GetNewVideo_Result> sp_GetNewVideo(int? pageIndex, int? pageSize)
         {
-            var rows = Page(udv_Videos.Where(v => v.IsActive == true).OrderByDescending(v => v.AddedDate).ThenByDescending(v => v.VideoID), pageIndex, pageSize);
+            var rows = Page(udv_Videos.AsNoTracking().Where(v => v.IsActive == true).OrderByDescending(v => v.AddedDate).ThenByDescending(v => v.VideoID), pageIndex, pageSize);
             return rows.Select((v, i) => new sp_GetNewVideo_Result { VideoID = v.VideoID, CateID = v.CateID, FileURL = v.FileURL, ImageUrl = v.ImageUrl, Title = v.Title, Description = v.Description, AddedDate = v.AddedDate, TotalViews = v.TotalViews, RN = RowNumber(pageIndex, pageSize, i) }).ToList();
         }
 
         public List<sp_GetVideos_Result> sp_GetVideos(int? videoId)
         {
-            return udv_Videos.Where(v => v.VideoID == videoId).ToList()
+            return udv_Videos.AsNoTracking().Where(v => v.VideoID == videoId).ToList()
                 .Select(v => new sp_GetVideos_Result
                 {
                     VideoID = v.VideoID, CateID = v.CateID, FileURL = v.FileURL, FileType = v.FileType, FileSize = v.FileSize, ImageUrl = v.ImageUrl,

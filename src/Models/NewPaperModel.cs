@@ -28,9 +28,8 @@ namespace GarbeRel.Models
 
         private IQueryable<NewPaper> GenerateQuerySearch(string Search)
         {
-            // Only "0" and null mean any number; an empty string goes to Convert.ToInt32 and
-            // throws FormatException.
-            int sobao = (Search != "0" && Search != null) ? Convert.ToInt32(Search) : 0;
+            // "0", null and an empty search box mean any number.
+            int sobao = (Search != "0" && !string.IsNullOrEmpty(Search)) ? Convert.ToInt32(Search) : 0;
             // With no number, only rows where IsRemove is true match; with a number, any row of
             // that number matches.
             IQueryable<NewPaper> query = sdl.NewPaper.Where(d => d.Number.Value == sobao || (sobao == 0 && d.IsRemove == true));
