@@ -42,7 +42,7 @@ namespace GarbeRel.Controllers
             string url = "?Search="+Search;
             // This call runs before GetListSearch because start and offset, read below, are used
             // only after it has run.
-            PagingController(Url.Action("Index/"), totalArticlesComments, pageIndex, url);
+            PagingController(Url.Action("Articles/"), totalArticlesComments, pageIndex, url);
             List<udv_ArticleComments> listArticlesComments = new List<udv_ArticleComments>();
             // With no matches the database is not queried again, and the view gets an empty list.
             if (totalArticlesComments > 0)
@@ -172,7 +172,7 @@ namespace GarbeRel.Controllers
             int totalPhotosComments = photoComment.GetTotalSearch(Search);
            
             string url = "?Search="+Search;
-            PagingController(Url.Action("Index/"), totalPhotosComments, pageIndex, url);
+            PagingController(Url.Action("Photos/"), totalPhotosComments, pageIndex, url);
             List<udv_PhotoComments> listPhotosComments = new List<udv_PhotoComments>();
             if (totalPhotosComments > 0)
             {
@@ -319,7 +319,7 @@ namespace GarbeRel.Controllers
         }
 
         /// <summary>
-        /// Works the same as Articles, for video comments. The paging base URL is also "Index/".
+        /// Works the same as Articles, for video comments.
         /// </summary>
         public ActionResult Videos(int? id, string Search)
         {
@@ -329,7 +329,7 @@ namespace GarbeRel.Controllers
             int totalArticlesComments = videoComment.GetTotalSearch(Search);
             
             string url = "?Search=" + Search;
-            PagingController(Url.Action("Index/"), totalArticlesComments, pageIndex, url);
+            PagingController(Url.Action("Videos/"), totalArticlesComments, pageIndex, url);
             List<udv_VideoComments> listVideosComments = new List<udv_VideoComments>();
             if (totalArticlesComments > 0)
             {
@@ -382,6 +382,7 @@ namespace GarbeRel.Controllers
             videoComment.UpdatedDate = Convert.ToDateTime(currentVideoComment.UpdatedDate);
             videoComment.Levels = (int)currentVideoComment.Levels;
             videoComment.Comment = currentVideoComment.Comment;
+            videoComment.IsActive = Convert.ToBoolean(currentVideoComment.IsActive);
 
             ViewBag.IsUpdate = true;
 
@@ -443,7 +444,7 @@ namespace GarbeRel.Controllers
 
 
         /// <summary>
-        /// Unlike the other lists, paging links here are built from "Gallery/".
+        /// Paging links here are built from "Gallery/".
         /// </summary>
         public ActionResult Gallery(int? id, string Search)
         {

@@ -15,7 +15,7 @@ namespace GarbeRel.Controllers
             int currentPage = (id ?? 0) == 0 ? 1 : (id ?? 0);
             FileModel model = new FileModel();
             int totalRecord = model.GetTotalSearch(Search);
-            string param = "?Search=" + Search;
+            string param = "?Search=" + Search + "&Count=" + Count;
             string s = Url.Action("Index/"); int i = totalRecord; int i2 = currentPage; string s2 = param; int i3 = Count ?? 10;
             PagingControllerWidthCount(s, i, i2, s2, i3);
             List<udv_Files> lstCate = new List<udv_Files>();

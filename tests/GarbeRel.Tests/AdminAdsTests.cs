@@ -1,0 +1,135 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace GarbeRel.Tests
+{
+    public class AdminAdsTests
+    {
+        static string Day(int days) { return DateTime.Today.AddDays(days).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture); }
+
+        /// <summary>
+        /// Posts a multipart form with one file part typed image/jpeg, as a browser does for a .jpg
+        /// (Browser.PostMultipart sends its parts untyped, and the ad upload keeps only typed ones).
+        /// </summary>
+        static string PostJpeg(Browser browser, string path, string fileName, params string[] fields)
+        {
+            var client = (HttpClient)typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
+            var content = new MultipartFormDataContent();
+            for (int i = 0; i < fields.Length; i += 2)
+                content.Add(new StringContent(fields[i + 1], Encoding.UTF8), fields[i]);
+            var file = new ByteArrayContent(new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 });
+            file.Headers.ContentType = new MediaTypeHeaderValue("image/jpeg");
+            content.Add(file, "file", fileName);
+            var response = client.PostAsync(path, content).Result;
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return WebUtility.HtmlDecode(response.Content.ReadAsStringAsync().Result);
+        }
+
+        static string[] AdFields(string name, string cate, params string[] more)
+        {
+            var fields = new[] { "CustomerName", "Khách " + name, "Email", "kh@example.com", "Address", "Hà Nội", "Phone", "0123", "Fax", "",
+                "AdvName", name, "AdvName_en", name + " en", "cmbLoaiQuangCao", "1", "IsFlash", "false", "maDanhMucId", "6",
+                "dropdownDanhMuc", cate, "AdvWidth", "200", "AdvHeight", "100", "DisplayOrder", "1", "AdvLink", "http://example.com/",
+                "IsActive", "true", "ngayDang", Day(-1), "ngayHetHan", Day(30) };
+            var all = new string[fields.Length + more.Length];
+            fields.CopyTo(all, 0);
+            more.CopyTo(all, fields.Length);
+            return all;
+        }
+
+        static long InsertAd(string name, int position)
+        {
+            return Site.Exec("INSERT INTO udv_Advertise (AdvName, CustomerName, Email, Position, CateID, IsFlash, IsActive, AdvURL, DisplayOrder, ReleaseDate, ExpireDate, AddedBy) " +
+                "VALUES (@p0, 'Khách', 'a@b.c', @p1, 0, 0, 1, 'old.jpg', 1, '2020-01-01 00:00:00', '2099-01-01 00:00:00', 'admin')", name, position);
+        }
+
+        [Fact]
+        public void AnAdIsUploadedThenSavedAndListed()
+        {
+            string cateTitle = Site.Unique("Danh mục QC");
+            long cate = Site.Exec("INSERT INTO udv_Categories (Title, ParentID, IsActive, Remove) VALUES (@p0, NULL, 1, 1)", cateTitle);
+            var admin = Browser.Admin();
+            var form = admin.Get("/Advertisings/AddNewAdvertising");
+            Assert.Contains("<option value=\"" + cate + "\" >" + cateTitle + "</option>", form);
+            Assert.Contains("Chân trang", form);
+
+            string name = Site.Unique("Quảng cáo");
+            var page = PostJpeg(admin, "/Advertisings/AddNewAdvertising", "banner.jpg", AdFields(name, cate.ToString(), "Command", "UploadImage"));
+            string stored = Regex.Match(page, "name=\"tenFileLuu\" value=\"([^\"]+)\"").Groups[1].Value;
+            Assert.StartsWith("banner_", stored);
+            Assert.True(File.Exists(Site.PathOf("UserUpload/Advertisings/" + stored)));
+            Assert.Contains("value=\"Khách " + name + "\"", page);
+
+            page = admin.Post("/Advertisings/AddNewAdvertising", AdFields(name, cate.ToString(), "tenFileLuu", stored, "Command", "Lưu"));
+            Assert.Equal("/Advertisings", admin.Address);
+            Assert.Contains(name, page);
+            Assert.Equal(stored, Site.Scalar("SELECT AdvURL FROM udv_Advertise WHERE AdvName = @p0 AND Position = 6 AND CateID = @p1 AND IsActive = 1", name, cate));
+            Assert.Equal(DateTime.Today.AddDays(30), DateTime.Parse(Site.Scalar("SELECT ExpireDate FROM udv_Advertise WHERE AdvName = @p0", name).ToString()).Date);
+
+            // Position 6 is the public footer's.
+            var visitor = new Browser();
+            Assert.Contains("/UserUpload/Advertisings/" + stored + "\" alt=\"" + name + "\"", visitor.Get("/Home/DownloadTaiLieu"));
+            visitor.Get("/UserUpload/Advertisings/" + stored);
+            Assert.Equal(7, visitor.Bytes.Length);
+        }
+
+        [Fact]
+        public void AnEmptyDateSavesNothingAndShowsTheFormAgain()
+        {
+            var admin = Browser.Admin();
+            admin.Get("/Advertisings/AddNewAdvertising");
+            string name = Site.Unique("Quảng cáo");
+            var fields = AdFields(name, "0", "Command", "Lưu");
+            fields[Array.IndexOf(fields, "ngayDang") + 1] = "";
+            var page = admin.Post("/Advertisings/AddNewAdvertising", fields);
+            Assert.Equal(HttpStatusCode.OK, admin.Status);
+            Assert.Contains("name=\"dropdownDanhMuc\"", page);
+            Assert.Equal(0L, Site.Scalar("SELECT COUNT(*) FROM udv_Advertise WHERE AdvName = @p0", name));
+        }
+
+        [Fact]
+        public void AnAdIsOpenedAndItsChangesSaved()
+        {
+            string name = Site.Unique("Quảng cáo");
+            long id = InsertAd(name, 3);
+            var admin = Browser.Admin();
+            var page = admin.Get("/Advertisings/DetailsAdvertising/" + id);
+            Assert.Contains("value=\"" + name + "\"", page);
+            Assert.Contains("<option value=\"3\" selected=selected>", page);
+            Assert.Contains("value=\"01/01/2099\"", page);
+
+            page = PostJpeg(admin, "/Advertisings/DetailsAdvertising/" + id, "moi.jpg", AdFields(name, "0", "tenFileLuu", "old.jpg", "Command", "UploadImage"));
+            string stored = Regex.Match(page, "name=\"tenFileLuu\" value=\"([^\"]+)\"").Groups[1].Value;
+            Assert.StartsWith("moi_", stored);
+            Assert.True(File.Exists(Site.PathOf("UserUpload/Advertisings/" + stored)));
+
+            string renamed = name + " mới";
+            admin.Post("/Advertisings/DetailsAdvertising/" + id, AdFields(renamed, "0", "tenFileLuu", stored, "Command", "Lưu"));
+            Assert.Equal("/Advertisings", admin.Address);
+            Assert.Equal(1L, Site.Scalar("SELECT COUNT(*) FROM udv_Advertise WHERE AdvID = @p0 AND AdvName = @p1 AND Position = 6 AND AdvWidth = 200 AND AdvURL = @p2", id, renamed, stored));
+        }
+
+        [Fact]
+        public void TheListIsSearchedByPositionAndCheckedAdsDeleted()
+        {
+            string name = Site.Unique("Quảng cáo");
+            long footer = InsertAd(name + " chân", 6), left = InsertAd(name + " trái", 2);
+            var admin = Browser.Admin();
+            var page = admin.Get("/Advertisings/Index?Search=" + Uri.EscapeDataString("Chân trang"));
+            Assert.Contains(name + " chân", page);
+            Assert.DoesNotContain(name + " trái", page);
+
+            admin.Post("/Advertisings/Delete", "chkId", footer.ToString(), "chkId", left.ToString());
+            Assert.Equal("/Advertisings", admin.Address);
+            Assert.Equal(0L, Site.Scalar("SELECT COUNT(*) FROM udv_Advertise WHERE AdvID IN (@p0, @p1)", footer, left));
+        }
+    }
+}
