@@ -32,12 +32,12 @@ namespace GarbeRel.Controllers
             ViewBag.Time = totalms;
             ViewBag.TotalRecord = total;
 
-            string linkpaging = "?Search=" + Keyword + "&CateID=" + CateID + "&PageSize=" + PageSize;
+            string linkpaging = "?Keyword=" + HttpUtility.UrlEncode(Keyword) + "&CateID=" + CateID + "&PageSize=" + PageSize + "&Date=" + HttpUtility.UrlEncode(Date);
 
             PagingControllerWidthCount(Url.Action("Search/"), total, PageIndex, linkpaging, PageSizes);
 
             // List ket qua tim kiem
-            var lstSearchDoc = sdl.sp_GetSearchResult(Keyword, CatID, dt, 1, PageSizes).ToList();
+            var lstSearchDoc = sdl.sp_GetSearchResult(Keyword, CatID, dt, PageIndex, PageSizes).ToList();
 
             //Danh muc chuyen muc
             var lstCate = sdl.udv_Categories.Where(d => d.IsActive == true && d.Remove == true).ToList();
