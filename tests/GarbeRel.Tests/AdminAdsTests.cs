@@ -2,9 +2,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Net;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -15,22 +12,16 @@ namespace GarbeRel.Tests
     {
         static string Day(int days) { return DateTime.Today.AddDays(days).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture); }
 
-        /// <summary>
-        /// Posts a multipart form with one file part typed image/jpeg, as a browser does for a .jpg
-        /// (Browser.PostMultipart sends its parts untyped, and the ad upload keeps only typed ones).
-        /// </summary>
         static string PostJpeg(Browser browser, string path, string fileName, params string[] fields)
         {
-            var client = (HttpClient)typeof(Browser).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
-            var content = new MultipartFormDataContent();
-            for (int i = 0; i < fields.Length; i += 2)
-                content.Add(new StringContent(fields[i + 1], Encoding.UTF8), fields[i]);
-            var file = new ByteArrayContent(new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 });
-            file.Headers.ContentType = new MediaTypeHeaderValue("image/jpeg");
-            content.Add(file, "file", fileName);
-            var response = client.PostAsync(path, content).Result;
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            return WebUtility.HtmlDecode(response.Content.ReadAsStringAsync().Result);
+            var files = new System.Collections.Generic.Dictionary<string, byte[]> { { fileName, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 } } };
+            var all = new string[fields.Length + 2];
+            fields.CopyTo(all, 0);
+            all[fields.Length] = "file";
+            all[fields.Length + 1] = "@file:" + fileName;
+            var page = browser.PostMultipart(path, files, all);
+            Assert.Equal(HttpStatusCode.OK, browser.Status);
+            return page;
         }
 
         static string[] AdFields(string name, string cate, params string[] more)

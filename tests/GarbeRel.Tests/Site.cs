@@ -128,7 +128,7 @@ namespace GarbeRel.Tests
 
         /// <summary>
         /// Posts a multipart form of name, value, name, value...; a value "@file:NAME" sends the
-        /// bytes of files[NAME] as a file called NAME.
+        /// bytes of files[NAME] as a file called NAME, typed by its extension as a browser does.
         /// </summary>
         public string PostMultipart(string path, IDictionary<string, byte[]> files, params string[] fields)
         {
@@ -138,7 +138,9 @@ namespace GarbeRel.Tests
                 if (fields[i + 1].StartsWith("@file:"))
                 {
                     string name = fields[i + 1].Substring(6);
-                    content.Add(new ByteArrayContent(files[name]), fields[i], name);
+                    var file = new ByteArrayContent(files[name]);
+                    file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(System.Web.MimeMapping.GetMimeMapping(name));
+                    content.Add(file, fields[i], name);
                 }
                 else
                     content.Add(new StringContent(fields[i + 1], Encoding.UTF8), fields[i]);
