@@ -219,7 +219,7 @@ namespace GarbeRel.Controllers
                         modelUser.LasttName1 = TableUsers[i].LastName;
                         modelUser.Phone1 = TableUsers[i].Phone;
                         modelUser.ImageUrl1 = TableUsers[i].ImageUrl;
-                        Session["hinhAnhUser"] = TableUsers[i].ImageUrl;
+                        Session["hinhAnhUser"] = Session["hinhAnhUser1"] = TableUsers[i].ImageUrl;
                         return View("CreateUserEdit", modelUser);
                     }
                 }
@@ -273,7 +273,7 @@ namespace GarbeRel.Controllers
                     sdl.SaveChanges();
 
                     udvUser = sdl.udv_Users.Where(d => d.UserID.Equals(CreateId)).SingleOrDefault();
-                    udvUser.ImageUrl = (string)Session["hinhAnh"];
+                    udvUser.ImageUrl = (string)Session["hinhAnhUser1"];
 
                     // cập nhật lại thông tin mới
                     udvUser.UserName = memberShipModel.UserName1;
@@ -663,6 +663,12 @@ namespace GarbeRel.Controllers
             }
         }
 
+        //Danh sách tài khoản: chọn để xóa (Delete) hoặc sửa (CreateUserEdit)
+        public ActionResult ManageUsers()
+        {
+            return View("ManageUsers", sdl.udv_Users.OrderBy(d => d.UserName).ToList());
+        }
+
         //Quản lý nhóm người dùng
         public ActionResult ManagerGroups()
         {
@@ -707,7 +713,7 @@ namespace GarbeRel.Controllers
                         string extension = Path.GetExtension(file.FileName);
                         fileNamenew = filename + extension;
 
-                        var path = Server.MapPath("../../UserUpload/Avatars/");
+                        var path = Server.MapPath("~/UserUpload/Avatars/");
                         if (!Directory.Exists(path))
                         {
                             Directory.CreateDirectory(path);

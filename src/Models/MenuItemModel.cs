@@ -3,7 +3,7 @@ using System.Web;
 namespace GarbeRel.Models
 {
     /// <summary>
-    /// Carries menu data; MenuID, CateID and Position are fields, not properties.
+    /// Carries menu data; MenuID and CateID are fields, not properties.
     /// </summary>
     public class MenuItemModel
     {
@@ -18,7 +18,7 @@ namespace GarbeRel.Models
         public bool IsRemove { get; set; }
         public int ParentMenuID { get; set; }
         public int DisplayOrder { get; set; }
-        public int Position;
+        public int Position { get; set; }
         /// <summary>
         /// Insert and Update tell which action the form asks for.
         /// </summary>
