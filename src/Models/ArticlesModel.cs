@@ -43,12 +43,19 @@ namespace GarbeRel.Models
         public string UpdatedBy { get; set; }
 
         /// <summary>
-        /// Articles not deleted (StatusID 1) whose title holds search, of the category, of the
-        /// author, released on the day; 0, null or DateTime.MinValue leaves a filter out.
+        /// Articles not deleted (StatusID 1) that Filter keeps.
         /// </summary>
         private IQueryable<udv_Articles> GenerateQuerySearch(int cateId, string search, int writer, DateTime date)
         {
-            var query = sdl.udv_Articles.Where(a => a.StatusID == 1);
+            return Filter(sdl.udv_Articles.Where(a => a.StatusID == 1), cateId, search, writer, date);
+        }
+
+        /// <summary>
+        /// The articles whose title holds search, of the category, of the author, released on the
+        /// day; 0, null or DateTime.MinValue leaves a filter out.
+        /// </summary>
+        internal static IQueryable<udv_Articles> Filter(IQueryable<udv_Articles> query, int cateId, string search, int writer, DateTime date)
+        {
             if (!string.IsNullOrEmpty(search))
                 query = query.Where(a => a.Title.Contains(search));
             if (cateId != 0)

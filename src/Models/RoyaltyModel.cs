@@ -53,24 +53,11 @@ namespace GarbeRel.Models
         }
 
         /// <summary>
-        /// Articles whose title holds search, of the category, of the author, released on the
-        /// day; 0, null or DateTime.MinValue leaves a filter out.
+        /// The published, approved articles that ArticlesModel.Filter keeps.
         /// </summary>
         private IQueryable<udv_Articles> GenerateQuerySearch(int cateId, string search, int writer, DateTime date)
         {
-            var query = Published();
-            if (!string.IsNullOrEmpty(search))
-                query = query.Where(a => a.Title.Contains(search));
-            if (cateId != 0)
-                query = query.Where(a => a.CateID == cateId);
-            if (writer != 0)
-                query = query.Where(a => a.AddedBy == writer);
-            if (date != DateTime.MinValue)
-            {
-                DateTime day = date.Date, next = day.AddDays(1);
-                query = query.Where(a => a.ReleaseDate >= day && a.ReleaseDate < next);
-            }
-            return query;
+            return ArticlesModel.Filter(Published(), cateId, search, writer, date);
         }
 
         public int GetTotalSearch(int cateId, string search, int writer, DateTime date)
