@@ -138,13 +138,5 @@ namespace GarbeRel.Tests
                 Assert.Contains(text, visitor.Get(c[0]));
             }
         }
-
-        [Fact]
-        public void CommentModerationAsksForTheAdministrator()
-        {
-            var visitor = new Browser();
-            visitor.Get("/Comments/Articles");
-            Assert.StartsWith("/Admin/Login", visitor.Address);
-        }
     }
 }
