@@ -21,19 +21,25 @@ namespace GarbeRel.Models
             return udv_Articles.AsNoTracking().Where(a => a.StatusID == 1 && a.IsApproved == true);
         }
 
-        // Page pageIndex (from 1) of pageSize rows; a null page size takes every row.
+        // How many rows come before page pageIndex (from 1) of pageSize rows; none when the page
+        // size is null.
+        private static int RowsBefore(int? pageIndex, int? pageSize)
+        {
+            return pageSize == null ? 0 : (Math.Max(pageIndex ?? 1, 1) - 1) * pageSize.Value;
+        }
+
+        // Page pageIndex of pageSize rows; a null page size takes every row.
         private static List<T> Page<T>(IQueryable<T> ordered, int? pageIndex, int? pageSize)
         {
             if (pageSize == null)
                 return ordered.ToList();
-            int skip = (Math.Max(pageIndex ?? 1, 1) - 1) * pageSize.Value;
-            return ordered.Skip(skip).Take(pageSize.Value).ToList();
+            return ordered.Skip(RowsBefore(pageIndex, pageSize)).Take(pageSize.Value).ToList();
         }
 
         // The rank of each row of a page, counted from the page's first row.
         private static long RowNumber(int? pageIndex, int? pageSize, int index)
         {
-            return (pageSize == null ? 0 : (Math.Max(pageIndex ?? 1, 1) - 1) * (long)pageSize.Value) + index + 1;
+            return RowsBefore(pageIndex, pageSize) + index + 1;
         }
 
         public List<sp_GetMenuIndex_Result> sp_GetMenuIndex()
