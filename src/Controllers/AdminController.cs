@@ -106,13 +106,16 @@ namespace GarbeRel.Controllers
 
             doc.DocumentElement.SelectSingleNode(@"/Site/linkFacebook").InnerText = HttpUtility.HtmlEncode(model.linkFacebook);
             doc.DocumentElement.SelectSingleNode(@"/Site/googleMap").InnerText = HttpUtility.HtmlEncode(model.googleMap);
-            doc.DocumentElement.SelectSingleNode(@"/Site/footerContent").InnerText = HttpUtility.HtmlEncode(model.footerContent).ToString();
+            doc.DocumentElement.SelectSingleNode(@"/Site/footerContent").InnerText = HttpUtility.HtmlEncode(model.footerContent);
             doc.DocumentElement.SelectSingleNode(@"/Site/colorBody").InnerText = model.colorBody;
             doc.DocumentElement.SelectSingleNode(@"/Site/colorHeader").InnerText = model.colorHeader;
             doc.DocumentElement.SelectSingleNode(@"/Site/colorMenu").InnerText = model.colorMenu;
             doc.DocumentElement.SelectSingleNode(@"/Site/colorFooter").InnerText = model.colorFooter;
 
             doc.Save(Server.MapPath("/Xml/Setting.xml"));
+            model.favicon = doc.DocumentElement.SelectSingleNode(@"/Site/favicon").InnerText.Trim();
+            model.logo = doc.DocumentElement.SelectSingleNode(@"/Site/logo").InnerText.Trim();
+            model.banner = doc.DocumentElement.SelectSingleNode(@"/Site/banner").InnerText.Trim();
             return View(model);
         }
 

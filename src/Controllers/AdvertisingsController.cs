@@ -511,7 +511,7 @@ namespace GarbeRel.Controllers
             List<udv_Categories> ctgList = new List<udv_Categories>();
             // Only top-level categories start the tree; the menu has three levels, each child list
             // queried separately per parent.
-            ctgList = sdl.udv_Categories.Where(d => d.ParentID.Value == null).ToList();
+            ctgList = sdl.udv_Categories.Where(d => (d.ParentID ?? 0) == 0).ToList();
             List<MenuModel> MenuList = new List<MenuModel>();
             MenuModel menu = new MenuModel();
 

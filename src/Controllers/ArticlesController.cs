@@ -855,6 +855,7 @@ namespace GarbeRel.Controllers
 
                 ArticlesModel model = new ArticlesModel();
                 model.ArticleID = id;
+                model.Title = sdl.udv_Articles.Where(d => d.ArticleID.Equals(id)).SingleOrDefault().Title;
                 return View("AddAblumArticles", model);
             }
             catch

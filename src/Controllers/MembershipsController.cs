@@ -44,6 +44,7 @@ namespace GarbeRel.Controllers
 
         public ActionResult CreateUser()
         {
+            Session["hinhAnhUser1"] = null;
             ViewBag.aspnet_Roles = sdl.aspnet_Roles.OrderBy(d => d.RoleName).ToList();
             return View();
         }
@@ -61,7 +62,7 @@ namespace GarbeRel.Controllers
                     ViewBag.KiemTraMatKhau = "Mật khẩu của bạn không đúng";
                     return View("CreateUser");
                 }
-                if (userModel.UserName1 == "" || userModel.Password1 == "" || userModel.Email1 == "")
+                if (Command.Equals("Lưu tài khoản") && (string.IsNullOrEmpty(userModel.UserName1) || string.IsNullOrEmpty(userModel.Password1) || string.IsNullOrEmpty(userModel.Email1)))
                 {
                     return View("CreateUser");
                 }

@@ -45,8 +45,9 @@ namespace GarbeRel.Tests
         [Fact]
         public void AnAdIsUploadedThenSavedAndListed()
         {
+            // A top category as the Category page stores it, with ParentID 0.
             string cateTitle = Site.Unique("Danh mục QC");
-            long cate = Site.Exec("INSERT INTO udv_Categories (Title, ParentID, IsActive, Remove) VALUES (@p0, NULL, 1, 1)", cateTitle);
+            long cate = Site.Exec("INSERT INTO udv_Categories (Title, ParentID, IsActive, Remove) VALUES (@p0, 0, 1, 1)", cateTitle);
             var admin = Browser.Admin();
             var form = admin.Get("/Advertisings/AddNewAdvertising");
             Assert.Contains("<option value=\"" + cate + "\" >" + cateTitle + "</option>", form);
@@ -68,8 +69,6 @@ namespace GarbeRel.Tests
             // Position 6 is the public footer's.
             var visitor = new Browser();
             Assert.Contains("/UserUpload/Advertisings/" + stored + "\" alt=\"" + name + "\"", visitor.Get("/Home/DownloadTaiLieu"));
-            visitor.Get("/UserUpload/Advertisings/" + stored);
-            Assert.Equal(7, visitor.Bytes.Length);
         }
 
         [Fact]

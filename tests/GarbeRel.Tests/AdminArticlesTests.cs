@@ -91,17 +91,25 @@ namespace GarbeRel.Tests
         }
 
         [Fact]
-        public void AlbumPhotosAreSavedWithTheirDescriptions()
+        public void AlbumPhotosAreSavedWithTheirDescriptionsAndShowOnTheArticle()
         {
-            long id = Article(Site.Unique("Bài"), Category(Site.Unique("Mục"), 0), true);
-            string album = Site.Unique("album").Replace(" ", "");
+            string title = Site.Unique("Bài");
+            long id = Article(title, Category(Site.Unique("Mục"), 0), true);
+            // A photo article, as the article form's "Ảnh" box marks it: its page shows the album.
+            Site.Exec("UPDATE udv_Articles SET IsPhoto = 1 WHERE ArticleID = @p0", id);
             var browser = Browser.Admin();
-            Assert.Contains("name=\"txtDescription\"", browser.Get("/Articles/AddAblumArticles/" + id));
+            string album = Hidden(browser.Get("/Articles/AddAblumArticles/" + id), "Title");
+            Assert.Equal(title, album);
             browser.PostMultipart("/Articles/AddAblumArticles/" + id, new Dictionary<string, byte[]> { { "a.jpg", new byte[] { 1 } }, { "b.jpg", new byte[] { 2 } } },
                 "Title", album, "files", "@file:a.jpg", "txtDescription", "Ảnh một", "files", "@file:b.jpg", "txtDescription", "Ảnh hai");
             Assert.Equal("/Articles", browser.Address);
             Assert.Equal(new List<object> { "Ảnh một", "Ảnh hai" }, Site.Column("SELECT ImageAlt FROM udv_ArticleImages WHERE ArticleID = @p0 ORDER BY ImageID", id));
-            Assert.Equal(2, Directory.GetFiles(Site.PathOf("UserUpload/Articles/Ablum/" + album)).Length);
+            var page = new Browser().Get("/Home/Detail/" + id);
+            foreach (string image in Site.Column("SELECT ImageUrl FROM udv_ArticleImages WHERE ArticleID = @p0", id))
+            {
+                Assert.Contains("src=\"/UserUpload/Articles/Ablum/" + title + "/" + image + "\"", page);
+                Assert.True(File.Exists(Site.PathOf("UserUpload/Articles/Ablum/" + title + "/" + image)));
+            }
         }
 
         [Fact]

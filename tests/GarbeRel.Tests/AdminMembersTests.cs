@@ -112,6 +112,17 @@ namespace GarbeRel.Tests
             var user = new Browser();
             user.Post("/Admin/Login", "UserName", name, "Password", "mk123");
             Assert.Equal("/Admin", user.Address);
+
+            // The next account opened in the same session gets no avatar of the last one, and an
+            // empty user name makes none.
+            browser.Get("/Memberships/CreateUser");
+            string next = Site.Unique("user").Replace(" ", "");
+            foreach (string userName in new[] { "", next })
+                browser.Post("/Memberships/CreateUser", "UserName1", userName, "Password1", "mk", "matKhau2", "mk", "Email1", "n@b.vn",
+                    "FirstName1", "Lê", "LasttName1", "Bình", "Phone1", "0902", "dropdownDanhMuc", roleId, "Command", "Lưu tài khoản");
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM udv_Users WHERE Email = 'n@b.vn' AND UserName IS NOT @p0", next));
+            Assert.Null(Site.Scalar("SELECT ImageUrl FROM udv_Users WHERE UserName = @p0", next));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM udv_Users WHERE UserName = @p0", next));
         }
 
         [Fact]

@@ -20,10 +20,11 @@ namespace GarbeRel.Tests
                 var browser = Browser.Admin();
                 Assert.Contains("name=\"titleWebSite\"", browser.Get("/Admin"));
                 string title = Site.Unique("Trang"), logo = Site.Unique("logo").Replace(" ", "") + ".png";
-                browser.PostMultipart("/Admin/Index", new Dictionary<string, byte[]> { { logo, new byte[] { 1, 2, 3 } } },
+                var saved = browser.PostMultipart("/Admin/Index", new Dictionary<string, byte[]> { { logo, new byte[] { 1, 2, 3 } } },
                     "titleWebSite", title, "metaKeywords", "k", "metaDescription", "d", "logo", "@file:" + logo,
                     "linkFacebook", "<a href=\"https://fb.example\">fb</a>", "googleMap", "<iframe src=\"map\"></iframe>", "footerContent", "<b>Chân trang</b>",
                     "colorBody", "#111111", "colorHeader", "#222222", "colorMenu", "#333333", "colorFooter", "#444444");
+                Assert.Contains("src=\"/images/Setting/" + logo + "\"", saved);
 
                 var site = XDocument.Load(file).Root;
                 Assert.Equal(title, site.Element("titleWebSite").Value);
@@ -43,6 +44,12 @@ namespace GarbeRel.Tests
                 Assert.Contains("<strong>" + title + "</strong>", page);
                 Assert.Contains("/images/Setting/" + logo, page);
                 Assert.Contains("<b>Chân trang</b>", page);
+
+                // An empty footer box, with no new upload, keeps the stored images.
+                page = browser.PostMultipart("/Admin/Index", new Dictionary<string, byte[]>(), "titleWebSite", title, "footerContent", "");
+                Assert.Equal(HttpStatusCode.OK, browser.Status);
+                Assert.Equal("", XDocument.Load(file).Root.Element("footerContent").Value);
+                Assert.Contains("src=\"/images/Setting/" + logo + "\"", page);
             }
             finally
             {
