@@ -527,8 +527,12 @@ INSERT INTO udv_Carrer (ID, Name, IsRemove) VALUES
 INSERT INTO udv_RankArticles (RankID, RankName, Royalty) VALUES
  (1, 'Loại A', 300000), (2, 'Loại B', 200000), (3, 'Loại C', 100000);
 
--- The sections whose ids the code names: 471 classified ads, 482 photos, 210 videos.
+-- The sections whose ids the code names: 471 classified ads, 482 photos, 210 videos, each with
+-- one sub-category, which the ad, album and video pickers list.
 INSERT INTO udv_Categories (CateID, Title, Description, ParentID, DisplayOrder, IsActive, Remove, PagingSize, AddedDate) VALUES
  (471, 'Rao vặt', 'Tin rao vặt', 0, 90, 1, 1, 10, '2026-01-01 00:00:00'),
  (482, 'Thư viện ảnh', 'Các bộ sưu tập ảnh', 0, 91, 1, 1, 10, '2026-01-01 00:00:00'),
- (210, 'Video', 'Video clip', 0, 92, 1, 1, 10, '2026-01-01 00:00:00');
+ (210, 'Video', 'Video clip', 0, 92, 1, 1, 10, '2026-01-01 00:00:00'),
+ (472, 'Mua bán', 'Tin mua bán', 471, 1, 1, 1, 10, '2026-01-01 00:00:00'),
+ (483, 'Ảnh thời sự', 'Ảnh thời sự', 482, 1, 1, 1, 10, '2026-01-01 00:00:00'),
+ (211, 'Video thời sự', 'Video thời sự', 210, 1, 1, 1, 10, '2026-01-01 00:00:00');

@@ -201,7 +201,12 @@ namespace GarbeRel.Models
         {
             var query = PublishedArticles();
             if (!string.IsNullOrEmpty(keyword))
-                query = query.Where(a => a.Title.Contains(keyword) || a.Abstract.Contains(keyword));
+            {
+                // Without regard to case, as the SQL Server procedures match under the default
+                // collation; LOWER is UnicodeLower below, so Vietnamese capitals fold too.
+                string lowered = keyword.ToLower();
+                query = query.Where(a => a.Title.ToLower().Contains(lowered) || a.Abstract.ToLower().Contains(lowered));
+            }
             if (cateId != null && cateId != 0)
                 query = query.Where(a => a.CateID == cateId);
             if (date != null && date.Value != DateTime.MinValue)
@@ -210,6 +215,16 @@ namespace GarbeRel.Models
                 query = query.Where(a => a.ReleaseDate >= day && a.ReleaseDate < next);
             }
             return query;
+        }
+
+        // SQLite's own LOWER folds ASCII letters only; this one takes its place on every connection.
+        [System.Data.SQLite.SQLiteFunction(Name = "lower", Arguments = 1, FuncType = System.Data.SQLite.FunctionType.Scalar)]
+        private class UnicodeLower : System.Data.SQLite.SQLiteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                return args[0] is string ? ((string)args[0]).ToLowerInvariant() : args[0];
+            }
         }
 
         public List<sp_GetTotalSearchResult_Result> sp_GetTotalSearchResult(string keyword, int? cateId, DateTime? date)

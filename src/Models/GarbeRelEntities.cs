@@ -15,6 +15,7 @@ namespace GarbeRel.Models
         static GarbeRelEntities()
         {
             Database.SetInitializer<GarbeRelEntities>(null);
+            System.Data.SQLite.SQLiteFunction.RegisterFunction(typeof(UnicodeLower));
         }
 
         public GarbeRelEntities()

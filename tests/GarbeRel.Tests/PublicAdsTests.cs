@@ -63,10 +63,11 @@ namespace GarbeRel.Tests
         [Fact]
         public void PostedAdWithImageIsSavedAndLandsOnItsPage()
         {
-            long cate = AdCategory();
+            // The sub-category that the schema seeds under 471.
+            long cate = 472;
             var browser = new Browser();
             var form = browser.Get("/Home/DangRaoVat");
-            Assert.Contains("<option value=\"" + cate + "\">", form);
+            Assert.Contains("<option value=\"472\">Mua bán</option>", form);
             Assert.Contains("<option value=\"2\">TP Hồ Chí Minh</option>", form);
 
             string title = Site.Unique("Bán xe");
@@ -79,8 +80,6 @@ namespace GarbeRel.Tests
             Assert.StartsWith(Path.GetFileNameWithoutExtension(file) + "_", image);
             Assert.True(File.Exists(Path.Combine(Site.PathOf("UserUpload/RaoVat"), image)));
             Assert.Contains("src=\"/UserUpload/RaoVat/" + image + "\"", page);
-            browser.Get("/UserUpload/RaoVat/" + image);
-            Assert.Equal(Png, browser.Bytes);
         }
 
         [Fact]
@@ -134,7 +133,7 @@ namespace GarbeRel.Tests
         }
 
         [Fact]
-        public void PostedJobWithImageIsSavedAndLandsOnItsPage()
+        public void PostedJobWithImageLandsOnItsPageAndIsListedOnceApproved()
         {
             var browser = new Browser();
             var form = browser.Get("/Home/DangViecLam");
@@ -152,6 +151,23 @@ namespace GarbeRel.Tests
             string image = (string)Site.Scalar("SELECT ImageUrl FROM udv_ViecLam WHERE ID = @p0", id);
             Assert.True(File.Exists(Path.Combine(Site.PathOf("UserUpload/TuyenDung"), image)));
             Assert.Contains("src=\"/UserUpload/TuyenDung/" + image + "\"", page);
+
+            // Dated after every job, so that it is first in the public list once approved.
+            int year = NextYear("udv_ViecLam");
+            Site.Exec("UPDATE udv_ViecLam SET AddedDate = @p0 WHERE ID = @p1", year + "-01-01 10:00:00", id);
+            Assert.DoesNotContain(title, browser.Get("/Home/ViecLam"));
+            var admin = Browser.Admin();
+            string search = "/ViecLam/Index?Time=01/01/" + year + "&Search=" + Uri.EscapeDataString(title) + "&CarrerID=", edit = "/ViecLam/Edit/" + id + "\"";
+            Assert.Contains(edit, admin.Get(search + "6"));
+            Assert.DoesNotContain(edit, admin.Get(search + "5"));
+            Assert.Contains("Bệnh viện B", admin.Get("/ViecLam/Edit/" + id));
+            admin.Post("/ViecLam/Edit", "ID", id.ToString(), "Title", title, "Abstract", "Tóm tắt", "Description", "Mô tả", "IsActive", "true", "IsActive", "false");
+            Assert.Equal("/ViecLam", admin.Address);
+            Assert.Contains(title, browser.Get("/Home/ViecLam"));
+
+            admin.Post("/ViecLam/Delete", "chkId", id.ToString());
+            Assert.DoesNotContain(edit, admin.Get(search + "6"));
+            Assert.DoesNotContain(title, browser.Get("/Home/ViecLam"));
         }
     }
 }

@@ -19,7 +19,8 @@ namespace GarbeRel.Tests
         }
 
         // Puts a live row on each of two days and a hidden one on the first, then checks that the
-        // page lists the live rows and that posting a date (dd/MM/yyyy) keeps that day's only.
+        // page lists the live rows and that posting a date (yyyy-MM-dd, as the date box sends it)
+        // keeps that day's only.
         static void ChecksScheduleByDate(string table, string dateColumn, string path, string year)
         {
             string first = Site.Unique("Lịch"), second = Site.Unique("Lịch"), hidden = Site.Unique("Lịch ẩn");
@@ -35,7 +36,7 @@ namespace GarbeRel.Tests
             Assert.DoesNotContain(hidden, page);
             Assert.Contains("05/03/" + year, page);
 
-            page = browser.Post(path, "txtTime", "05/03/" + year);
+            page = browser.Post(path, "txtTime", year + "-03-05");
             Assert.Contains(first, page);
             Assert.DoesNotContain(second, page);
             Assert.DoesNotContain(hidden, page);

@@ -17,8 +17,9 @@ namespace GarbeRel.Tests
             string kw = Keyword();
             long cate = PublicRows.Category(Site.Unique("Mục"), 0);
             var titles = new string[7];
+            // Every other title in capitals: the match is without regard to case, Vietnamese letters too.
             for (int i = 0; i < 7; i++)
-                PublicRows.Article(titles[i] = "Bài " + kw + " số " + i, cate, "2026-03-0" + (i + 1) + " 00:00:00");
+                PublicRows.Article(titles[i] = "Bài " + (i % 2 == 0 ? "ĐÀ " + kw.ToUpper() : kw) + " số " + i, cate, "2026-03-0" + (i + 1) + " 00:00:00");
             PublicRows.Article("Chưa duyệt " + kw, cate, approved: false);
             var browser = new Browser();
             var page = browser.Get("/Home/Search?Keyword=" + kw + "&PageSize=5");
@@ -36,6 +37,7 @@ namespace GarbeRel.Tests
             Assert.Contains(titles[1], page);
             Assert.Contains(titles[0], page);
             Assert.DoesNotContain(titles[2], page);
+            Assert.Contains("Tìm thấy 4 kết quả", browser.Get("/Home/Search?Keyword=" + Uri.EscapeDataString("đà " + kw)));
         }
 
         [Fact]
