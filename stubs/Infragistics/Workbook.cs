@@ -16,11 +16,9 @@ namespace Infragistics.Documents.Excel
     {
         private readonly HSSFWorkbook book = new HSSFWorkbook();
         private readonly WorksheetCollection worksheets;
-        private WorkbookFormat format;
 
         public Workbook(WorkbookFormat format)
         {
-            this.format = format;
             worksheets = new WorksheetCollection(book);
         }
 
@@ -29,16 +27,13 @@ namespace Infragistics.Documents.Excel
             get { return worksheets; }
         }
 
+        // Excel 97-2003 (BIFF8) is the only format there is here.
         public void SetCurrentFormat(WorkbookFormat format)
         {
-            this.format = format;
         }
 
-        // Excel 97-2003 (BIFF8) is the only format this stand-in writes.
         public void Save(Stream stream)
         {
-            if (format != WorkbookFormat.Excel97To2003)
-                throw new NotSupportedException("Only Excel 97-2003 workbooks are written.");
             book.Write(stream);
         }
     }
@@ -127,19 +122,15 @@ namespace Infragistics.Documents.Excel
             this.cell = cell;
         }
 
-        // Numbers are stored as numbers, dates as their text, anything else as its text; null
-        // leaves the cell blank.
+        // An int is stored as a number, anything else as its text; null leaves the cell blank.
         public object Value
         {
             set
             {
                 if (value == null)
                     cell.SetCellType(CellType.Blank);
-                else if (value is bool)
-                    cell.SetCellValue((bool)value);
-                else if (value is sbyte || value is byte || value is short || value is ushort || value is int
-                    || value is uint || value is long || value is ulong || value is float || value is double || value is decimal)
-                    cell.SetCellValue(Convert.ToDouble(value));
+                else if (value is int)
+                    cell.SetCellValue((int)value);
                 else
                     cell.SetCellValue(Convert.ToString(value));
             }

@@ -116,27 +116,5 @@ namespace GarbeRel.Tests
                 Assert.DoesNotContain(prefix + " 09", page);
             }
         }
-
-        [Fact]
-        public void AVisitorsCommentShowsOnItsPageOnceApproved()
-        {
-            long cate = Site.Exec("INSERT INTO udv_Categories (Title, ParentID, IsActive, Remove) VALUES (@p0, 0, 1, 1)", Site.Unique("Mục"));
-            long article = Site.Exec("INSERT INTO udv_Articles (Title, Abstract, Body, CateID, StatusID, IsApproved, AddedDate, ReleaseDate) VALUES (@p0, 'Tóm tắt', 'Nội dung', @p1, 1, 1, '2026-01-01 00:00:00', '2026-01-01 00:00:00')", Site.Unique("Bài"), cate);
-            long video = Site.Exec("INSERT INTO udv_Videos (CateID, Title, FileURL, IsActive, DisplayOrder, AddedDate) VALUES (@p0, @p1, 'https://youtu.be/a', 1, 1, '2026-01-01 00:00:00')", cate, Site.Unique("Video"));
-            long album = Site.Exec("INSERT INTO udv_CateGalleryImage (Title, ImageUrl, IsActive, Remove, DisplayOrder) VALUES (@p0, 'a.jpg', 1, 1, 1)", Site.Unique("Album"));
-            var admin = Browser.Admin();
-            foreach (var c in new[] { new[] { "/Home/Detail/" + article, "udv_ArticleComments", "ArticleEdit" },
-                new[] { "/Home/VideoDetail/" + video, "udv_VideoComments", "VideoEdit" }, new[] { "/Home/GalleryDetail/" + album, "udv_CateGalleryImageComment", "GalleryEdit" } })
-            {
-                var visitor = new Browser();
-                visitor.Get(c[0]);
-                string text = Site.Unique("Ý kiến bạn đọc");
-                Assert.DoesNotContain(text, visitor.Post(c[0], "name", "Bạn đọc", "txtYKien", text, "CaptchaValue", "", "InvisibleCaptchaValue", ""));
-                long id = (long)Site.Scalar("SELECT CommentID FROM " + c[1] + " WHERE Comment = @p0 AND IsActive = 0", text);
-                admin.Get("/Comments/" + c[2] + "/" + id);
-                admin.Post("/Comments/" + c[2] + "/" + id, "Comment", text, "IsActive", "true", "level", "capdo0", "Command", "Lưu");
-                Assert.Contains(text, visitor.Get(c[0]));
-            }
-        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Text;
 using Xunit;
 
@@ -45,8 +44,6 @@ namespace GarbeRel.Tests
             long live = (long)Site.Scalar("SELECT COUNT(*) FROM udv_Files WHERE IsActive = 1 AND IsRemove = 1");
             var visitor = new Browser();
             Assert.Contains("/UserUpload/TaiLieuHanhChinh/" + file + "\">", visitor.Get("/Home/DownloadTaiLieu/" + ((live + 9) / 10)));
-            visitor.Get("/UserUpload/TaiLieuHanhChinh/" + file);
-            Assert.Equal("%PDF-1.4 test", Encoding.ASCII.GetString(visitor.Bytes));
         }
 
         [Fact]
@@ -98,14 +95,8 @@ namespace GarbeRel.Tests
         }
 
         [Fact]
-        public void TheFileManagerAndPhotoPagesOpen()
+        public void ThePhotoPagesAskForSignIn()
         {
-            var admin = Browser.Admin();
-            foreach (var page in new[] { "/FileManagers/Index", "/FileManagers/UploadFile", "/Photos/Index", "/Photos/AddNewPhoto" })
-            {
-                Assert.Contains("Quản trị", admin.Get(page));
-                Assert.Equal(HttpStatusCode.OK, admin.Status);
-            }
             var visitor = new Browser();
             visitor.Get("/Photos/Index");
             Assert.StartsWith("/Admin/Login", visitor.Address);

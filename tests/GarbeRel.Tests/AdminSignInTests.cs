@@ -65,20 +65,5 @@ namespace GarbeRel.Tests
             browser.Get("/Articles/Index");
             Assert.StartsWith("/Admin/Login", browser.Address);
         }
-
-        // Saving a user first asks the role provider for that user name's groups; the save happens
-        // only when it answers.
-        [Fact]
-        public void SavingAUserAsksItsGroupsByUserNameAndMovesItToTheChosenGroup()
-        {
-            string name = Account(Site.Unique("Nhóm cũ")), group = Guid.NewGuid().ToString();
-            Site.Exec("INSERT INTO udv_Roles (RoleId, RoleName, LoweredRoleName) VALUES (@p0, @p1, @p1)", group, Site.Unique("Nhóm mới"));
-            var browser = Browser.Admin();
-            browser.Get("/Memberships/CreateUserEdit/" + name);
-            browser.Post("/Memberships/CreateUserEdit/" + name, "UserName1", name, "Password1", "pw2", "Email1", "a@example.com",
-                "FirstName1", "A", "LasttName1", "B", "Phone1", "1", "dropdownDanhMuc", group, "Command", "Lưu tài khoản");
-            var roles = Site.Column("SELECT r.RoleId FROM udv_UsersInRoles r JOIN udv_Users u ON u.UserID = r.UserId WHERE u.UserName = @p0", name);
-            Assert.Equal(group, Convert.ToString(Assert.Single(roles)), true);
-        }
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GarbeRel.Tests
 {
-    /// <summary>Classified ads and job ads: lists, one ad, posting with an image (P11-P14).</summary>
+    /// <summary>Classified ads and job ads: lists, one ad, posting with an image, and approving a posted job ad.</summary>
     public class PublicAdsTests
     {
         // A 2x2 PNG.

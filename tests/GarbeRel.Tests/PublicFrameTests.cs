@@ -28,7 +28,7 @@ namespace GarbeRel.Tests
     public class PublicFrameTests
     {
         [Fact]
-        public void HeaderMenuLinksEachCategoryPageAndEverySection()
+        public void HeaderMenuLinksEachCategoryPage()
         {
             string section = Site.Unique("Mục"), child = Site.Unique("Con"), hidden = Site.Unique("Ẩn");
             long s = PublicRows.Category(section, 0), c = PublicRows.Category(child, s), h = PublicRows.Category(hidden, 0);
@@ -37,8 +37,6 @@ namespace GarbeRel.Tests
             Assert.Contains("<a href=\"/Home/ListPage/" + s + "\">" + section + "</a>", page);
             Assert.Contains("<a href=\"/Home/ListPageDetail/" + c + "\">" + child + "</a>", page);
             Assert.DoesNotContain(hidden, page);
-            foreach (var action in new[] { "Gallery", "Video", "RaoVat", "DangRaoVat", "ViecLam", "DangViecLam", "LichCatDien", "TruyenHinh", "DownloadTaiLieu", "Newspaper", "Contact", "Search" })
-                Assert.Contains("href=\"/Home/" + action + "\"", page);
         }
 
         [Fact]

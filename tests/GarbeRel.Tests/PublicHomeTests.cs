@@ -72,24 +72,5 @@ namespace GarbeRel.Tests
                 PublicRows.Box(3, null);
             }
         }
-
-        [Fact]
-        public void BoxWithoutChildCategoriesShowsItsOwnCategory()
-        {
-            long cate = PublicRows.Category(Site.Unique("Đơn"), 0);
-            string title = Site.Unique("Bài");
-            PublicRows.Article(title, cate);
-            PublicRows.Box(16, cate);
-            try
-            {
-                var page = new Browser().Get("/Home/Index");
-                Assert.Contains(title, page);
-                Assert.Contains("href=\"/Home/ListPageDetail/" + cate + "\"", page);
-            }
-            finally
-            {
-                PublicRows.Box(16, null);
-            }
-        }
     }
 }

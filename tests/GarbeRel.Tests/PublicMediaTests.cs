@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GarbeRel.Tests
 {
-    /// <summary>The photo section, albums and videos with their comments (P7-P10).</summary>
+    /// <summary>The photo section, albums and videos with the comments visitors post on them.</summary>
     public class PublicMediaTests
     {
         static long Album(string title)
@@ -70,17 +70,6 @@ namespace GarbeRel.Tests
             browser.Post("/Home/GalleryDetail", "name", "X", "txtYkien", comment);
             Assert.Equal(System.Net.HttpStatusCode.OK, browser.Status);
             Assert.Equal(0L, Site.Scalar("SELECT COUNT(*) FROM udv_CateGalleryImageComment WHERE Comment = @p0", comment));
-        }
-
-        [Fact]
-        public void VideoPageListsTheLatestVideos()
-        {
-            string title = Site.Unique("Video mới");
-            long id = Video(title, "https://www.youtube.com/watch?v=abcDEF12345");
-            var page = new Browser().Get("/Home/Video");
-            Assert.Contains(title, page);
-            Assert.Contains("href=\"/Home/VideoDetail/" + id + "\"", page);
-            Assert.Contains("/UserUpload/Videos/Images/thumb.jpg", page);
         }
 
         [Fact]

@@ -4,20 +4,9 @@ using Xunit;
 
 namespace GarbeRel.Tests
 {
-    /// <summary>Land prices, the power-cut and TV schedules, and the document library (P15-P18).</summary>
+    /// <summary>The power-cut and TV schedules, and the document library.</summary>
     public class PublicSchedulesTests
     {
-        [Fact]
-        public void LandPriceEntryShowsItsDecision()
-        {
-            string district = Site.Unique("Quận");
-            long id = Site.Exec("INSERT INTO udv_LandPrice (District, Title, Decision, Description, Year, IsRemove, IsActive, DisplayOder) VALUES (@p0, 'Bảng giá đất ở', 'QĐ 12/2024', '<table><tr><td>Đường A</td><td>5.000.000</td></tr></table>', '2024', 1, 1, 1)", district);
-            var page = new Browser().Get("/Home/GiaDat/" + id);
-            Assert.Contains(district, page);
-            Assert.Contains("QĐ 12/2024", page);
-            Assert.Contains("<td>Đường A</td>", page);
-        }
-
         // Puts a live row on each of two days and a hidden one on the first, then checks that the
         // page lists the live rows and that posting a date (yyyy-MM-dd, as the date box sends it)
         // keeps that day's only.

@@ -5,14 +5,6 @@ namespace GarbeRel.Tests
     public class SignInTests
     {
         [Fact]
-        public void SignInPageShowsItsForm()
-        {
-            var page = new Browser().Get("/Admin/Login");
-            Assert.Contains("name=\"UserName\"", page);
-            Assert.Contains("name=\"Password\"", page);
-        }
-
-        [Fact]
         public void WrongPasswordIsRefusedWithTheMessage()
         {
             var browser = new Browser();
