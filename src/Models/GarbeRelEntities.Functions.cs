@@ -204,7 +204,7 @@ namespace GarbeRel.Models
             {
                 // Without regard to case, as the SQL Server procedures match under the default
                 // collation; LOWER is UnicodeLower below, so Vietnamese capitals fold too.
-                string lowered = keyword.ToLower();
+                string lowered = keyword.ToLowerInvariant();
                 query = query.Where(a => a.Title.ToLower().Contains(lowered) || a.Abstract.ToLower().Contains(lowered));
             }
             if (cateId != null && cateId != 0)
