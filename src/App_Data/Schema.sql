@@ -489,13 +489,14 @@ CREATE TABLE udv_PhotoImages (
 CREATE VIEW aspnet_Roles AS SELECT RoleId, RoleName FROM udv_Roles;
 CREATE VIEW aspnet_Users AS SELECT UserId, UserName FROM udvaspnet_Users;
 
--- The Administrator group, with every permission, and its one account (admin / admin123).
+-- The Administrator group, with every permission, and its one account (admin / admin123, the
+-- password stored as AppHelper.PasswordHash makes it).
 INSERT INTO udv_Roles (RoleId, RoleName, LoweredRoleName, Description)
 VALUES ('11111111-1111-1111-1111-111111111111', 'Administrator', 'administrator', 'Quản trị toàn bộ trang');
 INSERT INTO udv_Permissions (RoleId, WebmasterTool, Company, Category, Product, Article, Contact, Watermark, ManagerUser, SlideShow, DownloadFile, SupportOnline, Weblink, GalleryVideo, GalleryPhoto, GalleryImage, NewsLetter, Comment, Vote, Advertising, RewriteURL, Mailserver, MailClient, Calendar, MessageBoards, ChatRoom)
 VALUES ('11111111-1111-1111-1111-111111111111', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
 INSERT INTO udv_Users (UserID, UserName, Password, FirstName, LastName, Email, AddedDate, IsActive, Visible)
-VALUES ('22222222-2222-2222-2222-222222222222', 'admin', 'admin123', 'Quản trị', 'viên', 'admin@localhost', '2026-01-01 00:00:00', 1, 1);
+VALUES ('22222222-2222-2222-2222-222222222222', 'admin', 'Xs2R51ksr/xlHYcId5Wb1jMIR0DQVEIm4klMjugctVG9TrFl0uKLg5uAb1rGkUTr', 'Quản trị', 'viên', 'admin@localhost', '2026-01-01 00:00:00', 1, 1);
 INSERT INTO udvaspnet_Users (UserId, UserName, LoweredUserName, IsAnonymous, LastActivityDate)
 VALUES ('22222222-2222-2222-2222-222222222222', 'admin', 'admin', 0, '2026-01-01 00:00:00');
 INSERT INTO udv_UsersInRoles (UserId, RoleId)

@@ -66,6 +66,10 @@ namespace GarbeRel.Controllers
         [ValidateInput(false)]
         public ActionResult Index(SettingItemModel model , FormCollection collection)
         {
+            if (Session["User"] == null)
+            {
+                return RedirectToAction("Login");
+            }
             XmlDocument doc = new XmlDocument();
             doc.Load(Server.MapPath("/Xml/Setting.xml"));
             doc.DocumentElement.SelectSingleNode(@"/Site/titleWebSite").InnerText = model.titleWebSite;
@@ -76,7 +80,7 @@ namespace GarbeRel.Controllers
             if (Request.Files != null)
             {
                 HttpPostedFileBase hpf1 = Request.Files["favicon"]as HttpPostedFileBase;
-                if (hpf1 != null && hpf1.FileName != "")
+                if (hpf1 != null && hpf1.FileName != "" && HomeController.IsImageUpload(hpf1, Path.GetExtension(hpf1.FileName)))
                 {
                     doc.DocumentElement.SelectSingleNode(@"/Site/favicon").InnerText = hpf1.FileName;
                     string fileName1 = System.IO.Path.GetFileName(hpf1.FileName);
@@ -85,7 +89,7 @@ namespace GarbeRel.Controllers
                 }
 
                 HttpPostedFileBase hpf2 = Request.Files["logo"] as HttpPostedFileBase;
-                if (hpf2 != null && hpf2.FileName != "")
+                if (hpf2 != null && hpf2.FileName != "" && HomeController.IsImageUpload(hpf2, Path.GetExtension(hpf2.FileName)))
                 {
                     doc.DocumentElement.SelectSingleNode(@"/Site/logo").InnerText = hpf2.FileName;
                     string fileName2 = System.IO.Path.GetFileName(hpf2.FileName);
@@ -94,7 +98,7 @@ namespace GarbeRel.Controllers
                 }
 
                 HttpPostedFileBase hpf = Request.Files["banner"] as HttpPostedFileBase;
-                if (hpf != null && hpf.FileName != "")
+                if (hpf != null && hpf.FileName != "" && HomeController.IsImageUpload(hpf, Path.GetExtension(hpf.FileName)))
                 {
                     doc.DocumentElement.SelectSingleNode(@"/Site/banner").InnerText = hpf.FileName;
                     string fileName = System.IO.Path.GetFileName(hpf.FileName);
@@ -138,11 +142,11 @@ namespace GarbeRel.Controllers
                 Session["USERID"] = lgModel.UserId;
 
                 // kiểm tra tên và mật khẩu đăng nhập có đúng hay không.
-                var user = sdl.udv_Users.Where(d => d.UserName.Equals(lgModel.UserName) && d.Password.Equals(lgModel.Password)).ToList(); 
+                var user = sdl.udv_Users.Where(d => d.UserName.Equals(lgModel.UserName)).ToList().Where(d => PasswordHash.Verify(lgModel.Password, d.Password)).ToList();
                 if (user.Count() > 0)
                 {
                     // bắt đầu ghi user đang nhập và quyền cho user đó
-                    var userLogin = sdl.udv_Users.SingleOrDefault(d => d.UserName == lgModel.UserName && d.Password == lgModel.Password);
+                    var userLogin = user.SingleOrDefault();
                     string roleIdUser = sdl.udv_UsersInRoles.Where(d => d.UserId.Equals(userLogin.UserID)).FirstOrDefault().RoleId.ToString();
                     var listRole = new List<udv_Roles>();
                     listRole = sdl.udv_Roles.ToList();
@@ -205,6 +209,7 @@ namespace GarbeRel.Controllers
             return View();
         }
 
+        [NonAction]
         public bool SendMail()
         {
             bool result = false;
@@ -227,6 +232,7 @@ namespace GarbeRel.Controllers
             return result;
         }
 
+        [NonAction]
         public bool SendMail1(MailMessage mm)
         {
             bool result = false; try { mm.From = new System.Net.Mail.MailAddress("support@company.example", "Support Software"); mm.Body += "<br><br>Trân trọng!<br><i>Support Software</i>";

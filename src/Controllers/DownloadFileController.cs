@@ -10,6 +10,9 @@ namespace GarbeRel.Controllers
     public class DownloadFileController : BaseController
     {
         GarbeRelEntities sdl = new GarbeRelEntities();
+        // The kinds of document that may be stored in the web-served folder.
+        static readonly string[] DocumentExtensions = { ".pdf", ".doc", ".docx", ".xls", ".xlsx", ".ppt", ".pptx", ".odt", ".ods", ".odp", ".rtf", ".txt", ".zip", ".rar", ".7z" };
+
         public ActionResult Index(int? id, string Search, int? Count)
         {
             int currentPage = (id ?? 0) == 0 ? 1 : (id ?? 0);
@@ -63,11 +66,11 @@ namespace GarbeRel.Controllers
 
                 if (FFile != null)
                 {
-                    if (FFile.ContentLength > 0)
+                    if (FFile.ContentLength > 0 && DocumentExtensions.Contains(Path.GetExtension(FFile.FileName).ToLowerInvariant()))
                     {
                         string _FileName = "~/UserUpload/TaiLieuHanhChinh/";
                         DeleteFileWhenEdit(csdl.FileURL);
-                        string sRandomOTP = DateTime.Now.ToString("yyyyMMddhhmmss");
+                        string sRandomOTP = DateTime.Now.ToString("yyyyMMddHHmmss");
 
                         thongbao = Path.GetFileNameWithoutExtension(FFile.FileName) + Path.GetExtension(FFile.FileName);
                         string ssfilename = Path.GetFileNameWithoutExtension(FFile.FileName) + "_" + sRandomOTP;
@@ -89,11 +92,11 @@ namespace GarbeRel.Controllers
                 }
                 if (FImage != null)
                 {
-                    if (FImage.ContentLength > 0)
+                    if (FImage.ContentLength > 0 && HomeController.IsImageUpload(FImage, Path.GetExtension(FImage.FileName)))
                     {
                         string _FileName = "~/UserUpload/TaiLieuHanhChinh/";
                         DeleteFileWhenEdit(csdl.ImageUrl);
-                        string sRandomOTP = DateTime.Now.ToString("yyyyMMddhhmmss");
+                        string sRandomOTP = DateTime.Now.ToString("yyyyMMddHHmmss");
 
                         thongbao = Path.GetFileNameWithoutExtension(FImage.FileName) + Path.GetExtension(FImage.FileName);
                         string ssfilename = Path.GetFileNameWithoutExtension(FImage.FileName) + "_" + sRandomOTP;
@@ -117,9 +120,10 @@ namespace GarbeRel.Controllers
 
                 return RedirectToAction("Edit", new { id = csdl.FileID });
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return View("Index");
+                ModelState.AddModelError("", "Không lưu được tài liệu: " + ex.Message);
+                return View("Add", model);
             }
         }
 
@@ -170,11 +174,11 @@ namespace GarbeRel.Controllers
 
                 if (FFile != null)
                 {
-                    if (FFile.ContentLength > 0)
+                    if (FFile.ContentLength > 0 && DocumentExtensions.Contains(Path.GetExtension(FFile.FileName).ToLowerInvariant()))
                     {
                         string _FileName = "~/UserUpload/TaiLieuHanhChinh/";
                         DeleteFileWhenEdit(csdl.FileURL);
-                        string sRandomOTP = DateTime.Now.ToString("yyyyMMddhhmmss");
+                        string sRandomOTP = DateTime.Now.ToString("yyyyMMddHHmmss");
 
                         thongbao = Path.GetFileNameWithoutExtension(FFile.FileName) + Path.GetExtension(FFile.FileName);
                         string ssfilename = Path.GetFileNameWithoutExtension(FFile.FileName) + "_" + sRandomOTP;
@@ -196,11 +200,11 @@ namespace GarbeRel.Controllers
                 }
                 if (FImage != null)
                 {
-                    if (FImage.ContentLength > 0)
+                    if (FImage.ContentLength > 0 && HomeController.IsImageUpload(FImage, Path.GetExtension(FImage.FileName)))
                     {
                         string _FileName = "~/UserUpload/TaiLieuHanhChinh/";
                         DeleteFileWhenEdit(csdl.ImageUrl);
-                        string sRandomOTP = DateTime.Now.ToString("yyyyMMddhhmmss");
+                        string sRandomOTP = DateTime.Now.ToString("yyyyMMddHHmmss");
 
                         thongbao = Path.GetFileNameWithoutExtension(FImage.FileName) + Path.GetExtension(FImage.FileName);
                         string ssfilename = Path.GetFileNameWithoutExtension(FImage.FileName) + "_" + sRandomOTP;
@@ -225,9 +229,10 @@ namespace GarbeRel.Controllers
 
                 return View("Edit", model);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return View("Index");
+                ModelState.AddModelError("", "Không lưu được tài liệu: " + ex.Message);
+                return View("Edit", model);
             }
         }
 

@@ -104,8 +104,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-                return RedirectToAction("Index", "GalleryImage");
-
+                throw;
             }
         }
 
@@ -115,7 +114,9 @@ namespace GarbeRel.Controllers
             {
                 foreach (var file in files)
                 {
-                    string mytime = DateTime.Now.ToString("yyyyMMddhhmmss");
+                    if (!HomeController.IsImageUpload(file, Path.GetExtension(file.FileName)))
+                        continue;
+                    string mytime = DateTime.Now.ToString("yyyyMMddHHmmss");
                     fileNameDK = Path.GetFileNameWithoutExtension(file.FileName) + Path.GetExtension(file.FileName);
                     string fileName = Path.GetFileNameWithoutExtension(file.FileName) + "_" + mytime; //lay ten hinh
                     string extension = Path.GetExtension(file.FileName); //lay phan mo rong
@@ -132,6 +133,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
+                throw;
             }
         }
         public void Datetime()
@@ -187,7 +189,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-                return RedirectToAction("DetailsGalleryImage");
+                return RedirectToAction("Index");
             }
 
         }
@@ -208,7 +210,8 @@ namespace GarbeRel.Controllers
                 if (files[0] != null)
                 {
                     UploadHinh(files);
-                    fileCurrentName = filePathSave;
+                    if (filePathSave != "")
+                        fileCurrentName = filePathSave;
                 }
                 string[] imgTitle = collection.GetValues("imageGallery");
                 string[] imgId = collection.GetValues("imageId");
@@ -265,7 +268,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-                return RedirectToAction("Index", "GalleryImage");
+                throw;
             }
         }
         public JsonResult DeleteImageUrl(string tenHinh, int galleryyId)

@@ -392,7 +392,7 @@ namespace GarbeRel.Controllers
             return RedirectToAction("ChiTietViecLam", new { id = vl.ID });
         }
 
-        private static bool IsImageUpload(HttpPostedFileBase file, string extension)
+        internal static bool IsImageUpload(HttpPostedFileBase file, string extension)
         {
             if (string.IsNullOrEmpty(extension))
             {

@@ -6,6 +6,7 @@ using System.Web.Mvc;
 using System.Web.Security;
 
 using GarbeRel.Models;
+using GarbeRel.AppHelper;
 using System.IO;
 
 namespace GarbeRel.Controllers
@@ -84,7 +85,7 @@ namespace GarbeRel.Controllers
 
                     // gán giá trị trên form cho biến
                     udvUser.UserName = userModel.UserName1;
-                    udvUser.Password = userModel.Password1;
+                    udvUser.Password = PasswordHash.Hash(userModel.Password1);
                     udvUser.Email = userModel.Email1;
                     udvUser.LastName = userModel.LasttName1;
                     udvUser.FirstName = userModel.FirstName1;
@@ -278,7 +279,8 @@ namespace GarbeRel.Controllers
 
                     // cập nhật lại thông tin mới
                     udvUser.UserName = memberShipModel.UserName1;
-                    udvUser.Password = memberShipModel.Password1;
+                    if (!string.IsNullOrEmpty(memberShipModel.Password1))
+                        udvUser.Password = PasswordHash.Hash(memberShipModel.Password1);
                     udvUser.Email = memberShipModel.Email1;
                     udvUser.LastName = memberShipModel.LasttName1;
                     udvUser.FirstName = memberShipModel.FirstName1;
@@ -487,31 +489,31 @@ namespace GarbeRel.Controllers
                 permission = sdl.udv_Permissions.Where(d => d.RoleId.Equals(roleId)).SingleOrDefault();
                 //Khu vực này nghĩa là kiểm tra xem else đang update cho roleId nào
                 #region If-else quyền
-                if (collection["nWebmasterTool"] == "WebmasterTool") { permission.WebmasterTool = true; }
-                if (collection["nCompany"] == "Company") { permission.Company = true; }
-                if (collection["nCategory"] == "Category") { permission.Category = true; }
-                if (collection["nProduct"] == "Product") { permission.Product = true; }
-                if (collection["nArticle"] == "Article") { permission.Article = true; }
-                if (collection["nContact"] == "Contact") { permission.Contact = true; }
-                if (collection["nWatermark"] == "Watermark") { permission.Watermark = true; }
-                if (collection["nManagerUser"] == "ManagerUser") { permission.ManagerUser = true; }
-                if (collection["nSlideShow"] == "SlideShow") { permission.SlideShow = true; }
-                if (collection["nDownloadFile"] == "DownloadFile") { permission.DownloadFile = true; }
-                if (collection["nSupportOnline"] == "SupportOnline") { permission.SupportOnline = true; }
-                if (collection["nWeblink"] == "Weblink") { permission.Weblink = true; }
-                if (collection["nGalleryVideo"] == "GalleryVideo") { permission.GalleryVideo = true; }
-                if (collection["nGalleryPhoto"] == "GalleryPhoto") { permission.GalleryPhoto = true; }
-                if (collection["nGalleryImage"] == "GalleryImage") { permission.GalleryImage = true; }
-                if (collection["nNewsLetter"] == "NewsLetter") { permission.NewsLetter = true; }
-                if (collection["nComment"] == "Comment") { permission.Comment = true; }
-                if (collection["nVote"] == "Vote") { permission.Vote = true; }
-                if (collection["nAdvertising"] == "Advertising") { permission.Advertising = true; }
-                if (collection["nRewriteURL"] == "RewriteURL") { permission.RewriteURL = true; }
-                if (collection["nMailserver"] == "Mailserver") { permission.Mailserver = true; }
-                if (collection["nMailClient"] == "MailClient") { permission.MailClient = true; }
-                if (collection["nCalendar"] == "Calendar") { permission.Calendar = true; }
-                if (collection["nMessageBoards"] == "MessageBoards") { permission.MessageBoards = true; }
-                if (collection["nChatRoom"] == "ChatRoom") { permission.ChatRoom = true; }
+                permission.WebmasterTool = collection["nWebmasterTool"] == "WebmasterTool";
+                permission.Company = collection["nCompany"] == "Company";
+                permission.Category = collection["nCategory"] == "Category";
+                permission.Product = collection["nProduct"] == "Product";
+                permission.Article = collection["nArticle"] == "Article";
+                permission.Contact = collection["nContact"] == "Contact";
+                permission.Watermark = collection["nWatermark"] == "Watermark";
+                permission.ManagerUser = collection["nManagerUser"] == "ManagerUser";
+                permission.SlideShow = collection["nSlideShow"] == "SlideShow";
+                permission.DownloadFile = collection["nDownloadFile"] == "DownloadFile";
+                permission.SupportOnline = collection["nSupportOnline"] == "SupportOnline";
+                permission.Weblink = collection["nWeblink"] == "Weblink";
+                permission.GalleryVideo = collection["nGalleryVideo"] == "GalleryVideo";
+                permission.GalleryPhoto = collection["nGalleryPhoto"] == "GalleryPhoto";
+                permission.GalleryImage = collection["nGalleryImage"] == "GalleryImage";
+                permission.NewsLetter = collection["nNewsLetter"] == "NewsLetter";
+                permission.Comment = collection["nComment"] == "Comment";
+                permission.Vote = collection["nVote"] == "Vote";
+                permission.Advertising = collection["nAdvertising"] == "Advertising";
+                permission.RewriteURL = collection["nRewriteURL"] == "RewriteURL";
+                permission.Mailserver = collection["nMailserver"] == "Mailserver";
+                permission.MailClient = collection["nMailClient"] == "MailClient";
+                permission.Calendar = collection["nCalendar"] == "Calendar";
+                permission.MessageBoards = collection["nMessageBoards"] == "MessageBoards";
+                permission.ChatRoom = collection["nChatRoom"] == "ChatRoom";
                 #endregion
                 sdl.SaveChanges();
                 return RedirectToAction("Index", "Memberships");
@@ -706,9 +708,9 @@ namespace GarbeRel.Controllers
                 foreach (string File in Request.Files)
                 {
                     var file = Request.Files[File];
-                    if (file.ContentLength > 0)
+                    if (file.ContentLength > 0 && HomeController.IsImageUpload(file, Path.GetExtension(file.FileName)))
                     {
-                        string timeUpload = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+                        string timeUpload = System.DateTime.Now.ToString("yyyyMMddHHmmss");
                         filenameold = Path.GetFileNameWithoutExtension(file.FileName) + Path.GetExtension(file.FileName);
                         var filename = Path.GetFileNameWithoutExtension(file.FileName) + "_" + timeUpload;
                         string extension = Path.GetExtension(file.FileName);

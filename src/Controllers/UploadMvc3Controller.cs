@@ -26,7 +26,7 @@ namespace GarbeRel.Controllers
 
             for (int i = 0; i < hdFileName.Count(); i++)
             {
-                string date = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+                string date = System.DateTime.Now.ToString("yyyyMMddHHmmss");
                 string str = Path.GetFileNameWithoutExtension(hdFileName[i]);
                 string str2 = str + "_" + date;
                 string str1 = Path.GetExtension(hdFileName[i]);
@@ -49,7 +49,9 @@ namespace GarbeRel.Controllers
             get { return Path.Combine(Server.MapPath("~/UserUpload/GalleryImages/Ablum")); }
         }
 
-        [HttpGet]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        [Authorize(Roles = "Administrator")]
         public void Delete(string id)
         {
             string imageName = Path.GetFileName(id);
@@ -109,7 +111,7 @@ namespace GarbeRel.Controllers
             return Json(r);
 
         }
-        public static int k = 0;
+        int k = 0;
         private string EncodeFile(string fileName)
         {
             return Convert.ToBase64String(System.IO.File.ReadAllBytes(fileName));
@@ -123,6 +125,8 @@ namespace GarbeRel.Controllers
 
 
             var fullName = Path.Combine(StorageRoot, Path.GetFileName(fileName));
+            if (!VideoClipsController.IsImageExtension(Path.GetExtension(fullName)))
+                return;
             using (var fs = new FileStream(fullName, FileMode.Append, FileAccess.Write))
             {
                 var buffer = new byte[1024];
@@ -143,7 +147,7 @@ namespace GarbeRel.Controllers
                 url = "/UploadMvc3/Download/" + fileName,
                 delete_url = "/UploadMvc3/Delete/" + fileName,
                 thumbnail_url = @"data:image/png;base64," + EncodeFile(fullName),
-                delete_type = "GET", // set to get because implementation used does not support DELET
+                delete_type = "POST",
             });
         }
 
@@ -152,9 +156,11 @@ namespace GarbeRel.Controllers
             for (int i = 0; i < request.Files.Count; i++)
             {
                 string[] hdTitle = colection.GetValues("hdFileName");
-                string[] hdDes = colection.GetValues("hdFileName");
+                string[] hdDes = colection.GetValues("moTa");
                 string tenAnh = hdTitle[k++];
                 var file = request.Files[i];
+                if (!HomeController.IsImageUpload(file, Path.GetExtension(file.FileName)))
+                    continue;
                 var fullName = Path.Combine(StorageRoot, Path.GetFileName(file.FileName));
                 file.SaveAs(fullName);
 
@@ -162,7 +168,7 @@ namespace GarbeRel.Controllers
                 image.ImageUrl = file.FileName;
                 image.GalleryID = Convert.ToInt32(colection.Get("idUpload"));               
                 image.Title = tenAnh;
-                image.Description = tenAnh;
+                image.Description = hdDes == null ? tenAnh : hdDes[k - 1];
                 sdl.udv_GalleryImage.Add(image);
                 sdl.SaveChanges();
 
@@ -174,7 +180,7 @@ namespace GarbeRel.Controllers
                     url = "/UploadMvc3/Download/" + file.FileName,
                     delete_url = "/UploadMvc3/Delete/" + file.FileName,
                     thumbnail_url = @"data:image/png;base64," + EncodeFile(fullName),
-                    delete_type = "GET", // set to get because implementation used does not support DELET
+                    delete_type = "POST",
                 });
 
             }

@@ -288,7 +288,7 @@ namespace GarbeRel.Controllers
         /// Path.GetExtension includes the dot, so ".png" becomes "*.png" and is compared without
         /// regard to case against the GDI+ decoder patterns. No extension counts as not an image.
         /// </summary>
-        private static bool IsImageExtension(string extension)
+        internal static bool IsImageExtension(string extension)
         {
             if (string.IsNullOrEmpty(extension))
                 return false;

@@ -29,7 +29,7 @@ namespace GarbeRel.Tests
             string title = Site.Unique("Văn bản");
             var admin = Browser.Admin();
             Assert.Contains("name=\"FFile\"", admin.Get("/DownloadFile/Add"));
-            var files = new Dictionary<string, byte[]> { { "quyet-dinh.pdf", Encoding.ASCII.GetBytes("%PDF-1.4 test") }, { "bia.png", new byte[] { 137, 80, 78, 71 } } };
+            var files = new Dictionary<string, byte[]> { { "quyet-dinh.pdf", Encoding.ASCII.GetBytes("%PDF-1.4 test") }, { "bia.png", Site.Image("bia.png") } };
             var page = admin.PostMultipart("/DownloadFile/Add", files, Fields(title, "FFile", "@file:quyet-dinh.pdf", "FImage", "@file:bia.png"));
 
             long id = (long)Site.Scalar("SELECT FileID FROM udv_Files WHERE Title = @p0 AND IsRemove = 1 AND FileType = '.pdf' AND AddedBy = 'admin' AND UnitsDistribute = 'UBND tỉnh'", title);
@@ -63,6 +63,25 @@ namespace GarbeRel.Tests
             Assert.Equal(title + " sửa|admin", Site.Scalar("SELECT Title || '|' || UpdatedBy FROM udv_Files WHERE FileID = @p0", id));
             Assert.False(File.Exists(Site.PathOf(Folder + old)));
             Assert.True(File.Exists(Site.PathOf(Folder + Site.Scalar("SELECT FileURL FROM udv_Files WHERE FileID = @p0", id))));
+        }
+
+        [Fact]
+        public void AFileOfAnotherKindIsNotStoredAndAFailedSaveIsShown()
+        {
+            string title = Site.Unique("Văn bản");
+            var files = new Dictionary<string, byte[]> { { "trang.aspx", Encoding.ASCII.GetBytes("<%@ Page %>") }, { "bia.cshtml", Encoding.ASCII.GetBytes("@{ }") } };
+            Browser.Admin().PostMultipart("/DownloadFile/Add", files, Fields(title, "FFile", "@file:trang.aspx", "FImage", "@file:bia.cshtml"));
+            Assert.Equal("||", Site.Scalar("SELECT ifnull(FileURL, '') || '|' || ifnull(FileType, '') || '|' || ifnull(ImageUrl, '') FROM udv_Files WHERE Title = @p0", title));
+            Assert.Empty(Directory.GetFiles(Site.Folder, "trang_*", SearchOption.AllDirectories));
+
+            // A save that fails (here: a session that has ended) says so on the form it came from.
+            var page = new Browser().PostMultipart("/DownloadFile/Add", new Dictionary<string, byte[]>(), Fields(title + " lỗi"));
+            Assert.Contains("Không lưu được tài liệu", page);
+            Assert.Contains("value=\"" + title + " lỗi\"", page);
+            long id = Insert(title + " cũ");
+            page = new Browser().PostMultipart("/DownloadFile/Edit/" + id, new Dictionary<string, byte[]>(), Fields(title + " sửa", "FileID", id.ToString()));
+            Assert.Contains("Không lưu được tài liệu", page);
+            Assert.Equal(title + " cũ", Site.Scalar("SELECT Title FROM udv_Files WHERE FileID = @p0", id));
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace GarbeRel.Tests
         {
             var files = new Dictionary<string, byte[]>();
             foreach (var name in names)
-                files[name] = Encoding.UTF8.GetBytes("bytes of " + name);
+                files[name] = Site.Image(name);
             return files;
         }
 
@@ -143,10 +143,24 @@ namespace GarbeRel.Tests
             Assert.Equal(new List<object> { a, b, c }, Site.Column("SELECT ImageUrl FROM udv_GalleryImage WHERE GalleryID = @p0 ORDER BY ImageID", id));
             Assert.Equal(new List<object> { "Ảnh A", "Ảnh B", "Ảnh C" }, Site.Column("SELECT Title FROM udv_GalleryImage WHERE GalleryID = @p0 ORDER BY ImageID", id));
             foreach (var name in new[] { a, b, c })
-                Assert.Equal("bytes of " + name, File.ReadAllText(Site.PathOf("UserUpload/GalleryImages/Ablum/" + name)));
+                Assert.Equal(Site.Image(name), File.ReadAllBytes(Site.PathOf("UserUpload/GalleryImages/Ablum/" + name)));
             var page = new Browser().Get("/Home/GalleryDetail/" + id);
             Assert.Contains("src=\"/UserUpload/GalleryImages/Ablum/" + c + "\"", page);
             Assert.Contains("Ảnh C", page);
+        }
+
+        [Fact]
+        public void OnlyPicturesAreStoredAsCoversAndPhotos()
+        {
+            var browser = Browser.Admin();
+            string title = Site.Unique("Album"), script = Name("trang").Replace(".jpg", ".aspx");
+            var files = new Dictionary<string, byte[]> { { script, Encoding.ASCII.GetBytes("<%@ Page %>") } };
+            browser.PostMultipart("/GalleryImage/AddNewGalleryImage", files, "Countries", Category(482).ToString(), "Title", title,
+                "DisplayOrder", "1", "ngayDang", "05/02/2026", "ngayHetHan", "31/12/2026", "IsActive", "true", "IsTop", "false", "files", "@file:" + script);
+            long id = (long)Site.Scalar("SELECT GalleryID FROM udv_CateGalleryImage WHERE Title = @p0 AND ImageUrl = ''", title);
+            browser.PostMultipart("/UploadMvc3/UploadFiles", files, "idUpload", id.ToString(), "files", "@file:" + script, "hdFileName", "Trang");
+            Assert.Equal(0L, Site.Scalar("SELECT COUNT(*) FROM udv_GalleryImage WHERE GalleryID = @p0", id));
+            Assert.Empty(Directory.GetFiles(Site.Folder, Path.GetFileNameWithoutExtension(script) + "*", SearchOption.AllDirectories));
         }
 
         [Fact]
@@ -157,7 +171,12 @@ namespace GarbeRel.Tests
             browser.Get("/UploadMvc3/Download/" + file);
             Assert.Equal("x", Encoding.UTF8.GetString(browser.Bytes));
             Assert.Contains(file, browser.Headers.ContentDisposition.ToString());
+            // A link followed, or a post from a visitor, deletes nothing; the uploader page's post does.
             browser.Get("/UploadMvc3/Delete/" + file);
+            new Browser().Post("/UploadMvc3/Delete/" + file);
+            Assert.True(File.Exists(Site.PathOf("UserUpload/GalleryImages/Ablum/" + file)));
+            string token = System.Text.RegularExpressions.Regex.Match(browser.Get("/UploadMvc3/Index?idUpload=1"), "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+            browser.Post("/UploadMvc3/Delete/" + file, "__RequestVerificationToken", token);
             Assert.False(File.Exists(Site.PathOf("UserUpload/GalleryImages/Ablum/" + file)));
             browser.Get("/UploadMvc3/Download/" + file);
             Assert.Equal(System.Net.HttpStatusCode.NotFound, browser.Status);

@@ -68,6 +68,9 @@ namespace GarbeRel.Tests
             Assert.Equal("/Memberships", browser.Address);
             Assert.Equal("Đã sửa", Site.Scalar("SELECT Description FROM udv_Roles WHERE RoleId = @p0", id));
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM udv_Permissions WHERE RoleId = @p0 AND Article = 1 AND Company = 1", id));
+            // A box left unticked takes the permission away.
+            browser.Post("/Memberships/CreateGroup/" + Uri.EscapeDataString(name), "RoleName", name, "Description", "Đã sửa", "nCompany", "Company");
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM udv_Permissions WHERE RoleId = @p0 AND Article = 0 AND Company = 1", id));
         }
 
         [Fact]
@@ -89,7 +92,7 @@ namespace GarbeRel.Tests
         static string UploadAvatar(Browser browser, string path, string roleId, params string[] fields)
         {
             var form = new List<string>(fields) { "dropdownDanhMuc", roleId, "file", "@file:face.png", "Command", "UploadImage" };
-            var page = browser.PostMultipart(path, new Dictionary<string, byte[]> { { "face.png", new byte[] { 137, 80, 78, 71 } } }, form.ToArray());
+            var page = browser.PostMultipart(path, new Dictionary<string, byte[]> { { "face.png", Site.Image("face.png") } }, form.ToArray());
             string avatar = Regex.Match(page, "/UserUpload/Avatars/(face_\\d+\\.png)").Groups[1].Value;
             Assert.True(File.Exists(Site.PathOf("UserUpload/Avatars/" + avatar)), page);
             return avatar;
@@ -108,6 +111,7 @@ namespace GarbeRel.Tests
             string id = Site.Scalar("SELECT UserID FROM udv_Users WHERE UserName = @p0 AND ImageUrl = @p1 AND Email = 'u@b.vn'", name, avatar).ToString();
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM udv_UsersInRoles WHERE UserId = @p0 AND RoleId = @p1", id, roleId));
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM udvaspnet_Users WHERE UserId = @p0", id));
+            Assert.NotEqual("mk123", Site.Scalar("SELECT Password FROM udv_Users WHERE UserID = @p0", id));
 
             var user = new Browser();
             user.Post("/Admin/Login", "UserName", name, "Password", "mk123");
@@ -137,13 +141,18 @@ namespace GarbeRel.Tests
                 "dropdownDanhMuc", roleB, "Command", "Lưu tài khoản" };
             browser.Post(path, save);
             Assert.Equal("/Memberships/ManageUsers", browser.Address);
-            string id = Site.Scalar("SELECT UserID FROM udv_Users WHERE UserName = @p0 AND Email = 'moi@b.vn' AND Password = 'moi' AND ImageUrl = @p1", name, avatar).ToString();
+            string id = Site.Scalar("SELECT UserID FROM udv_Users WHERE UserName = @p0 AND Email = 'moi@b.vn' AND ImageUrl = @p1", name, avatar).ToString();
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM udv_UsersInRoles WHERE UserId = @p0 AND RoleId = @p1", id, roleB));
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM udv_UsersInRoles WHERE UserId = @p0", id));
 
+            // Saved again with the password box left empty, the account keeps its password "moi".
             browser.Get(path);
+            save[3] = "";
             browser.Post(path, save);
             Assert.Equal(avatar, Site.Scalar("SELECT ImageUrl FROM udv_Users WHERE UserID = @p0", id));
+            var user = new Browser();
+            user.Post("/Admin/Login", "UserName", name, "Password", "moi");
+            Assert.Equal("/Admin", user.Address);
         }
 
         [Fact]

@@ -69,7 +69,7 @@ namespace GarbeRel.Tests
             Assert.Equal(2, files.Count);
             Assert.StartsWith("p1_", (string)files[0]);
             Assert.StartsWith("p2_", (string)files[1]);
-            Assert.Equal("bytes of p2.jpg", File.ReadAllText(Site.PathOf("megazine/src/baibao/" + files[1])));
+            Assert.Equal(Site.Image("p2.jpg"), File.ReadAllBytes(Site.PathOf("megazine/src/baibao/" + files[1])));
             Assert.Equal(new List<object> { 4L, 5L, 6L }, Site.Column("SELECT Number FROM DetailPapers WHERE idPaper = @p0 ORDER BY Number", id));
         }
 

@@ -20,8 +20,8 @@ namespace GarbeRel.Tests
                 var browser = Browser.Admin();
                 Assert.Contains("name=\"titleWebSite\"", browser.Get("/Admin"));
                 string title = Site.Unique("Trang"), logo = Site.Unique("logo").Replace(" ", "") + ".png";
-                var saved = browser.PostMultipart("/Admin/Index", new Dictionary<string, byte[]> { { logo, new byte[] { 1, 2, 3 } } },
-                    "titleWebSite", title, "metaKeywords", "k", "metaDescription", "d", "logo", "@file:" + logo,
+                var saved = browser.PostMultipart("/Admin/Index", new Dictionary<string, byte[]> { { logo, Site.Image(logo) }, { "icon.aspx", new byte[] { 60, 37 } } },
+                    "titleWebSite", title, "metaKeywords", "k", "metaDescription", "d", "logo", "@file:" + logo, "favicon", "@file:icon.aspx",
                     "linkFacebook", "<a href=\"https://fb.example\">fb</a>", "googleMap", "<iframe src=\"map\"></iframe>", "footerContent", "<b>Chân trang</b>",
                     "colorBody", "#111111", "colorHeader", "#222222", "colorMenu", "#333333", "colorFooter", "#444444");
                 Assert.Contains("src=\"/images/Setting/" + logo + "\"", saved);
@@ -33,7 +33,10 @@ namespace GarbeRel.Tests
                 Assert.Equal("#444444", site.Element("colorFooter").Value);
                 Assert.DoesNotContain("<b>", site.Element("footerContent").Value);
                 Assert.Equal("<b>Chân trang</b>", WebUtility.HtmlDecode(site.Element("footerContent").Value));
-                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Site.PathOf("images/Setting/" + logo)));
+                Assert.Equal(Site.Image(logo), File.ReadAllBytes(Site.PathOf("images/Setting/" + logo)));
+                // A favicon that is no picture is not stored.
+                Assert.NotEqual("icon.aspx", site.Element("favicon").Value);
+                Assert.False(File.Exists(Site.PathOf("images/Setting/icon.aspx")));
 
                 var page = browser.Get("/Admin");
                 Assert.Contains("value=\"" + title + "\"", page);
@@ -58,6 +61,17 @@ namespace GarbeRel.Tests
         }
 
         [Fact]
+        public void SettingsPostedWithoutSigningInAreRefused()
+        {
+            string file = Site.PathOf("Xml/Setting.xml");
+            byte[] before = File.ReadAllBytes(file);
+            var visitor = new Browser();
+            visitor.PostMultipart("/Admin/Index", new Dictionary<string, byte[]>(), "titleWebSite", "Bị đổi", "footerContent", "");
+            Assert.StartsWith("/Admin/Login", visitor.Address);
+            Assert.Equal(before, File.ReadAllBytes(file));
+        }
+
+        [Fact]
         public void TheForgottenPasswordPageSendsTheMailToTheSink()
         {
             var browser = new Browser();
@@ -70,6 +84,12 @@ namespace GarbeRel.Tests
             var mail = Assert.Single(Mails().GetRange(sent, Mails().Count - sent));
             Assert.Contains("To: recipient@mail.example", mail);
             Assert.Contains("From: \"Support Software\" <support@company.example>", mail);
+
+            // The mail is sent by that page alone, not by an address of its own.
+            browser.Get("/Admin/SendMail");
+            Assert.Equal(HttpStatusCode.NotFound, browser.Status);
+            Thread.Sleep(1000);
+            Assert.Equal(sent + 1, Mails().Count);
         }
 
         static List<string> Mails()

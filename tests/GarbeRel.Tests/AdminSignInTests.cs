@@ -14,7 +14,7 @@ namespace GarbeRel.Tests
                 Site.Exec("INSERT INTO udv_Roles (RoleId, RoleName, LoweredRoleName) VALUES (@p0, @p1, @p1)", roleId, group);
                 Site.Exec("INSERT INTO udv_UsersInRoles (UserId, RoleId) VALUES (@p0, @p1)", userId, roleId);
             }
-            Site.Exec("INSERT INTO udv_Users (UserID, UserName, Password) VALUES (@p0, @p1, 'pw')", userId, name);
+            Site.Exec("INSERT INTO udv_Users (UserID, UserName, Password) VALUES (@p0, @p1, @p2)", userId, name, AppHelper.PasswordHash.Hash("pw"));
             Site.Exec("INSERT INTO udvaspnet_Users (UserId, UserName, LoweredUserName, IsAnonymous, LastActivityDate) VALUES (@p0, @p1, @p1, 0, '2026-01-01 00:00:00')", userId, name);
             return name;
         }

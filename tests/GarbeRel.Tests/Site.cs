@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -71,6 +73,24 @@ namespace GarbeRel.Tests
         public static string PathOf(string relative)
         {
             return Path.Combine(Folder, relative);
+        }
+
+        /// <summary>
+        /// A 1x1 picture in the format of the name's extension (.png, .gif, .bmp, else JPEG), coloured
+        /// from the name, so that two names give two files.
+        /// </summary>
+        public static byte[] Image(string name)
+        {
+            int h = name.GetHashCode();
+            string extension = Path.GetExtension(name).ToLowerInvariant();
+            using (var bitmap = new Bitmap(1, 1))
+            using (var stream = new MemoryStream())
+            {
+                bitmap.SetPixel(0, 0, Color.FromArgb(255, h & 255, (h >> 8) & 255, (h >> 16) & 255));
+                bitmap.Save(stream, extension == ".png" ? ImageFormat.Png : extension == ".gif" ? ImageFormat.Gif
+                    : extension == ".bmp" ? ImageFormat.Bmp : ImageFormat.Jpeg);
+                return stream.ToArray();
+            }
         }
 
         /// <summary>A name that no other test uses, for the rows a test puts in.</summary>
