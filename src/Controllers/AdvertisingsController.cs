@@ -149,9 +149,6 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                // The ad id is kept in session; the edit post reads it from there, so only the
-                // last opened ad in a session is edited.
-                Session["AdvId"] = id;
                 ViewBag.maDanhMucId = new SelectList(sdl.udv_PostionAdv, "PAID", "NamePA", "");
                 LoadLenComBoBox();
 
@@ -190,8 +187,7 @@ namespace GarbeRel.Controllers
                 //Thong tin Quang cao
                 advertising.AdvName = aDvertising.AdvName;
                 advertising.AdvName_en = aDvertising.AdvName_en;
-                // AddedDate is shown as now, not as stored.
-                advertising.AddedDate = DateTime.Now;
+                advertising.AddedDate = Convert.ToDateTime(aDvertising.AddedDate);
 
                 advertising.DisplayOrder = Convert.ToInt32(aDvertising.DisplayOrder);
                 advertising.AdvWidth = Convert.ToInt32(aDvertising.AdvWidth);
@@ -237,28 +233,20 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                // Convert.ToInt32 on a missing session value gives 0, which matches no ad and
-                // makes the lookups below throw into the catch.
-                int id = Convert.ToInt32(Session["AdvId"]);
+                // The form posts back to the address it was opened at, so the id is the route's;
+                // a missing id gives 0, which matches no ad and makes the lookups below throw
+                // into the catch.
+                int id = Convert.ToInt32(RouteData.Values["id"]);
                 if (Command.Equals("UploadImage"))
                 {
                     ViewBag.maDanhMucId = new SelectList(sdl.udv_PostionAdv, "PAID", "NamePA", "");
                     LoadLenComBoBox();
                     GetDate(collection);
-                    // Get returns null when the field is absent, which passes this test and still
-                    // replaces the stored file.
-                    if (collection.Get("tenFileLuu") != "")
-                    {
-                        // The stored file is deleted before the new one is uploaded, so if the
-                        // upload fails the ad still points at a removed file.
-                        string duongDanHinhCu = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault().AdvURL.ToString();
-                        DeleteFileWhenEdit(duongDanHinhCu);
-
-                        UploadFileToServer();
-                        Session["hinhAnh"] = filePathSave;
-                        ViewBag.TenFile = fileNameDK;
-                        ViewBag.TenFileLuu = filePathSave;
-                    }
+                    // The stored file stays until the ad is saved with the new one.
+                    UploadFileToServer();
+                    Session["hinhAnh"] = filePathSave;
+                    ViewBag.TenFile = fileNameDK;
+                    ViewBag.TenFileLuu = filePathSave;
                     String LoaiQuangCao = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault().IsFlash.ToString();
                     if (cmbLoaiQuangCao == "1")
                     {
@@ -289,6 +277,7 @@ namespace GarbeRel.Controllers
                     }
                     GetDate(collection);
                     quangCao = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault();
+                    string duongDanHinhCu = quangCao.AdvURL;
                     quangCao.CustomerName = advertisingModel.CustomerName;
                     quangCao.Address = advertisingModel.Address;
                     quangCao.Fax = advertisingModel.Fax;
@@ -314,8 +303,6 @@ namespace GarbeRel.Controllers
                     }
                     quangCao.AdvName = advertisingModel.AdvName;
                     quangCao.AdvName_en = advertisingModel.AdvName_en;
-                    // AddedDate is overwritten with the edit time on every save.
-                    quangCao.AddedDate = DateTime.Now;
                     quangCao.DisplayOrder = Convert.ToInt32(advertisingModel.DisplayOrder);
                     quangCao.AdvWidth = Convert.ToInt32(advertisingModel.AdvWidth);
                     quangCao.AdvHeight = Convert.ToInt32(advertisingModel.AdvHeight);
@@ -328,12 +315,20 @@ namespace GarbeRel.Controllers
                     quangCao.Position = maDanhMucId;
                     quangCao.CateID = dropdownDanhMuc;
                     sdl.SaveChanges();
+                    // The replaced file is deleted only once the saved ad points at its new one.
+                    if (!string.IsNullOrEmpty(quangCao.AdvURL) && quangCao.AdvURL != duongDanHinhCu)
+                    {
+                        DeleteFileWhenEdit(duongDanHinhCu);
+                    }
                 }
                 return RedirectToAction("Index", "Advertisings");
             }
-            catch
+            catch (Exception ex)
             {
-                return RedirectToAction("Index", "Advertisings");
+                // The form is shown again with the error, as for a missing field above.
+                ModelState.AddModelError("", "Không lưu được quảng cáo: " + ex.Message);
+                ViewBag.maDanhMucId = new SelectList(sdl.udv_PostionAdv, "PAID", "NamePA", "");
+                return View("DetailsAdvertising");
             }
         }
 
@@ -355,19 +350,20 @@ namespace GarbeRel.Controllers
                 {
                     HttpPostedFileBase hpf = Request.Files[upload];
                     // Only image/jpeg and application/x-shockwave-flash are handled; any other
-                    // content type leaves filePathSave empty and saves nothing.
+                    // content type leaves filePathSave empty and saves nothing. A JPEG must decode
+                    // as an image of its extension and a Flash file must end in .swf; any other is
+                    // taken as an empty part.
                     if (hpf.ContentType == "image/jpeg")
                     {
                         setComBoBox = "Hình ảnh";
                         ViewData["TatCa"] = setComBoBox;
                         // An empty JPEG part still sets quangCao.AdvURL and Session["hinhAnh"],
                         // but to the empty string cleared at the start.
-                        if (hpf.ContentLength > 0)
+                        if (hpf.ContentLength > 0 && HomeController.IsImageUpload(hpf, Path.GetExtension(hpf.FileName)))
                         {
-                            // Format "hh" is the 12-hour clock with no AM/PM, so 09:00 and 21:00
-                            // on the same day give the same stamp; e.g. "banner.jpg" at 21:05:07
-                            // on 3 Jan 2024 becomes "banner_20240103090507.jpg".
-                            string filename = DateTime.Now.ToString("yyyyMMddhhmmss");
+                            // e.g. "banner.jpg" at 21:05:07 on 3 Jan 2024 becomes
+                            // "banner_20240103210507.jpg".
+                            string filename = DateTime.Now.ToString("yyyyMMddHHmmss");
                             fileNameDK = Path.GetFileNameWithoutExtension(hpf.FileName) + Path.GetExtension(hpf.FileName);
                             string filename2 = Path.GetFileNameWithoutExtension(hpf.FileName) + "_" + filename;
                             string extension = Path.GetExtension(hpf.FileName);
@@ -391,9 +387,9 @@ namespace GarbeRel.Controllers
                     {
                         setComBoBox = "Flash";
                         ViewData["TatCa"] = setComBoBox;
-                        if (hpf.ContentLength > 0)
+                        if (hpf.ContentLength > 0 && string.Equals(Path.GetExtension(hpf.FileName), ".swf", StringComparison.OrdinalIgnoreCase))
                         {
-                            string filename = DateTime.Now.ToString("yyyyMMddhhmmss");
+                            string filename = DateTime.Now.ToString("yyyyMMddHHmmss");
                             fileNameDK = Path.GetFileNameWithoutExtension(hpf.FileName) + Path.GetExtension(hpf.FileName);
                             string filename2 = Path.GetFileNameWithoutExtension(hpf.FileName) + "_" + filename;
                             string extension = Path.GetExtension(hpf.FileName);
@@ -415,6 +411,9 @@ namespace GarbeRel.Controllers
             }
             catch
             {
+                // A file that could not be stored is taken as no file.
+                fileNameDK = string.Empty;
+                filePathSave = string.Empty;
             }
         }
         #endregion Cac ham
@@ -484,13 +483,17 @@ namespace GarbeRel.Controllers
             try
             {
                 // Each id is saved separately, so a failure stops the loop but keeps earlier
-                // deletions; a null chkId or unknown id ends in the empty catch.
+                // deletions; an id already gone is skipped, and a null chkId ends in the empty
+                // catch.
                 for (int i = 0; i < chkId.Length; i++)
                 {
                     int temp = chkId[i];
                     var quangCao = sdl.udv_Advertise.Where(d => d.AdvID.Equals(temp)).SingleOrDefault();
-                    sdl.udv_Advertise.Remove(quangCao);
-                    sdl.SaveChanges();
+                    if (quangCao != null)
+                    {
+                        sdl.udv_Advertise.Remove(quangCao);
+                        sdl.SaveChanges();
+                    }
                 }
                 
             }

@@ -670,8 +670,6 @@ namespace GarbeRel.Controllers
                 ViewBag.AuthorId = new SelectList(sdl.udv_Author, "AuthorId", "AuthorName");
                 var cate = sdl.udv_Categories.Where(d => d.IsActive == true && d.Remove == true).ToList();
                 ViewData["lstCate"] = cate;
-                //
-                Session["idBaiViet"] = id;
                 ArticlesModel model = new ArticlesModel();
                 //Load bài viết lên
                 var temp = model.GetArticlesComment(id);
@@ -733,9 +731,9 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                // Throws if the session holds no id (for example, expired). The catch then
-                // redirects to Index.
-                int id = (int)Session["idBaiViet"];
+                // The form posts back to /Articles/DetailsArticles/{id}. A missing id gives 0,
+                // which matches no article, and the catch then redirects to Index.
+                int id = Convert.ToInt32(RouteData.Values["id"]);
                 // A null Command throws here, and the catch sends the user to Index.
                 if (Command.Equals("UploadImage"))
                 {
@@ -754,25 +752,12 @@ namespace GarbeRel.Controllers
                     string currDate1 = String.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(Session["ngayKetThucs"]));
                     currDate1 = currDate1.Replace("-", "/");
                     ViewBag.ExpireDate = currDate1;
-                    // A stored name in the form means an image is already on disk. That file, as
-                    // recorded on the article, is deleted before the new upload.
-                    if (collection.Get("tenFileLuu") != "")
-                    {
-                        string tenFileLuu = sdl.udv_Articles.Where(d => d.ArticleID.Equals(id)).SingleOrDefault().ImageUrl.ToString();
-                        DeleteFileWhenEdit(tenFileLuu);
-                        UploadFileToServer();
-                        Session["hinhAnh"] = filePathSave;
-                        ViewBag.TenFile = fileNameDK;
-                        ViewBag.TenFileLuu = filePathSave;
-                    }
-
-                    else
-                    {
-                        UploadFileToServer();
-                        Session["hinhAnh"] = filePathSave;
-                        ViewBag.TenFile = fileNameDK;
-                        ViewBag.TenFileLuu = filePathSave;
-                    }
+                    // An image already stored stays on disk until the article is saved with the
+                    // new one.
+                    UploadFileToServer();
+                    Session["hinhAnh"] = filePathSave;
+                    ViewBag.TenFile = fileNameDK;
+                    ViewBag.TenFileLuu = filePathSave;
                     // This only shows the form again with the new image. The article row is not
                     // changed until "Cập nhật bài viết" is sent.
                     return View("DetailsArticles");
@@ -782,6 +767,7 @@ namespace GarbeRel.Controllers
                     GetDate(collection);
                     udv_Articles baiViet = new udv_Articles();
                     baiViet = sdl.udv_Articles.Where(d => d.ArticleID.Equals(id)).SingleOrDefault();
+                    string tenFileLuu = baiViet.ImageUrl;
                     //begin update
                     baiViet.ReleaseDate = Convert.ToDateTime(Session["ngayBatDaus"]);
                     baiViet.ExpireDate = Convert.ToDateTime(Session["ngayKetThucs"]);
@@ -805,7 +791,6 @@ namespace GarbeRel.Controllers
                         baiViet.ImageUrl = collection.Get("tenFileLuu");
                     }
                     baiViet.ApprovedComments = articlesModel.ApprovedComments;
-                    baiViet.AddedDate = DateTime.Now;
                     // These overwrite the values set above with the same session entries.
                     baiViet.ReleaseDate = Convert.ToDateTime(Session["NgayBatDaus"]);
                     baiViet.ExpireDate = Convert.ToDateTime(Session["NgayKetThucs"]);
@@ -815,6 +800,12 @@ namespace GarbeRel.Controllers
                     baiViet.TotalRating = articlesModel.TotalRating;
                     baiViet.ViewCount = articlesModel.ViewCount;
                     sdl.SaveChanges();
+                    // The replaced image is deleted only once the saved article points at the new
+                    // one.
+                    if (!string.IsNullOrEmpty(tenFileLuu) && tenFileLuu != baiViet.ImageUrl)
+                    {
+                        DeleteFileWhenEdit(tenFileLuu);
+                    }
                 }
                 // After a save, or after an unknown Command, the user returns to the edit page of
                 // the same article.
@@ -879,10 +870,15 @@ namespace GarbeRel.Controllers
                 int dem = 0;
                 foreach (HttpPostedFileBase file in files)
                 {
-                    // "hh" is the 12-hour clock, so a morning and an afternoon upload in the same
-                    // minute and second get the same suffix. Example: "cover.jpg" is saved as
-                    // "cover_" + 14 digits + ".jpg".
-                    var date = DateTime.Now.ToString("yyyyMMddhhmmss");
+                    // A blank file input binds as null, and a file that is not an image of its
+                    // extension is passed over like one; its description is passed over with it.
+                    if (file == null || !HomeController.IsImageUpload(file, Path.GetExtension(file.FileName)))
+                    {
+                        dem++;
+                        continue;
+                    }
+                    // Example: "cover.jpg" is saved as "cover_" + 14 digits + ".jpg".
+                    var date = DateTime.Now.ToString("yyyyMMddHHmmss");
                     fileName = Path.GetFileNameWithoutExtension(file.FileName) + Path.GetExtension(file.FileName);
                     var temp = Path.GetFileNameWithoutExtension(file.FileName) + "_" + date;
                     var ext = Path.GetExtension(file.FileName);
@@ -891,7 +887,8 @@ namespace GarbeRel.Controllers
                     // against the album root below before any folder is created.
                     var path = Server.MapPath("~/UserUpload/Articles/Ablum/" + collection.Get("Title") + "/");
                     // If the Title resolves outside UserUpload/Articles/Ablum (for example through
-                    // ".."), the throw is caught and nothing more from this post is saved.
+                    // ".."), the throw is caught, nothing more from this post is saved and the
+                    // error is shown.
                     if (!IsInsideFolder(Server.MapPath("~/UserUpload/Articles/Ablum/"), path))
                     {
                         throw new InvalidOperationException("Invalid album folder.");
@@ -917,9 +914,11 @@ namespace GarbeRel.Controllers
                 }
                 return RedirectToAction("Index", "Articles");
             }
-            catch
+            catch (Exception ex)
             {
-                return RedirectToAction("Index", "Articles");
+                // The album page is shown again with the error; the images saved before it stay.
+                ModelState.AddModelError("", "Không lưu được album: " + ex.Message);
+                return AddAblumArticles(id);
             }
         }
 
@@ -980,7 +979,7 @@ namespace GarbeRel.Controllers
         }
 
         /// <summary>
-        /// Handles every file input in the request. Each non-empty file is stored, and the last one
+        /// Handles every file input in the request. Each non-empty image is stored, and the last one
         /// sets fileNameDK and filePathSave. Both are cleared first, so an empty upload leaves them
         /// as "".
         /// </summary>
@@ -993,9 +992,10 @@ namespace GarbeRel.Controllers
                 foreach (string inputTagName in Request.Files)
                 {
                     HttpPostedFileBase file = Request.Files[inputTagName];
-                    if (file.ContentLength > 0)
+                    // A file that is not an image of its extension is taken as an empty input.
+                    if (file.ContentLength > 0 && HomeController.IsImageUpload(file, Path.GetExtension(file.FileName)))
                     {
-                        var date = DateTime.Now.ToString("yyyyMMddhhmmss");
+                        var date = DateTime.Now.ToString("yyyyMMddHHmmss");
                         fileNameDK = Path.GetFileNameWithoutExtension(file.FileName) + Path.GetExtension(file.FileName);
                         var temp = Path.GetFileNameWithoutExtension(file.FileName) + "_" + date;
                         var ext = Path.GetExtension(file.FileName);
@@ -1020,7 +1020,9 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-
+                // A file that could not be stored is taken as no file.
+                fileNameDK = string.Empty;
+                filePathSave = string.Empty;
             }
 
         }
@@ -1029,7 +1031,7 @@ namespace GarbeRel.Controllers
         /// Soft delete: StatusID 0 marks the articles as deleted and keeps the rows. With nothing
         /// ticked, chkId is null, the catch swallows the error, and nothing changes.
         /// </summary>
-        [HttpPost]
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int[] chkId)
         {
             try

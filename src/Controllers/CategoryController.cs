@@ -76,8 +76,10 @@ namespace GarbeRel.Controllers
                 LoadDuLieuLenTreeview();
                 return RedirectToAction("Index");
             }
-            catch
+            catch (Exception ex)
             {
+                ModelState.AddModelError("", "Không lưu được chuyên mục: " + ex.Message);
+                LoadDuLieuLenTreeview();
                 return View("Index");
             }
         }
@@ -176,9 +178,9 @@ namespace GarbeRel.Controllers
 
                     var postedFile = Request.Files[file];
 
-                    if (postedFile.ContentLength > 0)
+                    if (postedFile.ContentLength > 0 && HomeController.IsImageUpload(postedFile, System.IO.Path.GetExtension(postedFile.FileName)))
                     {
-                        var milis = DateTime.Now.ToString("yyyyMMddhhmmss");
+                        var milis = DateTime.Now.ToString("yyyyMMddHHmmss");
                         fileNameDK = System.IO.Path.GetFileNameWithoutExtension(postedFile.FileName) + System.IO.Path.GetExtension(postedFile.FileName);
                         var BareFileName = System.IO.Path.GetFileNameWithoutExtension(postedFile.FileName) + "_" + milis;
                         var fileExt = System.IO.Path.GetExtension(postedFile.FileName);
@@ -196,6 +198,8 @@ namespace GarbeRel.Controllers
             }
             catch
             {
+                // The caller shows the error and saves nothing.
+                throw;
             }
         }
     }

@@ -56,8 +56,8 @@ namespace GarbeRel.Controllers
 
 
         /// <summary>
-        /// Loads one article comment into the edit form. It also records its id in
-        /// Session["idComment"], which the POST action reads back to choose the row to update.
+        /// Loads one article comment into the edit form, which posts back to the same address, so
+        /// the POST action reads the id from it to choose the row to update.
         /// </summary>
         public ActionResult ArticleEdit(int id)
         {
@@ -68,9 +68,6 @@ namespace GarbeRel.Controllers
                 string userId = Convert.ToString(sdl.udv_ArticleComments.Where(d => d.CommentID.Equals(id)).SingleOrDefault().UserID);
                 List<udv_Users> listUsers = new List<udv_Users>();
                 listUsers = sdl.udv_Users.ToList();
-                // This key is shared with PhotoEdit. Opening a photo comment editor afterwards
-                // replaces the id this form will save to.
-                Session["idComment"] = id;
                 ArticlesComment comment = new ArticlesComment();
                 udv_ArticleComments currentComment = commentModel.GetArticlesComment(id);
                 int level = (int)currentComment.Levels;
@@ -110,9 +107,9 @@ namespace GarbeRel.Controllers
             {
                 
                 udv_ArticleComments currentComment = new udv_ArticleComments();
-                // The row to update comes from the session, not from the posted model. The
-                // CommentID assigned just below is replaced by the query result.
-                int id = (int)Session["idComment"];
+                // The row to update is the id in the address the form posted to, not the posted
+                // model's. The CommentID assigned just below is replaced by the query result.
+                int id = Convert.ToInt32(RouteData.Values["id"]);
                 currentComment.CommentID = photoComment.CommentID;
                 currentComment = sdl.udv_ArticleComments.Where(d => d.CommentID.Equals(id)).SingleOrDefault();
                 currentComment.Comment = photoComment.Comment;
@@ -185,7 +182,8 @@ namespace GarbeRel.Controllers
 
         /// <summary>
         /// Deletes the checked photo comments. It saves after each id, so rows removed before a
-        /// failing id stay deleted. The exception is swallowed and the list is shown either way.
+        /// failing id stay deleted; an id already gone is skipped. The exception is swallowed and
+        /// the list is shown either way.
         /// </summary>
         [HttpPost]
         public ActionResult Delete(int[] chkId)
@@ -199,8 +197,11 @@ namespace GarbeRel.Controllers
                 {
                     int temp = chkId[i];
                     var photo = sdl.udv_PhotoComments.Where(d => d.CommentID == temp).SingleOrDefault();
-                    sdl.udv_PhotoComments.Remove(photo);
-                    sdl.SaveChanges();
+                    if (photo != null)
+                    {
+                        sdl.udv_PhotoComments.Remove(photo);
+                        sdl.SaveChanges();
+                    }
                     i++;
 
                 }
@@ -225,8 +226,11 @@ namespace GarbeRel.Controllers
                 {
                     int temp = chkId[i];
                     var photo = sdl.udv_ArticleComments.Where(d => d.CommentID == temp).SingleOrDefault();
-                    sdl.udv_ArticleComments.Remove(photo);
-                    sdl.SaveChanges();
+                    if (photo != null)
+                    {
+                        sdl.udv_ArticleComments.Remove(photo);
+                        sdl.SaveChanges();
+                    }
                     i++;
 
                 }
@@ -239,12 +243,10 @@ namespace GarbeRel.Controllers
         }
 
         /// <summary>
-        /// Stores the id under "idComment", the same key ArticleEdit uses. The collection parameter
-        /// is not read.
+        /// The collection parameter is not read.
         /// </summary>
         public ActionResult PhotoEdit(int id, FormCollection collection)
         {
-            Session["idComment"] = id;
             PhoToComment photoComment = new PhoToComment();
             // Unlike ArticleEdit, there is no try/catch here, so a missing comment surfaces as an
             // error instead of a redirect.
@@ -274,9 +276,8 @@ namespace GarbeRel.Controllers
             {
                 
                 udv_PhotoComments currentPhotoComment = new udv_PhotoComments();
-                // The id comes from Session["idComment"], so the last editor opened under that key
-                // decides which row is saved.
-                int id = (int)Session["idComment"];
+                // The id comes from the address the form posted to, as in ArticleEdit.
+                int id = Convert.ToInt32(RouteData.Values["id"]);
                 currentPhotoComment.CommentID = photoComment.CommentID;
                 currentPhotoComment = sdl.udv_PhotoComments.Where(d => d.CommentID.Equals(id)).SingleOrDefault();
                 currentPhotoComment.Comment = photoComment.Comment;
@@ -353,8 +354,11 @@ namespace GarbeRel.Controllers
                 {
                     int temp = chkId[i];
                     var video = sdl.udv_VideoComments.Where(d => d.CommentID == temp).SingleOrDefault();
-                    sdl.udv_VideoComments.Remove(video);
-                    sdl.SaveChanges();
+                    if (video != null)
+                    {
+                        sdl.udv_VideoComments.Remove(video);
+                        sdl.SaveChanges();
+                    }
                     i++;
 
                 }
@@ -366,13 +370,8 @@ namespace GarbeRel.Controllers
             return RedirectToAction("Videos", "Comments");
         }
 
-        /// <summary>
-        /// Uses its own session key "IdVideo", so opening an article or photo editor does not
-        /// redirect this save.
-        /// </summary>
         public ActionResult VideoEdit(int id, FormCollection collection)
         {
-            Session["IdVideo"] =id;
             VideosComment videoComment = new VideosComment();
             udv_VideoComments currentVideoComment = commentModel.GetVideosComment(id);
             int level = (int)currentVideoComment.Levels;
@@ -397,9 +396,8 @@ namespace GarbeRel.Controllers
             { 
                 
                 udv_VideoComments currentVideoComment = new udv_VideoComments();
-                // Reads back the id stored by the GET VideoEdit. If that page was never opened in
-                // this session, the cast fails.
-                int id = (int)Session["IdVideo"];
+                // The id comes from the address the form posted to, as in ArticleEdit.
+                int id = Convert.ToInt32(RouteData.Values["id"]);
                 currentVideoComment.CommentID = photoComment.CommentID;
                 currentVideoComment = sdl.udv_VideoComments.Where(d => d.CommentID.Equals(id)).SingleOrDefault();
                 currentVideoComment.Comment = photoComment.Comment;
@@ -466,13 +464,12 @@ namespace GarbeRel.Controllers
         }
 
         /// <summary>
-        /// Stores the id under "GalleryID". A load failure redirects to the gallery list.
+        /// A load failure redirects to the gallery list.
         /// </summary>
         public ActionResult GalleryEdit(int id)
         {
             try
             {
-                Session["GalleryID"] = id;
                 GalleryImageComment galleryImgComment = new GalleryImageComment();
                 udv_CateGalleryImageComment currentGalleryComment = commentModel.GetGalleryComment(id);
                 int level = (int)currentGalleryComment.Levels;
@@ -509,9 +506,9 @@ namespace GarbeRel.Controllers
             if ( Command.Equals("Lưu"))
             {
                 udv_CateGalleryImageComment currentComment = new udv_CateGalleryImageComment();
-                // The row is chosen from Session["GalleryID"], set by the GET GalleryEdit, and not
-                // from the posted CommentID.
-                int id = (int)Session["GalleryID"];
+                // The row is chosen from the id in the address the form posted to, and not from
+                // the posted CommentID.
+                int id = Convert.ToInt32(RouteData.Values["id"]);
                 currentComment.CommentID = galleryComment.CommentID;
                 currentComment = sdl.udv_CateGalleryImageComment.Where(d => d.CommentID.Equals(id)).SingleOrDefault();
                 currentComment.Comment = galleryComment.Comment;

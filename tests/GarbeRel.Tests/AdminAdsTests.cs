@@ -14,7 +14,12 @@ namespace GarbeRel.Tests
 
         static string PostJpeg(Browser browser, string path, string fileName, params string[] fields)
         {
-            var files = new System.Collections.Generic.Dictionary<string, byte[]> { { fileName, new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3 } } };
+            return PostFile(browser, path, fileName, Site.Image(fileName), fields);
+        }
+
+        static string PostFile(Browser browser, string path, string fileName, byte[] bytes, params string[] fields)
+        {
+            var files = new System.Collections.Generic.Dictionary<string, byte[]> { { fileName, bytes } };
             var all = new string[fields.Length + 2];
             fields.CopyTo(all, 0);
             all[fields.Length] = "file";
@@ -54,7 +59,10 @@ namespace GarbeRel.Tests
             Assert.Contains("Chân trang", form);
 
             string name = Site.Unique("Quảng cáo");
-            var page = PostJpeg(admin, "/Advertisings/AddNewAdvertising", "banner.jpg", AdFields(name, cate.ToString(), "Command", "UploadImage"));
+            // A file that is not a picture is not stored, whatever its name says.
+            var page = PostFile(admin, "/Advertisings/AddNewAdvertising", "notes.jpg", Encoding.UTF8.GetBytes("not a picture"), AdFields(name, cate.ToString(), "Command", "UploadImage"));
+            Assert.Contains("name=\"tenFileLuu\" value=\"\"", page);
+            page = PostJpeg(admin, "/Advertisings/AddNewAdvertising", "banner.jpg", AdFields(name, cate.ToString(), "Command", "UploadImage"));
             string stored = Regex.Match(page, "name=\"tenFileLuu\" value=\"([^\"]+)\"").Groups[1].Value;
             Assert.StartsWith("banner_", stored);
             Assert.True(File.Exists(Site.PathOf("UserUpload/Advertisings/" + stored)));
@@ -85,26 +93,41 @@ namespace GarbeRel.Tests
             Assert.Equal(0L, Site.Scalar("SELECT COUNT(*) FROM udv_Advertise WHERE AdvName = @p0", name));
         }
 
+        // The stored file stays until the save that replaces it, and the save goes to the ad whose
+        // form it is, even when another ad was opened since.
         [Fact]
         public void AnAdIsOpenedAndItsChangesSaved()
         {
-            string name = Site.Unique("Quảng cáo");
-            long id = InsertAd(name, 3);
+            string name = Site.Unique("Quảng cáo"), old = Site.Unique("cu") + ".jpg";
+            long id = InsertAd(name, 3), other = InsertAd(name + " khác", 3);
+            Site.Exec("UPDATE udv_Advertise SET AdvURL = @p0 WHERE AdvID = @p1", old, id);
+            string oldPath = Site.PathOf("UserUpload/Advertisings/" + old);
+            Directory.CreateDirectory(Path.GetDirectoryName(oldPath));
+            File.WriteAllBytes(oldPath, Site.Image(old));
             var admin = Browser.Admin();
             var page = admin.Get("/Advertisings/DetailsAdvertising/" + id);
             Assert.Contains("value=\"" + name + "\"", page);
             Assert.Contains("<option value=\"3\" selected=selected>", page);
             Assert.Contains("value=\"01/01/2099\"", page);
 
-            page = PostJpeg(admin, "/Advertisings/DetailsAdvertising/" + id, "moi.jpg", AdFields(name, "0", "tenFileLuu", "old.jpg", "Command", "UploadImage"));
+            page = PostJpeg(admin, "/Advertisings/DetailsAdvertising/" + id, "moi.jpg", AdFields(name, "0", "tenFileLuu", old, "Command", "UploadImage"));
             string stored = Regex.Match(page, "name=\"tenFileLuu\" value=\"([^\"]+)\"").Groups[1].Value;
             Assert.StartsWith("moi_", stored);
             Assert.True(File.Exists(Site.PathOf("UserUpload/Advertisings/" + stored)));
+            Assert.True(File.Exists(oldPath));
 
+            admin.Get("/Advertisings/DetailsAdvertising/" + other);
             string renamed = name + " mới";
+            // A date not in dd/MM/yyyy saves nothing and the form says so.
+            var badDate = AdFields(renamed, "0", "tenFileLuu", stored, "Command", "Lưu");
+            badDate[Array.IndexOf(badDate, "ngayDang") + 1] = "5/3/2026";
+            Assert.Contains("Không lưu được quảng cáo", admin.Post("/Advertisings/DetailsAdvertising/" + id, badDate));
+            Assert.Equal(name, Site.Scalar("SELECT AdvName FROM udv_Advertise WHERE AdvID = @p0", id));
             admin.Post("/Advertisings/DetailsAdvertising/" + id, AdFields(renamed, "0", "tenFileLuu", stored, "Command", "Lưu"));
             Assert.Equal("/Advertisings", admin.Address);
-            Assert.Equal(1L, Site.Scalar("SELECT COUNT(*) FROM udv_Advertise WHERE AdvID = @p0 AND AdvName = @p1 AND Position = 6 AND AdvWidth = 200 AND AdvURL = @p2", id, renamed, stored));
+            Assert.Equal(1L, Site.Scalar("SELECT COUNT(*) FROM udv_Advertise WHERE AdvID = @p0 AND AdvName = @p1 AND Position = 6 AND AdvWidth = 200 AND AdvURL = @p2 AND AddedDate IS NULL", id, renamed, stored));
+            Assert.Equal(name + " khác", Site.Scalar("SELECT AdvName FROM udv_Advertise WHERE AdvID = @p0", other));
+            Assert.False(File.Exists(oldPath));
         }
 
         [Fact]

@@ -62,7 +62,7 @@ namespace GarbeRel.Tests
 
             var fields = new List<string> { "AuthorId", authorId.ToString(), "Name", author, "Title", title, "Abstract", "Tóm tắt", "Body", "<p>Nội dung</p>",
                 "ddlCate", cate.ToString(), "ngayDang", "05/11/2026", "ngayHetHan", "05/12/2026", "DisplayOrder", "2", "IsApproved", "true", "IsApproved", "false" };
-            var page = browser.PostMultipart("/Articles/AddNewArticles", new Dictionary<string, byte[]> { { "cover.jpg", new byte[] { 9, 9 } } },
+            var page = browser.PostMultipart("/Articles/AddNewArticles", new Dictionary<string, byte[]> { { "cover.jpg", Site.Image("cover.jpg") } },
                 fields.With("file", "@file:cover.jpg", "Command", "UploadImage"));
             string cover = Hidden(page, "tenFileLuu");
             Assert.Matches(@"^cover_\d{14}\.jpg$", cover);
@@ -100,8 +100,9 @@ namespace GarbeRel.Tests
             var browser = Browser.Admin();
             string album = Hidden(browser.Get("/Articles/AddAblumArticles/" + id), "Title");
             Assert.Equal(title, album);
-            browser.PostMultipart("/Articles/AddAblumArticles/" + id, new Dictionary<string, byte[]> { { "a.jpg", new byte[] { 1 } }, { "b.jpg", new byte[] { 2 } } },
-                "Title", album, "files", "@file:a.jpg", "txtDescription", "Ảnh một", "files", "@file:b.jpg", "txtDescription", "Ảnh hai");
+            // The middle input is left blank: a browser sends it with an empty file name.
+            browser.PostMultipart("/Articles/AddAblumArticles/" + id, new Dictionary<string, byte[]> { { "a.jpg", Site.Image("a.jpg") }, { "\"\"", new byte[0] }, { "b.jpg", Site.Image("b.jpg") } },
+                "Title", album, "files", "@file:a.jpg", "txtDescription", "Ảnh một", "files", "@file:\"\"", "txtDescription", "", "files", "@file:b.jpg", "txtDescription", "Ảnh hai");
             Assert.Equal("/Articles", browser.Address);
             Assert.Equal(new List<object> { "Ảnh một", "Ảnh hai" }, Site.Column("SELECT ImageAlt FROM udv_ArticleImages WHERE ArticleID = @p0 ORDER BY ImageID", id));
             var page = new Browser().Get("/Home/Detail/" + id);
@@ -112,23 +113,30 @@ namespace GarbeRel.Tests
             }
         }
 
+        // The old cover stays until the save that replaces it, and the save goes to the article whose
+        // form it is, even when another article was opened since.
         [Fact]
         public void AnArticleIsEditedWithANewCover()
         {
-            long cate = Category(Site.Unique("Mục"), 0), id = Article(Site.Unique("Bài"), cate, false);
-            string title = Site.Unique("Bài sửa");
+            long cate = Category(Site.Unique("Mục"), 0), id = Article(Site.Unique("Bài"), cate, false), other = Article(Site.Unique("Bài khác"), cate, false);
+            string title = Site.Unique("Bài sửa"), old = Site.Unique("cu") + ".png", oldPath = Site.PathOf("UserUpload/Articles/" + old);
+            Site.Exec("UPDATE udv_Articles SET ImageUrl = @p0 WHERE ArticleID = @p1", old, id);
+            Directory.CreateDirectory(Path.GetDirectoryName(oldPath));
+            File.WriteAllBytes(oldPath, Site.Image(old));
             var browser = Browser.Admin();
             var page = browser.Get("/Articles/DetailsArticles/" + id);
             Assert.Equal("7", Hidden(page, "TotalRating"));
             var fields = new List<string> { "Title", title, "Abstract", "A", "Body", "B", "ddlCate", cate.ToString(), "ngayDang", "03/04/2026", "ngayHetHan", "03/05/2026",
                 "DisplayOrder", "1", "TotalRating", "7", "ViewCount", "9", "IsTop", "true", "IsTop", "false" };
 
-            page = browser.PostMultipart("/Articles/DetailsArticles/" + id, new Dictionary<string, byte[]> { { "new.png", new byte[] { 5 } } },
-                fields.With("tenFileLuu", "", "file", "@file:new.png", "Command", "UploadImage"));
+            page = browser.PostMultipart("/Articles/DetailsArticles/" + id, new Dictionary<string, byte[]> { { "new.png", Site.Image("new.png") } },
+                fields.With("tenFileLuu", old, "file", "@file:new.png", "Command", "UploadImage"));
             string cover = Hidden(page, "tenFileLuu");
             Assert.Matches(@"^new_\d{14}\.png$", cover);
-            Assert.Null(Field("ImageUrl", id));
+            Assert.Equal(old, Field("ImageUrl", id));
+            Assert.True(File.Exists(oldPath));
 
+            browser.Get("/Articles/DetailsArticles/" + other);
             browser.Post("/Articles/DetailsArticles/" + id, fields.With("tenFileLuu", cover, "Command", "Cập nhật bài viết"));
             Assert.Equal("/Articles/DetailsArticles/" + id, browser.Address);
             Assert.Equal(title, Field("Title", id));
@@ -137,6 +145,9 @@ namespace GarbeRel.Tests
             Assert.Equal(9L, Field("ViewCount", id));
             Assert.Equal("admin", Field("UpdatedBy", id));
             Assert.True(Convert.ToBoolean(Field("IsTop", id)));
+            Assert.Equal(new DateTime(2026, 1, 2, 8, 0, 0), Convert.ToDateTime(Field("AddedDate", id)));
+            Assert.False(File.Exists(oldPath));
+            Assert.StartsWith("Bài khác", (string)Field("Title", other));
         }
 
         [Fact]
@@ -147,7 +158,11 @@ namespace GarbeRel.Tests
             long goneId = Article(gone, cate, true);
             Article(kept, cate, true);
             var browser = Browser.Admin();
+            // Only a post from the list's own form, which carries its token, deletes.
             browser.Post("/Articles/Delete", "chkId", goneId.ToString());
+            Assert.Equal(1L, Field("StatusID", goneId));
+            string token = Hidden(browser.Get("/Articles/Index?CateID=" + cate), "__RequestVerificationToken");
+            browser.Post("/Articles/Delete", "__RequestVerificationToken", token, "chkId", goneId.ToString());
             Assert.Equal(0L, Field("StatusID", goneId));
             var page = browser.Get("/Articles/Index?CateID=" + cate);
             Assert.Contains(kept, page);

@@ -18,7 +18,7 @@ namespace GarbeRel.Tests
             var browser = Browser.Admin();
             Assert.Contains("value=\"Thêm mới\"", browser.Get("/Category"));
             string title = Site.Unique("Cate");
-            var files = new Dictionary<string, byte[]> { { "cate.png", new byte[] { 1, 2, 3 } } };
+            var files = new Dictionary<string, byte[]> { { "cate.png", Site.Image("cate.png") } };
             var page = browser.PostMultipart("/Category/Index", files, "hdCateId", "", "Countries", "471", "Title", title, "Description", "Mô tả",
                 "ImageAlt", "Ảnh", "DisplayOrder", "5", "PagingSize", "15", "IsActive", "true", "file", "@file:cate.png", "Command", "Thêm mới");
             Assert.Equal("/Category", browser.Address);
@@ -41,6 +41,12 @@ namespace GarbeRel.Tests
             browser.PostMultipart("/Category/Index", new Dictionary<string, byte[]>(), "hdCateId", id.ToString(), "Countries", "0", "Title", title,
                 "Description", "", "ImageAlt", "", "DisplayOrder", "2", "PagingSize", "20", "Command", "Lưu");
             Assert.Equal(title, Site.Scalar("SELECT Title FROM udv_Categories WHERE CateID = @p0 AND ParentID = 0 AND PagingSize = 20 AND IsActive = 0", id));
+
+            // "Lưu" with no category loaded saves nothing and says so, under the tree.
+            var page = browser.PostMultipart("/Category/Index", new Dictionary<string, byte[]>(), "hdCateId", "", "Countries", "0", "Title", Site.Unique("Cate"),
+                "DisplayOrder", "0", "PagingSize", "10", "Command", "Lưu");
+            Assert.Contains("Không lưu được chuyên mục", page);
+            Assert.Contains(title, page);
         }
 
         [Fact]

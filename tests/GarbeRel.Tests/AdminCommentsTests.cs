@@ -29,9 +29,13 @@ namespace GarbeRel.Tests
             Assert.Contains("Tiêu đề: " + title, page);
             Assert.Contains("Ý kiến gốc", page);
             Assert.Contains("value=\"capdo0\" checked=checked", page);
+            // A photo comment opened since does not take this form's save.
+            long photo = Insert("udv_PhotoComments", title, true);
+            admin.Get("/Comments/PhotoEdit/" + photo);
             admin.Post("/Comments/ArticleEdit/" + id, "Comment", "Ý kiến đã sửa", "IsActive", "true", "level", "capdo3", "Command", "Lưu");
             Assert.Equal("/Comments/Articles", admin.Address);
             Assert.Equal("Ý kiến đã sửa|1|3|admin", Row("udv_ArticleComments", id, "Comment || '|' || IsActive || '|' || Levels || '|' || UpdatedBy"));
+            Assert.Equal("Ý kiến gốc|0", Row("udv_PhotoComments", photo, "Comment || '|' || Levels"));
 
             admin.Post("/Comments/DeleteArticles", "chkId", id.ToString());
             Assert.Null(Row("udv_ArticleComments", id, "CommentID"));
