@@ -70,9 +70,9 @@ namespace GarbeRel.Controllers
 
                 return RedirectToAction("Index");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return RedirectToAction("Index");
+                throw;
             }
         }
 
@@ -103,9 +103,9 @@ namespace GarbeRel.Controllers
 
                 return RedirectToAction("Index");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return RedirectToAction("Index");
+                throw;
             }
         }
 
@@ -115,9 +115,8 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                // If no boxes are ticked, chkId may be null; the exception is swallowed and the
-                // user is simply redirected.
-                for (int i = 0; i < chkId.Length; i++)
+                // If no boxes are ticked, chkId is null and nothing is changed.
+                for (int i = 0; chkId != null && i < chkId.Length; i++)
                 {
                     int temp = chkId[i];
                     var dt = sdl.udv_LandPrice.SingleOrDefault(d => d.ID == temp);
@@ -127,8 +126,9 @@ namespace GarbeRel.Controllers
                     sdl.SaveChanges();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
+                throw;
             }
 
             return RedirectToAction("Index");

@@ -76,7 +76,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-                return RedirectToAction("Index", "GalleryImage");
+                throw;
             }
         }
 
@@ -113,7 +113,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-                return RedirectToAction("DetailsPaperGalleryImage");
+                return RedirectToAction("Index");
             }
         }
 
@@ -130,7 +130,8 @@ namespace GarbeRel.Controllers
                 if (files[0] != null)
                 {
                     UploadHinh(files);
-                    nameImageUrl = filePathSave;
+                    if (filePathSave != string.Empty)
+                        nameImageUrl = filePathSave;
                 }
                 //Chỉnh sửa gallery
                 var imageGallery = collection.GetValues("imageGallery");
@@ -168,7 +169,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-                return RedirectToAction("Index", "NewPapers");
+                throw;
             }
         }
 
@@ -178,7 +179,9 @@ namespace GarbeRel.Controllers
             {
                 foreach (var file in files)
                 {
-                    string strDate = DateTime.Now.ToString("yyyyMMddhhmmss");
+                    if (!HomeController.IsImageUpload(file, System.IO.Path.GetExtension(file.FileName)))
+                        continue;
+                    string strDate = DateTime.Now.ToString("yyyyMMddHHmmss");
                     fileNameDK = System.IO.Path.GetFileNameWithoutExtension(file.FileName) + System.IO.Path.GetExtension(file.FileName);
                     var strName = System.IO.Path.GetFileNameWithoutExtension(file.FileName) + "_" + strDate;
                     var strExt = System.IO.Path.GetExtension(file.FileName);
@@ -194,6 +197,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
+                throw;
             }
         }
         /// <param name="tenHinh">Tên Hình trong DB</param>
@@ -279,7 +283,7 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                for (int i = 0; i < chkId.Length; i++)
+                for (int i = 0; chkId != null && i < chkId.Length; i++)
                 {
                     var temp = chkId[i];
                     var Dm = new NewPaper();
@@ -292,7 +296,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-                return RedirectToAction("Index", "NewPapers");
+                throw;
             }
         }
     }

@@ -104,7 +104,7 @@ namespace GarbeRel.Controllers
             }
             catch (Exception)
             {
-                return RedirectToAction("Index");
+                throw;
             }
 
         }
@@ -115,7 +115,7 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                for (int i = 0; i < chkId.Length; i++)
+                for (int i = 0; chkId != null && i < chkId.Length; i++)
                 {
                     int temp = chkId[i];
                     udv_PowerCutSchedule d = sdl.udv_PowerCutSchedule.Where(d1 => d1.ScheduleID == temp).SingleOrDefault();
@@ -125,6 +125,7 @@ namespace GarbeRel.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
 
             return RedirectToAction("Index");

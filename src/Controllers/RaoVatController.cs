@@ -66,8 +66,7 @@ namespace GarbeRel.Controllers
             }
             catch (Exception)
             {
-
-                return RedirectToAction("Index");
+                throw;
             }
         }
 
@@ -77,7 +76,7 @@ namespace GarbeRel.Controllers
 
             try
             {
-                for (int i = 0; i < chkId.Length; i++)
+                for (int i = 0; chkId != null && i < chkId.Length; i++)
                 {
                     int temp = chkId[i];
                     udv_RaoVat d = sdl.udv_RaoVat.Where(d1 => d1.ID == temp).SingleOrDefault();
@@ -87,6 +86,7 @@ namespace GarbeRel.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
 
             return RedirectToAction("Index");

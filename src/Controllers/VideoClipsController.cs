@@ -50,8 +50,7 @@ namespace GarbeRel.Controllers
             try{
                 //Xu ly phan them moi
                 udv_Videos videos = new udv_Videos(); 
-                // Command must match the submit button caption exactly. A null Command throws, and
-                // the catch below turns that into a plain redirect.
+                // Command must match the submit button caption exactly. A null Command throws.
                 if (Command.Equals("Thêm mới"))
                 {
                     // This must run before the entity is built, because it sets filePathSave. When
@@ -82,7 +81,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-                return RedirectToAction("Index");
+                throw;
             }
         }
 
@@ -98,7 +97,7 @@ namespace GarbeRel.Controllers
                 sp_GetVideos_Result vi = sdl.sp_GetVideos(videoId).FirstOrDefault();
                 videos.title = vi.Title;
                 videos.CateID = vi.CateID;
-                videos.AddedBy = (string)Session["tenNguoiDung"];
+                videos.AddedBy = vi.AddedBy;
                 videos.Description = vi.Description;
                 videos.ImageUrl = vi.ImageUrl;
                 videos.FileURL = vi.FileURL;
@@ -200,7 +199,7 @@ namespace GarbeRel.Controllers
            }
            catch
            {
-               return RedirectToAction("DetailsVideo", videoModel);
+               return RedirectToAction("DetailsVideo", new { id = videoModel.videoId });
            }
        }
        public void DeleteFileWhenEdit(string tenFileLuu)
@@ -220,8 +219,8 @@ namespace GarbeRel.Controllers
            try
            {
                // Each delete is saved on its own, so rows removed before a failure stay removed. A
-               // null array or an unknown id throws, and the loop stops silently.
-               for (int i = 0; i < chkId.Length; i++)
+               // null array (no box ticked) deletes nothing; an unknown id throws and stops the loop.
+               for (int i = 0; chkId != null && i < chkId.Length; i++)
                { 
                    int temp = chkId[i];
                    udv_Videos videos = sdl.udv_Videos.Where(d => d.VideoID.Equals(temp)).SingleOrDefault();
@@ -232,7 +231,7 @@ namespace GarbeRel.Controllers
            }
            catch 
            {
-
+               throw;
            }
        }
 
@@ -258,16 +257,13 @@ namespace GarbeRel.Controllers
                     {
                         if (!IsImageExtension(Path.GetExtension(asset.FileName)))
                             continue;
-                        // The name is stamped to the second. "hh" is a 12-hour clock, so 2 AM and
-                        // 2 PM give the same digits; photo.jpg becomes photo_ followed by 14
-                        // digits, then .jpg.
-                        string date_curr = DateTime.Now.ToString("yyyyMMddhhmmss");
+                        // The name is stamped to the second on a 24-hour clock; photo.jpg becomes
+                        // photo_ followed by 14 digits, then .jpg.
+                        string date_curr = DateTime.Now.ToString("yyyyMMddHHmmss");
                         fileNameDK = Path.GetFileNameWithoutExtension(asset.FileName) + Path.GetExtension(asset.FileName);
                         string fileNameSave = Path.GetFileNameWithoutExtension(asset.FileName) + "_" + date_curr;
                         string extension = Path.GetExtension(asset.FileName);
 
-                        // This is set before SaveAs, so if saving fails the swallowed exception
-                        // leaves a name for a file that may not exist.
                         filePathSave = fileNameSave + extension;
                         var savePath = Server.MapPath("~/UserUpload/Videos/Images/");
 
@@ -280,7 +276,7 @@ namespace GarbeRel.Controllers
                 }
             }
             catch {
-
+                throw;
             }
         }
 

@@ -68,8 +68,7 @@ namespace GarbeRel.Controllers
             }
             catch (Exception)
             {
-
-                return RedirectToAction("Index");
+                throw;
             }
         }
 
@@ -79,7 +78,7 @@ namespace GarbeRel.Controllers
 
             try
             {
-                for (int i = 0; i < chkId.Length; i++)
+                for (int i = 0; chkId != null && i < chkId.Length; i++)
                 {
                     int temp = chkId[i];
                     udv_ViecLam d = sdl.udv_ViecLam.Where(d1 => d1.ID == temp).SingleOrDefault();
@@ -89,6 +88,7 @@ namespace GarbeRel.Controllers
             }
             catch (Exception)
             {
+                throw;
             }
 
             return RedirectToAction("Index");

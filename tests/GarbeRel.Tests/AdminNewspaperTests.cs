@@ -40,6 +40,20 @@ namespace GarbeRel.Tests
         }
 
         [Fact]
+        public void ACoverThatIsNotAnImageIsNotStoredAndTheOldCoverStays()
+        {
+            var browser = Browser.Admin();
+            var pdf = new Dictionary<string, byte[]> { { "bia.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF-1.4") } };
+            int number = Number();
+            browser.PostMultipart("/NewPapers/AddNewPaper", pdf, "Number", number.ToString(), "ImageAlt", "Bìa", "IsActive", "true", "files", "@file:bia.pdf");
+            Assert.Equal("", Site.Scalar("SELECT ImageUrl FROM NewPaper WHERE Number = @p0", number));
+            long id = Issue(Number(), "old.jpg");
+            browser.PostMultipart("/NewPapers/DetailsPaperGalleryImage", pdf, "galleryId", id.ToString(), "Number", "1", "ImageAlt", "Bìa",
+                "IsActive", "true", "boSuuTap", "false", "files", "@file:bia.pdf");
+            Assert.Equal("old.jpg", Site.Scalar("SELECT ImageUrl FROM NewPaper WHERE idPaper = @p0", id));
+        }
+
+        [Fact]
         public void ListSearchesByNumberAndTakesAnEmptySearchBoxAndDeleteHidesIssues()
         {
             var browser = Browser.Admin();

@@ -38,5 +38,16 @@ namespace GarbeRel.Tests
             Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT IsRemove FROM udv_PowerCutSchedule WHERE ScheduleID = @p0", id)));
             Assert.DoesNotContain(text, browser.Get("/PowerCutSchedule"));
         }
+
+        [Fact]
+        public void AnEditWithAnUnreadableDayOrAnUnknownIdIsReportedAsAFailure()
+        {
+            var browser = Browser.Admin();
+            long id = Site.Exec("INSERT INTO udv_PowerCutSchedule (DateCut, Description, IsActive, IsRemove) VALUES ('2094-05-06 00:00:00', 'Cũ', 1, 1)");
+            browser.Post("/PowerCutSchedule/Edit", "Id", id.ToString(), "txtTime", "31/02/2094", "Description", "Mới", "IsActive", "true");
+            Assert.Equal(System.Net.HttpStatusCode.InternalServerError, browser.Status);
+            browser.Post("/PowerCutSchedule/Edit", "Id", "-1", "txtTime", "07/06/2094", "Description", "Mới", "IsActive", "true");
+            Assert.Equal(System.Net.HttpStatusCode.InternalServerError, browser.Status);
+        }
     }
 }
