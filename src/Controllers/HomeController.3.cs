@@ -46,23 +46,23 @@ namespace GarbeRel.Controllers
                 var articleByID = sdl.sp_GetArticlesByCateID(cate, 1, g1.NumberArt).ToList();
                 if (g1.SortComment == true)
                 {
-                    articleByID.OrderBy(s => s.TotalRating);
+                    articleByID = articleByID.OrderBy(s => s.TotalRating).ToList();
                 }
                 else if (g1.SortDateAdd == true)
                 {
-                    articleByID.OrderBy(s => s.AddedBy);
+                    articleByID = articleByID.OrderByDescending(s => s.AddedDate).ToList();
                 }
                 else if (g1.SortPosition == true)
                 {
-                    articleByID.OrderBy(s => s.DisplayOrder);
+                    articleByID = articleByID.OrderBy(s => s.DisplayOrder).ToList();
                 }
                 else if (g1.SortTop == true)
                 {
-                    articleByID.OrderBy(s => s.IsTop);
+                    articleByID = articleByID.OrderBy(s => s.IsTop).ToList();
                 }
                 else
                 {
-                    articleByID.OrderBy(s => s.ViewCount);
+                    articleByID = articleByID.OrderBy(s => s.ViewCount).ToList();
                 }
                 // ViewBag.G1 and ViewBag.lstArtG1 are only set when the box exists. The footer
                 // view must tolerate both being null.
@@ -85,23 +85,23 @@ namespace GarbeRel.Controllers
                 var articleByID = sdl.sp_GetArticlesByCateID(cate, 1, g2.NumberArt).ToList();
                 if (g2.SortComment == true)
                 {
-                    articleByID.OrderBy(s => s.TotalRating);
+                    articleByID = articleByID.OrderBy(s => s.TotalRating).ToList();
                 }
                 else if (g2.SortDateAdd == true)
                 {
-                    articleByID.OrderBy(s => s.AddedBy);
+                    articleByID = articleByID.OrderByDescending(s => s.AddedDate).ToList();
                 }
                 else if (g2.SortPosition == true)
                 {
-                    articleByID.OrderBy(s => s.DisplayOrder);
+                    articleByID = articleByID.OrderBy(s => s.DisplayOrder).ToList();
                 }
                 else if (g2.SortTop == true)
                 {
-                    articleByID.OrderBy(s => s.IsTop);
+                    articleByID = articleByID.OrderBy(s => s.IsTop).ToList();
                 }
                 else
                 {
-                    articleByID.OrderBy(s => s.ViewCount);
+                    articleByID = articleByID.OrderBy(s => s.ViewCount).ToList();
                 }
                 ViewBag.G2 = g2;
                 ViewBag.lstArtG2 = articleByID;
@@ -122,23 +122,23 @@ namespace GarbeRel.Controllers
                 var articleByID = sdl.sp_GetArticlesByCateID(cate, 1, g3.NumberArt).ToList();
                 if (g3.SortComment == true)
                 {
-                    articleByID.OrderBy(s => s.TotalRating);
+                    articleByID = articleByID.OrderBy(s => s.TotalRating).ToList();
                 }
                 else if (g3.SortDateAdd == true)
                 {
-                    articleByID.OrderBy(s => s.AddedBy);
+                    articleByID = articleByID.OrderByDescending(s => s.AddedDate).ToList();
                 }
                 else if (g3.SortPosition == true)
                 {
-                    articleByID.OrderBy(s => s.DisplayOrder);
+                    articleByID = articleByID.OrderBy(s => s.DisplayOrder).ToList();
                 }
                 else if (g3.SortTop == true)
                 {
-                    articleByID.OrderBy(s => s.IsTop);
+                    articleByID = articleByID.OrderBy(s => s.IsTop).ToList();
                 }
                 else
                 {
-                    articleByID.OrderBy(s => s.ViewCount);
+                    articleByID = articleByID.OrderBy(s => s.ViewCount).ToList();
                 }
                 ViewBag.G3 = g3;
                 ViewBag.lstArtG3 = articleByID;
@@ -159,23 +159,23 @@ namespace GarbeRel.Controllers
                 var articleByID = sdl.sp_GetArticlesByCateID(cate, 1, g4.NumberArt).ToList();
                 if (g4.SortComment == true)
                 {
-                    articleByID.OrderBy(s => s.TotalRating);
+                    articleByID = articleByID.OrderBy(s => s.TotalRating).ToList();
                 }
                 else if (g4.SortDateAdd == true)
                 {
-                    articleByID.OrderBy(s => s.AddedBy);
+                    articleByID = articleByID.OrderByDescending(s => s.AddedDate).ToList();
                 }
                 else if (g4.SortPosition == true)
                 {
-                    articleByID.OrderBy(s => s.DisplayOrder);
+                    articleByID = articleByID.OrderBy(s => s.DisplayOrder).ToList();
                 }
                 else if (g4.SortTop == true)
                 {
-                    articleByID.OrderBy(s => s.IsTop);
+                    articleByID = articleByID.OrderBy(s => s.IsTop).ToList();
                 }
                 else
                 {
-                    articleByID.OrderBy(s => s.ViewCount);
+                    articleByID = articleByID.OrderBy(s => s.ViewCount).ToList();
                 }
                 ViewBag.G4 = g4;
                 ViewBag.lstArtG4 = articleByID;
@@ -196,23 +196,23 @@ namespace GarbeRel.Controllers
                 var articleByID = sdl.sp_GetArticlesByCateID(cate, 1, g5.NumberArt).ToList();
                 if (g5.SortComment == true)
                 {
-                    articleByID.OrderBy(s => s.TotalRating);
+                    articleByID = articleByID.OrderBy(s => s.TotalRating).ToList();
                 }
                 else if (g5.SortDateAdd == true)
                 {
-                    articleByID.OrderBy(s => s.AddedBy);
+                    articleByID = articleByID.OrderByDescending(s => s.AddedDate).ToList();
                 }
                 else if (g5.SortPosition == true)
                 {
-                    articleByID.OrderBy(s => s.DisplayOrder);
+                    articleByID = articleByID.OrderBy(s => s.DisplayOrder).ToList();
                 }
                 else if (g5.SortTop == true)
                 {
-                    articleByID.OrderBy(s => s.IsTop);
+                    articleByID = articleByID.OrderBy(s => s.IsTop).ToList();
                 }
                 else
                 {
-                    articleByID.OrderBy(s => s.ViewCount);
+                    articleByID = articleByID.OrderBy(s => s.ViewCount).ToList();
                 }
                 ViewBag.G5 = g5;
                 ViewBag.lstArtG5 = articleByID;

@@ -42,9 +42,6 @@ namespace GarbeRel.Controllers
                 int MenuId = sdl.udv_Categories.Where(s => s.CateID == model.CateID).First().ParentID.Value; 
                 Session["MenuId"] = MenuId;
                 Session["NAV"] = model.CateID;
-                // Remembered so the POST Detail action knows which article a new comment belongs
-                // to.
-                Session["idComment"] = id;
                 var bl = new List<udv_ArticleComments>();
                 // Loads every comment row and filters in memory; the count and list only cover
                 // active comments of this article.
@@ -77,18 +74,21 @@ namespace GarbeRel.Controllers
         public ActionResult Detail(FormCollection collection, string CaptchaValue, string InvisibleCaptchaValue)
         {            
              udv_Articles model = new udv_Articles();
-            // The article id comes from the session value the GET Detail action set, not from the
-            // posted form, so posting without first viewing an article gives 0 and no match.
-            int ids = Convert.ToInt32(Session["idComment"]);
+            // The article id is the one in the URL the page's form posts to, so a comment goes to
+            // the article it was written under; with no id or no approved article it gives no match.
+            int ids = Convert.ToInt32(RouteData.Values["id"]);
              model =  sdl.udv_Articles.OrderBy(t=>t.DisplayOrder).Where(d => d.IsApproved == true && d.ArticleID == ids).FirstOrDefault();
-            // This line sits outside the try, so a null model here throws to the caller instead of
-            // falling back to the catch below.
+            // Like the GET Detail action, an article that cannot be shown goes back to Index.
+            if (model == null)
+            {
+                return RedirectToAction("Index");
+            }
             string id33 = model.Title;
              try
              {
 
                  udv_ArticleComments ykientype = new udv_ArticleComments();
-                 ykientype.ArticleID = Convert.ToInt32(Session["idComment"]);
+                 ykientype.ArticleID = ids;
                  // New comments are stored inactive and only appear once IsActive is set true, so
                  // the list built below never includes the comment just posted.
                  ykientype.IsActive = false;
@@ -122,7 +122,7 @@ namespace GarbeRel.Controllers
            
             catch
              {
-                 return View("Detail", model);
+                 throw;
              }
         }
         //----------------------- Gallery ------------------
@@ -152,8 +152,6 @@ namespace GarbeRel.Controllers
                 // uses 482.
                 Session["NAV"] = 196;
                 #region Gallery Comment
-                // Read back by the POST GalleryDetail action to attach the new comment.
-                Session["GalleryID"] = id;
                 var bl = new List<udv_CateGalleryImageComment>();
                 bl = sdl.udv_CateGalleryImageComment.ToList();
                 int YKien = 0;
@@ -196,9 +194,8 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                // Gallery id comes from the session set by the GET GalleryDetail; 0 if that page
-                // was not viewed first.
-                int id = Convert.ToInt32(Session["GalleryID"]);
+                // Gallery id comes from the URL the page's form posts to; 0 if it has none.
+                int id = Convert.ToInt32(RouteData.Values["id"]);
                 // SingleOrDefault throws when a gallery id has more than one category row, and the
                 // Title read throws when it has none; both end in the catch.
                 string id33 = sdl.udv_CateGalleryImage.OrderBy(t => t.DisplayOrder).Where(d => d.GalleryID.Equals(id)).SingleOrDefault().Title.ToString();

@@ -84,7 +84,6 @@ namespace GarbeRel.Controllers
                 //Phan binh luan
                 var lstBinhLuan = new List<udv_VideoComments>();
 
-                Session["IdVideo"] = id;
                 lstBinhLuan = sdl.udv_VideoComments.ToList();
 
                 int BinhLuan = 0;
@@ -116,14 +115,19 @@ namespace GarbeRel.Controllers
         public ActionResult VideoDetail(FormCollection collection, string CaptchaValue, string InvisibleCaptchaValue)
         {
             var item = new udv_Videos();
-            int id = (int)Session["IdVideo"];
+            // The video id is the one in the URL the page's form posts to.
+            int id = Convert.ToInt32(RouteData.Values["id"]);
             item = sdl.udv_Videos.OrderBy(t => t.DisplayOrder).Where(d => d.IsActive == true
                     && d.VideoID == id).FirstOrDefault();
+            if (item == null)
+            {
+                return RedirectToAction("Index");
+            }
             string title = item.Title;
             try
             {
                 udv_VideoComments BinhLuans = new udv_VideoComments();
-                BinhLuans.VideoID = (int)Session["IdVideo"];
+                BinhLuans.VideoID = id;
                 BinhLuans.IsActive = false;
                 BinhLuans.AddedDate = DateTime.Now;
                 BinhLuans.Comment = collection["txtYKien"];
@@ -155,7 +159,7 @@ namespace GarbeRel.Controllers
             }
             catch
             {
-                return View("VideoDetail", item);
+                throw;
             }
         }
 
@@ -274,7 +278,7 @@ namespace GarbeRel.Controllers
                     string newpic = string.Empty;
                     if (fImage.ContentLength > 0 && IsImageUpload(fImage, System.IO.Path.GetExtension(fImage.FileName)))
                     {
-                        string timeday = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+                        string timeday = System.DateTime.Now.ToString("yyyyMMddHHmmss");
                         //full path
                         pic = System.IO.Path.GetFileNameWithoutExtension(fImage.FileName) + System.IO.Path.GetExtension(fImage.FileName);
                         //fichier next
@@ -360,7 +364,7 @@ namespace GarbeRel.Controllers
                 string newpic = string.Empty;
                 if (fImage.ContentLength > 0 && IsImageUpload(fImage, System.IO.Path.GetExtension(fImage.FileName)))
                 {
-                    string timeday = System.DateTime.Now.ToString("yyyyMMddhhmmss");
+                    string timeday = System.DateTime.Now.ToString("yyyyMMddHHmmss");
                     //full path
                     pic = System.IO.Path.GetFileNameWithoutExtension(fImage.FileName) + System.IO.Path.GetExtension(fImage.FileName);
                     //fichier next

@@ -56,23 +56,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (hotConfig.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (hotConfig.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (hotConfig.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (hotConfig.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     // The view reads the box config, its child categories and its articles under
                     // matching suffixes, here A1. Renaming one key without the other two breaks
@@ -102,23 +102,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (A2.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (A2.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (A2.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (A2.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.A2 = A2;
                     ViewBag.lstCateA2 = lstChild;
@@ -144,23 +144,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (A3.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (A3.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (A3.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (A3.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.A3 = A3;
                     ViewBag.lstCateA3 = lstChild;
@@ -186,23 +186,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (B1.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (B1.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (B1.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (B1.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.B1 = B1;
                     ViewBag.lstCateB1 = lstChild;
@@ -229,23 +229,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (B2.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (B2.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (B2.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (B2.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.B2 = B2;
                     ViewBag.lstCateB2 = lstChild;
@@ -271,23 +271,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (C1.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (C1.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (C1.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (C1.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.C1 = C1;
                     ViewBag.lstCateC1 = lstChild;
@@ -314,23 +314,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (C2.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (C2.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (C2.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (C2.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.C2 = C2;
                     ViewBag.lstCateC2 = lstChild;
@@ -356,23 +356,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (C3.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (C3.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (C3.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (C3.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.C3 = C3;
                     ViewBag.lstCateC3 = lstChild;
@@ -398,23 +398,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (D1.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (D1.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (D1.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (D1.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.D1 = D1;
                     ViewBag.lstCateD1 = lstChild;
@@ -441,23 +441,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (D2.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (D2.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (D2.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (D2.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.D2 = D2;
                     ViewBag.lstCateD2 = lstChild;
@@ -483,23 +483,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (D3.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (D3.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (D3.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (D3.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.D3 = D3;
                     ViewBag.lstCateD3 = lstChild;
@@ -525,23 +525,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (D4.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (D4.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (D4.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (D4.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.D4 = D4;
                     ViewBag.lstCateD4 = lstChild;
@@ -568,23 +568,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (E2.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (E2.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (E2.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (E2.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.E2 = E2;
                     ViewBag.lstCateE2 = lstChild;
@@ -610,23 +610,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (E3.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (E3.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (E3.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (E3.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.E3 = E3;
                     ViewBag.lstCateE3 = lstChild;
@@ -652,23 +652,23 @@ namespace GarbeRel.Controllers
                     List<sp_GetArticlesByCateID_Result> lstArt = sdl.sp_GetArticlesByCateID(childCateID, 1, numberArt).ToList();
                     if (F.SortComment == true)
                     {
-                        lstArt.OrderBy(s => s.TotalRating);
+                        lstArt = lstArt.OrderBy(s => s.TotalRating).ToList();
                     }
                     else if (F.SortDateAdd == true)
                     {
-                        lstArt.OrderBy(s => s.AddedBy);
+                        lstArt = lstArt.OrderByDescending(s => s.AddedDate).ToList();
                     }
                     else if (F.SortPosition == true)
                     {
-                        lstArt.OrderBy(s => s.DisplayOrder);
+                        lstArt = lstArt.OrderBy(s => s.DisplayOrder).ToList();
                     }
                     else if (F.SortTop == true)
                     {
-                        lstArt.OrderBy(s => s.IsTop);
+                        lstArt = lstArt.OrderBy(s => s.IsTop).ToList();
                     }
                     else
                     {
-                        lstArt.OrderBy(s => s.ViewCount);
+                        lstArt = lstArt.OrderBy(s => s.ViewCount).ToList();
                     }
                     ViewBag.F = F;
                     ViewBag.lstCateF = lstChild;

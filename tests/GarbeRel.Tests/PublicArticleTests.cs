@@ -76,6 +76,25 @@ namespace GarbeRel.Tests
         }
 
         [Fact]
+        public void CommentGoesToTheArticleItWasPostedUnderEvenWithAnotherOpenedSince()
+        {
+            long cate = PublicRows.Category(Site.Unique("Mục"), PublicRows.Category(Site.Unique("Cha"), 0));
+            long first = PublicRows.Article(Site.Unique("Bài 1"), cate), second = PublicRows.Article(Site.Unique("Bài 2"), cate);
+            string text = Site.Unique("Ý kiến");
+            var browser = new Browser();
+            browser.Get("/Home/Detail/" + first);
+            browser.Get("/Home/Detail/" + second);
+            browser.Post("/Home/Detail/" + first, "name", "An", "txtYKien", text);
+            Assert.Equal(first, Site.Scalar("SELECT ArticleID FROM udv_ArticleComments WHERE Comment = @p0", text));
+
+            // With no article to comment on, back to the home page and nothing stored.
+            browser = new Browser();
+            browser.Post("/Home/Detail", "name", "An", "txtYKien", text + "!");
+            Assert.Equal("/", browser.Address);
+            Assert.Equal(0L, Site.Scalar("SELECT COUNT(*) FROM udv_ArticleComments WHERE Comment = @p0", text + "!"));
+        }
+
+        [Fact]
         public void UnknownArticleGoesBackToTheHomePage()
         {
             var browser = new Browser();

@@ -72,5 +72,34 @@ namespace GarbeRel.Tests
                 PublicRows.Box(3, null);
             }
         }
+
+        [Fact]
+        public void BoxSortedByPositionListsItsArticlesByDisplayOrderOnTheHomePageAndInTheFooter()
+        {
+            long cate = PublicRows.Category(Site.Unique("Xếp"), 0);
+            string older = Site.Unique("Vị trí 1"), newer = Site.Unique("Vị trí 2");
+            Site.Exec("UPDATE udv_Articles SET DisplayOrder = 1 WHERE ArticleID = @p0", PublicRows.Article(older, cate, "2026-01-01 00:00:00"));
+            Site.Exec("UPDATE udv_Articles SET DisplayOrder = 2 WHERE ArticleID = @p0", PublicRows.Article(newer, cate, "2026-01-02 00:00:00"));
+            const string Flags = "UPDATE udv_BoxNewIndex SET SortPosition = @p0, SortDateAdd = 1 - @p0 WHERE PositionID IN (4, 18)";
+            PublicRows.Box(4, cate);
+            PublicRows.Box(18, cate);
+            Site.Exec(Flags, 1);
+            try
+            {
+                var page = new Browser().Get("/");
+                foreach (var box in new[] { "id=\"box-B1\"", "id=\"footer-boxes\"" })
+                {
+                    int at = page.IndexOf(box);
+                    Assert.True(at >= 0, box);
+                    Assert.True(page.IndexOf(older, at) < page.IndexOf(newer, at), box);
+                }
+            }
+            finally
+            {
+                Site.Exec(Flags, 0);
+                PublicRows.Box(4, null);
+                PublicRows.Box(18, null);
+            }
+        }
     }
 }

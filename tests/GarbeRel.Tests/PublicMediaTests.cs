@@ -92,5 +92,17 @@ namespace GarbeRel.Tests
             Assert.Contains(title, page);
             Assert.False((bool)Site.Scalar("SELECT IsActive FROM udv_VideoComments WHERE VideoID = @p0 AND Comment = @p1 AND AddedBy = 'Cường' AND Title = @p2", id, comment, title));
         }
+
+        [Fact]
+        public void VideoCommentGoesToTheVideoItWasPostedUnderEvenWithAnotherOpenedSince()
+        {
+            long first = Video(Site.Unique("Video 1"), ""), second = Video(Site.Unique("Video 2"), "");
+            string comment = Site.Unique("Ý kiến");
+            var browser = new Browser();
+            browser.Get("/Home/VideoDetail/" + first);
+            browser.Get("/Home/VideoDetail/" + second);
+            browser.Post("/Home/VideoDetail/" + first, "name", "An", "txtYKien", comment);
+            Assert.Equal(first, Site.Scalar("SELECT VideoID FROM udv_VideoComments WHERE Comment = @p0", comment));
+        }
     }
 }
