@@ -43,6 +43,7 @@ namespace GarbeRel.Models
                 }
             }
 
+            dc.Dispose();
             // The list is already materialized, so the returned IQueryable queries memory, not the
             // database.
             return _list.AsQueryable();
@@ -75,6 +76,7 @@ namespace GarbeRel.Models
                 }
             }
 
+            dc.Dispose();
             return _list.AsQueryable();
         }
         public string title { get; set; }

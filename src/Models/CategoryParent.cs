@@ -6,8 +6,8 @@ using System.Web.Mvc;
 namespace GarbeRel.Models
 {
     /// <summary>
-    /// Holds a code/name pair for drop-down lists; each static method opens its own context and
-    /// returns rows ordered by key.
+    /// Holds a code/name pair for drop-down lists; each static method opens its own context, disposes
+    /// it once the rows are read and returns them ordered by key.
     /// </summary>
     public class CategoryParent
     {
@@ -26,6 +26,7 @@ namespace GarbeRel.Models
                 mm = new CategoryParent { Code = item.CateID, Name = item.Title };
                 ls.Add(mm);
             }
+            db.Dispose();
             return ls.AsQueryable();
         }
         public static IQueryable<CategoryParent> GetListCateGory()
@@ -40,6 +41,7 @@ namespace GarbeRel.Models
                 mm = new CategoryParent { Code = item.CateID, Name = item.Title };
                 ls.Add(mm);
             }
+            db.Dispose();
             return ls.AsQueryable();
         }
         public static IQueryable<CategoryParent> GetCountriesChuyenMuc()
@@ -54,6 +56,7 @@ namespace GarbeRel.Models
                 mm = new CategoryParent { Code = item.CateID, Name = item.Title };
                 ls.Add(mm);
             }
+            db.Dispose();
             return ls.AsQueryable();
         }
         public static IQueryable<CategoryParent> GetCountriesMenuItem()
@@ -71,6 +74,7 @@ namespace GarbeRel.Models
                 mm = new CategoryParent { Code = item.CateId.Value, Name = item.udv_Categories.Title };
                 ls.Add(mm);
             }
+            db.Dispose();
             return ls.AsQueryable();
         }
         public static IQueryable<CategoryParent> GetCountriesGalleryImage()
@@ -85,6 +89,7 @@ namespace GarbeRel.Models
                 mm = new CategoryParent { Code = item.CateID, Name = item.Title };
                 ls.Add(mm);
             }
+            db.Dispose();
             return ls.AsQueryable();
         }
         

@@ -67,8 +67,9 @@ namespace GarbeRel.Models
         /// </summary>
         public static udv_Files MappingToEntity(FileModel model)
         {
-            // Every listed property is copied as it stands. The result is a new, detached entity,
-            // so it is not tracked by any context until one attaches or adds it.
+            // Every listed property is copied as it stands, except that an UpdatedDate left at its
+            // default (a file never edited) goes back as null. The result is a new, detached
+            // entity, so it is not tracked by any context until one attaches or adds it.
             return new udv_Files
             {
                 FileID = model.FileID,
@@ -79,7 +80,7 @@ namespace GarbeRel.Models
                 Description = model.Description,
                 AddedDate = model.AddedDate,
                 AddedBy = model.AddedBy,
-                UpdatedDate = model.UpdatedDate,
+                UpdatedDate = model.UpdatedDate == default(System.DateTime) ? (System.DateTime?)null : model.UpdatedDate,
                 UpdatedBy = model.UpdatedBy,
                 TotalViews = model.TotalViews,
                 IsActive = model.IsActive,
@@ -99,7 +100,8 @@ namespace GarbeRel.Models
         public static FileModel MappingToModel(udv_Files file)
         {
             // Only the properties listed here are filled. Any model property left out keeps its
-            // default value.
+            // default value, as do the size, UpdatedDate, counters, flags and DisplayOrder when
+            // their column is null.
             return new FileModel
             {
                 FileID = file.FileID,
@@ -110,11 +112,12 @@ namespace GarbeRel.Models
                 Description = file.Description,
                 AddedDate = file.AddedDate.Value,
                 AddedBy = file.AddedBy,
+                UpdatedDate = System.Convert.ToDateTime(file.UpdatedDate),
                 UpdatedBy = file.UpdatedBy,
                 TotalViews = System.Convert.ToInt32(file.TotalViews),
                 IsActive = System.Convert.ToBoolean(file.IsActive),
                 IsTop = System.Convert.ToBoolean(file.IsTop),
-                DisplayOrder = file.DisplayOrder.Value,
+                DisplayOrder = System.Convert.ToInt32(file.DisplayOrder),
                 ImageUrl = file.ImageUrl,
                 ImageAlt = file.ImageAlt,
                 TotalDown = System.Convert.ToInt32(file.TotalDown),

@@ -28,19 +28,18 @@ namespace GarbeRel.Models
 
         private IQueryable<NewPaper> GenerateQuerySearch(string Search,string txtFromDate, string txtToDate)
         {
-            // Two empty date boxes mean no date filter, the same as two nulls.
-            if (txtFromDate == "" && txtToDate == "")
-            {
-                txtToDate = null;
+            // An empty date box means no bound on that side, the same as a null.
+            if (txtFromDate == "")
                 txtFromDate = null;
-            }
+            if (txtToDate == "")
+                txtToDate = null;
             DateTime txtFromDateTmp = txtFromDate == null ? default(DateTime) : Convert.ToDateTime(txtFromDate);
-            DateTime txtToDateTmp = txtFromDate == null ? default(DateTime) : Convert.ToDateTime(txtToDate);
+            DateTime txtToDateTmp = txtToDate == null ? default(DateTime) : Convert.ToDateTime(txtToDate);
             // A search of "0", null or empty means any number; other text must parse as an
             // integer, or Convert.ToInt32 throws FormatException.
             int sobao = (Search != "0" && Search != null && Search != "") ? Convert.ToInt32(Search) : 0;
             // Rows are kept only when IsRemove is true.
-            IQueryable<NewPaper> query = sdl.NewPaper.Where(d => (d.Number.Value == sobao || sobao == 0) && ((txtFromDate != null && txtToDate != null) && d.Datetime >= txtFromDateTmp && d.Datetime <= txtToDateTmp || (txtFromDate == null && txtToDate == null)) && d.IsRemove == true);
+            IQueryable<NewPaper> query = sdl.NewPaper.Where(d => (d.Number.Value == sobao || sobao == 0) && (txtFromDate == null || d.Datetime >= txtFromDateTmp) && (txtToDate == null || d.Datetime <= txtToDateTmp) && d.IsRemove == true);
             return query;
         }
         /// <summary>

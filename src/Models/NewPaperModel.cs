@@ -30,9 +30,8 @@ namespace GarbeRel.Models
         {
             // "0", null and an empty search box mean any number.
             int sobao = (Search != "0" && !string.IsNullOrEmpty(Search)) ? Convert.ToInt32(Search) : 0;
-            // With no number, only rows where IsRemove is true match; with a number, any row of
-            // that number matches.
-            IQueryable<NewPaper> query = sdl.NewPaper.Where(d => d.Number.Value == sobao || (sobao == 0 && d.IsRemove == true));
+            // Only rows where IsRemove is true match; with a number, only rows of that number.
+            IQueryable<NewPaper> query = sdl.NewPaper.Where(d => (d.Number.Value == sobao || sobao == 0) && d.IsRemove == true);
             return query;
         }
         /// <summary>

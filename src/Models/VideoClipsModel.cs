@@ -141,9 +141,9 @@ namespace GarbeRel.Models
             set { _Description = value; }
         }
 
-        private double _Description_en;
+        private string _Description_en;
 
-        public double Description_en
+        public string Description_en
         {
             get { return _Description_en; }
             set { _Description_en = value; }

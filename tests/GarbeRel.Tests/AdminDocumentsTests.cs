@@ -100,6 +100,16 @@ namespace GarbeRel.Tests
         }
 
         [Fact]
+        public void ADocumentWithNoOrderOpensWithItsUpdateDate()
+        {
+            string title = Site.Unique("Văn bản");
+            long id = Insert(title);
+            Site.Exec("UPDATE udv_Files SET DisplayOrder = NULL, UpdatedDate = '2026-01-05 10:30:00', UpdatedBy = 'admin' WHERE FileID = @p0", id);
+            Assert.Contains("cập nhật bởi admin, ngày 05/01/2026 10:30", Browser.Admin().Get("/DownloadFile/Edit/" + id));
+            Assert.Contains("<h1>" + title + "</h1>", new Browser().Get("/Home/DetailFile/" + id));
+        }
+
+        [Fact]
         public void TheSecondPageKeepsThePageSize()
         {
             string prefix = Site.Unique("Trang");

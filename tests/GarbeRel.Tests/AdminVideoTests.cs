@@ -54,6 +54,8 @@ namespace GarbeRel.Tests
             var json = browser.Post("/VideoClips/GetVideos", "videoId", Video(title).ToString());
             Assert.Contains("\"title\":\"" + title + "\"", json);
             Assert.Contains("\"TotalViews\":7", json);
+            Assert.Contains("\"AddedBy\":\"người khác\"", json);
+            Assert.Contains("\"Description_en\":null", json);
             Assert.Equal("", browser.Post("/VideoClips/GetVideos", "videoId", "-1"));
         }
 
