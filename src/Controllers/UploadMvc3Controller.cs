@@ -85,7 +85,6 @@ namespace GarbeRel.Controllers
         public ActionResult UploadFiles(FormCollection colection, HttpPostedFileBase[] files)
         {
             var Id_Upload = colection.Get("idUpload");
-            k = 0; // each request's titles are counted from the first
             var r = new List<ViewDataUploadFilesResult1>();
 
             foreach (string file in Request.Files)
