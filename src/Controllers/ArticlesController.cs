@@ -184,36 +184,36 @@ namespace GarbeRel.Controllers
                 // the view's button values exactly.
                 if (Command.Equals("Thêm mới"))
                 {
-                    udv_ApproveNews architects = new udv_ApproveNews();
-                    architects.ArticleID = approveNewModels.ArticleID;
+                    udv_ApproveNews approveNews = new udv_ApproveNews();
+                    approveNews.ArticleID = approveNewModels.ArticleID;
                     // The add buttons differ only in the PostionID they write (1, 2 or 3) and in
                     // which form fields they read.
-                    architects.PostionID = 1;
-                    architects.DisplayOder = approveNewModels.DisplayOder;
-                    architects.IsRemove = 1;
-                    sdl.udv_ApproveNews.Add(architects);
+                    approveNews.PostionID = 1;
+                    approveNews.DisplayOder = approveNewModels.DisplayOder;
+                    approveNews.IsRemove = 1;
+                    sdl.udv_ApproveNews.Add(approveNews);
                     sdl.SaveChanges();
                     return RedirectToAction("LoadNewsIndex");
                 }
                 else if (Command.Equals("Thêm sự kiện"))
                 {
-                    udv_ApproveNews architects = new udv_ApproveNews();
-                    architects.ArticleID = approveNewModels.ArticleIDSuKien;
-                    architects.PostionID = 2;
-                    architects.DisplayOder = approveNewModels.DisplayOderSuKien;
-                    architects.IsRemove = 1;
-                    sdl.udv_ApproveNews.Add(architects);
+                    udv_ApproveNews approveNews = new udv_ApproveNews();
+                    approveNews.ArticleID = approveNewModels.ArticleIDSuKien;
+                    approveNews.PostionID = 2;
+                    approveNews.DisplayOder = approveNewModels.DisplayOderSuKien;
+                    approveNews.IsRemove = 1;
+                    sdl.udv_ApproveNews.Add(approveNews);
                     sdl.SaveChanges();
                     return RedirectToAction("LoadNewsIndex");
                 }
                 else if (Command.Equals("Thêm nổi bật"))
                 {
-                    udv_ApproveNews architects = new udv_ApproveNews();
-                    architects.ArticleID = approveNewModels.ArticleIDNoiBat;
-                    architects.PostionID = 3;
-                    architects.DisplayOder = approveNewModels.DisplayOderNoiBat;
-                    architects.IsRemove = 1;
-                    sdl.udv_ApproveNews.Add(architects);
+                    udv_ApproveNews approveNews = new udv_ApproveNews();
+                    approveNews.ArticleID = approveNewModels.ArticleIDNoiBat;
+                    approveNews.PostionID = 3;
+                    approveNews.DisplayOder = approveNewModels.DisplayOderNoiBat;
+                    approveNews.IsRemove = 1;
+                    sdl.udv_ApproveNews.Add(approveNews);
                     sdl.SaveChanges();
                     return RedirectToAction("LoadNewsIndex");
                 }
@@ -428,20 +428,20 @@ namespace GarbeRel.Controllers
 
 
                 var boxId = boxNewIndexModel.BoxId;
-                udv_BoxNewIndex architects = new udv_BoxNewIndex();
-                architects = sdl.udv_BoxNewIndex.Where(d => d.BoxID.Equals(boxId)).SingleOrDefault();
+                udv_BoxNewIndex box = new udv_BoxNewIndex();
+                box = sdl.udv_BoxNewIndex.Where(d => d.BoxID.Equals(boxId)).SingleOrDefault();
                 //
-                architects.CateID = Countries;
-                architects.NumberArt = boxNewIndexModel.NumberArt;
+                box.CateID = Countries;
+                box.NumberArt = boxNewIndexModel.NumberArt;
 
                 bool chkIsActive = boxNewIndexModel.IsActive;
                 if (chkIsActive)
                 {
-                    architects.IsActive = 1;
+                    box.IsActive = 1;
                 }
                 else
                 {
-                    architects.IsActive = 0;
+                    box.IsActive = 0;
                 }
                 // The "level" radio values capdo0 to capdo4 select position, view, date added,
                 // comment and top sorting. Exactly one flag ends up true. Any other value leaves
@@ -449,43 +449,43 @@ namespace GarbeRel.Controllers
                 string capDo = collection["level"];
                 if (capDo == "capdo0")
                 {
-                    architects.SortPosition = true;
-                    architects.SortView = false;
-                    architects.SortTop = false;
-                    architects.SortDateAdd = false;
-                    architects.SortComment = false;
+                    box.SortPosition = true;
+                    box.SortView = false;
+                    box.SortTop = false;
+                    box.SortDateAdd = false;
+                    box.SortComment = false;
                 }
                 else if (capDo == "capdo1")
                 {
-                    architects.SortView = true;
-                    architects.SortPosition = false;
-                    architects.SortTop = false;
-                    architects.SortDateAdd = false;
-                    architects.SortComment = false;
+                    box.SortView = true;
+                    box.SortPosition = false;
+                    box.SortTop = false;
+                    box.SortDateAdd = false;
+                    box.SortComment = false;
                 }
                 else if (capDo == "capdo2")
                 {
-                    architects.SortDateAdd = true;
-                    architects.SortView = false;
-                    architects.SortTop = false;
-                    architects.SortPosition = false;
-                    architects.SortComment = false;
+                    box.SortDateAdd = true;
+                    box.SortView = false;
+                    box.SortTop = false;
+                    box.SortPosition = false;
+                    box.SortComment = false;
                 }
                 else if (capDo == "capdo3")
                 {
-                    architects.SortComment = true;
-                    architects.SortView = false;
-                    architects.SortTop = false;
-                    architects.SortDateAdd = false;
-                    architects.SortPosition = false;
+                    box.SortComment = true;
+                    box.SortView = false;
+                    box.SortTop = false;
+                    box.SortDateAdd = false;
+                    box.SortPosition = false;
                 }
                 else if (capDo == "capdo4")
                 {
-                    architects.SortTop = true;
-                    architects.SortView = false;
-                    architects.SortPosition = false;
-                    architects.SortDateAdd = false;
-                    architects.SortComment = false;
+                    box.SortTop = true;
+                    box.SortView = false;
+                    box.SortPosition = false;
+                    box.SortDateAdd = false;
+                    box.SortComment = false;
                 }
                 // The box is saved before the child categories are rebuilt. If a later step
                 // throws, the box changes still stand.
@@ -899,14 +899,14 @@ namespace GarbeRel.Controllers
                     }
                     string pathSave = Path.Combine(path, newName);
                     file.SaveAs(pathSave);
-                    udv_ArticleImages architects = new udv_ArticleImages();
-                    architects.ArticleID = id;
-                    architects.ImageUrl = newName;
+                    udv_ArticleImages articleImage = new udv_ArticleImages();
+                    articleImage.ArticleID = id;
+                    articleImage.ImageUrl = newName;
                     // The description at the same index as the file. If there are fewer
                     // descriptions than files, this throws, and the files already saved stay.
-                    architects.ImageAlt = hinhMoTaAnh[dem].ToString();
-                    architects.AddedDate = DateTime.Now;
-                    sdl.udv_ArticleImages.Add(architects);
+                    articleImage.ImageAlt = hinhMoTaAnh[dem].ToString();
+                    articleImage.AddedDate = DateTime.Now;
+                    sdl.udv_ArticleImages.Add(articleImage);
                     // Saved per image, so a failure partway keeps the earlier images and their
                     // rows.
                     sdl.SaveChanges();
