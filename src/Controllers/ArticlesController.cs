@@ -227,8 +227,8 @@ namespace GarbeRel.Controllers
                         // redirects.
                         for (int i = 0; i < chkId.Length; i++)
                         {
-                            var temp = chkId[i];
-                            var approveNews = sdl.udv_ApproveNews.Where(d => d.ID.Equals(temp)).SingleOrDefault();
+                            var approveNewsId = chkId[i];
+                            var approveNews = sdl.udv_ApproveNews.Where(d => d.ID.Equals(approveNewsId)).SingleOrDefault();
                             approveNews.IsRemove = 0;
                             sdl.SaveChanges();
                         }
@@ -251,8 +251,8 @@ namespace GarbeRel.Controllers
                         // Same soft delete for event entries, using the chkIdSuKien checkboxes.
                         for (int i = 0; i < chkIdSuKien.Length; i++)
                         {
-                            var temp = chkIdSuKien[i];
-                            var approveNews = sdl.udv_ApproveNews.Where(d => d.ID.Equals(temp)).SingleOrDefault();
+                            var approveNewsId = chkIdSuKien[i];
+                            var approveNews = sdl.udv_ApproveNews.Where(d => d.ID.Equals(approveNewsId)).SingleOrDefault();
                             approveNews.IsRemove = 0;
                             sdl.SaveChanges();
                         }
@@ -276,8 +276,8 @@ namespace GarbeRel.Controllers
                         // checkboxes.
                         for (int i = 0; i < chkIdNoiBat.Length; i++)
                         {
-                            var temp = chkIdNoiBat[i];
-                            var approveNews = sdl.udv_ApproveNews.Where(d => d.ID.Equals(temp)).SingleOrDefault();
+                            var approveNewsId = chkIdNoiBat[i];
+                            var approveNews = sdl.udv_ApproveNews.Where(d => d.ID.Equals(approveNewsId)).SingleOrDefault();
                             approveNews.IsRemove = 0;
                             sdl.SaveChanges();
                         }
@@ -500,16 +500,16 @@ namespace GarbeRel.Controllers
                     sdl.sp_DeleteCateChildOfCateIndex(Countries);
                 }
                 //
-                udv_CateChildOfCateIndex tempArticle;
+                udv_CateChildOfCateIndex cateChild;
                 // One row per ticked child category. A duplicate id in the array gives a duplicate
                 // row.
                 for (int i = 0; i < checkBoxChuyenMuc.Count(); i++)
                 {
 
-                    tempArticle = new udv_CateChildOfCateIndex();
-                    tempArticle.CateID = Countries;
-                    tempArticle.CateIDChild = checkBoxChuyenMuc[i];
-                    sdl.udv_CateChildOfCateIndex.Add(tempArticle);
+                    cateChild = new udv_CateChildOfCateIndex();
+                    cateChild.CateID = Countries;
+                    cateChild.CateIDChild = checkBoxChuyenMuc[i];
+                    sdl.udv_CateChildOfCateIndex.Add(cateChild);
                     sdl.SaveChanges();
 
                 }
@@ -1038,9 +1038,9 @@ namespace GarbeRel.Controllers
             {
                 for (int i = 0; i < chkId.Length; i++)
                 {
-                    var temp = chkId[i];
+                    var articleId = chkId[i];
                     udv_Articles art = new udv_Articles();
-                    art = sdl.udv_Articles.Where(d => d.ArticleID.Equals(temp)).SingleOrDefault();
+                    art = sdl.udv_Articles.Where(d => d.ArticleID.Equals(articleId)).SingleOrDefault();
 
                     art.StatusID = 0;
                     sdl.SaveChanges();
@@ -1123,11 +1123,11 @@ namespace GarbeRel.Controllers
 
         public ActionResult LinkOutSite()
         {
-            List<udv_LinkOutSite> module = new List<udv_LinkOutSite>();
+            List<udv_LinkOutSite> FB = new List<udv_LinkOutSite>();
             // IsRemove true means live here, the reverse of its name. SourcePage 1 to 4 split the
             // links into the FB, TT, YT and TTMT lists, newest first.
-            module = sdl.udv_LinkOutSite.OrderByDescending(s => s.AddedDate).Where(d => d.IsRemove == true && d.SourcePage == 1).ToList();
-            ViewData["FB"] = module;
+            FB = sdl.udv_LinkOutSite.OrderByDescending(s => s.AddedDate).Where(d => d.IsRemove == true && d.SourcePage == 1).ToList();
+            ViewData["FB"] = FB;
             List<udv_LinkOutSite> TT = new List<udv_LinkOutSite>();
             TT = sdl.udv_LinkOutSite.OrderByDescending(s => s.AddedDate).Where(d => d.IsRemove == true && d.SourcePage == 2).ToList();
             ViewData["TT"] = TT;
@@ -1203,8 +1203,8 @@ namespace GarbeRel.Controllers
                         // gives a null array, and the inner catch redirects.
                         for (int i = 0; i < chkIdFB.Length; i++)
                         {
-                            var temp = chkIdFB[i];
-                            var linkOutSite = sdl.udv_LinkOutSite.Where(d => d.ID.Equals(temp)).SingleOrDefault();
+                            var linkId = chkIdFB[i];
+                            var linkOutSite = sdl.udv_LinkOutSite.Where(d => d.ID.Equals(linkId)).SingleOrDefault();
                             linkOutSite.IsRemove = false;
                             sdl.SaveChanges();
                         }
@@ -1223,8 +1223,8 @@ namespace GarbeRel.Controllers
                     {
                         for (int i = 0; i < chkIdTT.Length; i++)
                         {
-                            var temp = chkIdTT[i];
-                            var linkOutSite = sdl.udv_LinkOutSite.Where(d => d.ID.Equals(temp)).SingleOrDefault();
+                            var linkId = chkIdTT[i];
+                            var linkOutSite = sdl.udv_LinkOutSite.Where(d => d.ID.Equals(linkId)).SingleOrDefault();
                             linkOutSite.IsRemove = false;
                             sdl.SaveChanges();
                         }
@@ -1244,8 +1244,8 @@ namespace GarbeRel.Controllers
                     {
                         for (int i = 0; i < chkIdYT.Length; i++)
                         {
-                            var temp = chkIdYT[i];
-                            var linkOutSite = sdl.udv_LinkOutSite.Where(d => d.ID.Equals(temp)).SingleOrDefault();
+                            var linkId = chkIdYT[i];
+                            var linkOutSite = sdl.udv_LinkOutSite.Where(d => d.ID.Equals(linkId)).SingleOrDefault();
                             linkOutSite.IsRemove = false;
                             sdl.SaveChanges();
                         }
@@ -1265,8 +1265,8 @@ namespace GarbeRel.Controllers
                     {
                         for (int i = 0; i < chkIdTTMT.Length; i++)
                         {
-                            var temp = chkIdTTMT[i];
-                            var linkOutSite = sdl.udv_LinkOutSite.Where(d => d.ID.Equals(temp)).SingleOrDefault();
+                            var linkId = chkIdTTMT[i];
+                            var linkOutSite = sdl.udv_LinkOutSite.Where(d => d.ID.Equals(linkId)).SingleOrDefault();
                             linkOutSite.IsRemove = false;
                             sdl.SaveChanges();
                         }
