@@ -626,7 +626,7 @@ namespace GarbeRel.Controllers
                     baiViet.MetaDescription = acticlesModel.MetaDescription;
                     baiViet.MetaKeywords = acticlesModel.MetaKeywords;
                     baiViet.Body = acticlesModel.Body;
-                    baiViet.DisplayOrder = Convert.ToInt32(acticlesModel.DisplayOrder);
+                    baiViet.DisplayOrder = acticlesModel.DisplayOrder;
                     baiViet.CommentsEnabled = acticlesModel.CommentsEnabled;
                     baiViet.OnlyForMembers = acticlesModel.OnlyForMembers;
                     baiViet.ImageAlt = acticlesModel.ImageAlt;
@@ -707,7 +707,7 @@ namespace GarbeRel.Controllers
                 model.IsPhoto = Convert.ToBoolean(temp.IsPhoto);
                 model.IsVideo = Convert.ToBoolean(temp.IsVideo);
                 model.Name = temp.udv_Author.AuthorName;
-                model.AddedDate = Convert.ToDateTime(temp.AddedDate);
+                model.AddedDate = temp.AddedDate;
                 model.AddedBy = temp.udv_Author.AuthorName;
                 model.UpdatedDate = Convert.ToDateTime(temp.UpdatedDate);
                 model.UpdatedBy = temp.UpdatedBy;
@@ -777,7 +777,7 @@ namespace GarbeRel.Controllers
                     baiViet.MetaDescription = articlesModel.MetaDescription;
                     baiViet.MetaKeywords = articlesModel.MetaKeywords;
                     baiViet.Body = articlesModel.Body;
-                    baiViet.DisplayOrder = Convert.ToInt32(articlesModel.DisplayOrder);
+                    baiViet.DisplayOrder = articlesModel.DisplayOrder;
                     baiViet.IsApproved = articlesModel.IsApproved;
                     baiViet.IsTop = articlesModel.IsTop;
                     baiViet.IsPhoto = articlesModel.IsPhoto;
@@ -826,11 +826,10 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                List<string> temp = sdl.sp_TestAddedBy(id).ToList();
-                // If the author id has no row, temp[0] throws and the catch returns an empty JSON
+                List<string> authorNames = sdl.sp_TestAddedBy(id).ToList();
+                // If the author id has no row, authorNames[0] throws and the catch returns an empty JSON
                 // string.
-                string temp1 = (string)temp[0];
-                return Json((string)temp1);
+                return Json(authorNames[0]);
             }
             catch
             {
