@@ -879,9 +879,9 @@ namespace GarbeRel.Controllers
                     // Example: "cover.jpg" is saved as "cover_" + 14 digits + ".jpg".
                     var date = DateTime.Now.ToString("yyyyMMddHHmmss");
                     fileName = Path.GetFileNameWithoutExtension(file.FileName) + Path.GetExtension(file.FileName);
-                    var temp = Path.GetFileNameWithoutExtension(file.FileName) + "_" + date;
+                    var stampedName = Path.GetFileNameWithoutExtension(file.FileName) + "_" + date;
                     var ext = Path.GetExtension(file.FileName);
-                    newName = temp + ext;
+                    newName = stampedName + ext;
                     // Each album folder is named after the posted Title. The Title is checked
                     // against the album root below before any folder is created.
                     var path = Server.MapPath("~/UserUpload/Articles/Ablum/" + collection.Get("Title") + "/");
@@ -996,9 +996,9 @@ namespace GarbeRel.Controllers
                     {
                         var date = DateTime.Now.ToString("yyyyMMddHHmmss");
                         fileNameDK = Path.GetFileNameWithoutExtension(file.FileName) + Path.GetExtension(file.FileName);
-                        var temp = Path.GetFileNameWithoutExtension(file.FileName) + "_" + date;
+                        var stampedName = Path.GetFileNameWithoutExtension(file.FileName) + "_" + date;
                         var ext = Path.GetExtension(file.FileName);
-                        filePathSave = temp + ext;
+                        filePathSave = stampedName + ext;
 
                         var path = Server.MapPath("~/UserUpload/Articles/");
                         if (!Directory.Exists(path))
