@@ -128,8 +128,8 @@ namespace GarbeRel.Controllers
         {
             // selected hiển thị nhóm theo User
             string role = string.Empty;
-            var Users = sdl.udv_UsersInRoles.Join(sdl.udv_Roles, p => p.RoleId, c => c.RoleId, (p, c) => new { p, c }).Where(h => h.p.UserId.Equals(userId)).Select(h => h.c.RoleName).ToArray<string>();
-            foreach (var item in Users)
+            var roleNames = sdl.udv_UsersInRoles.Join(sdl.udv_Roles, p => p.RoleId, c => c.RoleId, (p, c) => new { p, c }).Where(h => h.p.UserId.Equals(userId)).Select(h => h.c.RoleName).ToArray<string>();
+            foreach (var item in roleNames)
             {
                 role += item;
             }
@@ -148,8 +148,8 @@ namespace GarbeRel.Controllers
                     udv_UsersInRoles TableUInR = sdl.udv_UsersInRoles.Where(d => d.UserId.Equals(userId)).SingleOrDefault();
                     sdl.udv_UsersInRoles.Remove(TableUInR);
 
-                    udvaspnet_Users aTaskspnet_Users = sdl.udvaspnet_Users.Where(d => d.UserId.Equals(userId)).SingleOrDefault();
-                    sdl.udvaspnet_Users.Remove(aTaskspnet_Users);
+                    udvaspnet_Users aspnetUser = sdl.udvaspnet_Users.Where(d => d.UserId.Equals(userId)).SingleOrDefault();
+                    sdl.udvaspnet_Users.Remove(aspnetUser);
                     sdl.SaveChanges();
 
                     udv_Users TableUser = sdl.udv_Users.Where(d => d.UserID.Equals(userId)).SingleOrDefault();
@@ -205,8 +205,7 @@ namespace GarbeRel.Controllers
             {
                 ViewBag.aspnet_Roles = sdl.aspnet_Roles.OrderBy(d => d.RoleName).ToList();
                 ViewBag.maDanhMucId = new SelectList(sdl.aspnet_Roles, "RoleId", "RoleName", "");
-                string tableId = sdl.udvaspnet_Users.Where(d => d.UserName.Equals(id)).SingleOrDefault().UserId.ToString();
-                Session["idUser"] = tableId;
+                Session["idUser"] = sdl.udvaspnet_Users.Where(d => d.UserName.Equals(id)).SingleOrDefault().UserId.ToString();
                 Session["hinhAnhUser"] = "";
                 PhanQuyenModel modelUser = new PhanQuyenModel();
                 List<udv_Users> TableUsers = new List<udv_Users>();
@@ -256,9 +255,8 @@ namespace GarbeRel.Controllers
                 if (Command.Equals("Lưu tài khoản"))
                 {
                     //lưu thông tin ImageUrl trước. Goals: tạo 3 bảng với giá trị dropdown như trên
-                    string tableId = (string)Session["idUser"];
-                    Guid CreateId = System.Guid.Parse(tableId);
-                    IQueryable<udv_UsersInRoles> TableQUInR = sdl.udv_UsersInRoles.Where(c => c.UserId.Equals(CreateId));
+                    Guid userId = System.Guid.Parse((string)Session["idUser"]);
+                    IQueryable<udv_UsersInRoles> TableQUInR = sdl.udv_UsersInRoles.Where(c => c.UserId.Equals(userId));
                     if (TableQUInR.Count() > 0)
                     {
                         foreach (udv_UsersInRoles TableUInR in TableQUInR)
@@ -269,12 +267,12 @@ namespace GarbeRel.Controllers
                     sdl.SaveChanges();
 
                     udv_UsersInRoles TableUInR1 = new udv_UsersInRoles();
-                    TableUInR1.UserId = CreateId;
+                    TableUInR1.UserId = userId;
                     TableUInR1.RoleId = dropdownDanhMuc;
                     sdl.udv_UsersInRoles.Add(TableUInR1);
                     sdl.SaveChanges();
 
-                    udvUser = sdl.udv_Users.Where(d => d.UserID.Equals(CreateId)).SingleOrDefault();
+                    udvUser = sdl.udv_Users.Where(d => d.UserID.Equals(userId)).SingleOrDefault();
                     udvUser.ImageUrl = (string)Session["hinhAnhUser1"];
 
                     // cập nhật lại thông tin mới
@@ -289,7 +287,7 @@ namespace GarbeRel.Controllers
 
                     //cập nhật table UsersaspnetUsers như trên
                     udvaspnet_Users aspnetUser = new udvaspnet_Users();
-                    aspnetUser = sdl.udvaspnet_Users.Where(d => d.UserId.Equals(CreateId)).SingleOrDefault();
+                    aspnetUser = sdl.udvaspnet_Users.Where(d => d.UserId.Equals(userId)).SingleOrDefault();
                     aspnetUser.UserName = memberShipModel.UserName1;
                     aspnetUser.LoweredUserName = memberShipModel.UserName1;
                     aspnetUser.LastActivityDate = DateTime.Now;
@@ -705,9 +703,9 @@ namespace GarbeRel.Controllers
             {
                 var fileNamenew = string.Empty;
                 var filenameold = string.Empty;
-                foreach (string File in Request.Files)
+                foreach (string upload in Request.Files)
                 {
-                    var file = Request.Files[File];
+                    var file = Request.Files[upload];
                     if (file.ContentLength > 0 && HomeController.IsImageUpload(file, Path.GetExtension(file.FileName)))
                     {
                         string timeUpload = System.DateTime.Now.ToString("yyyyMMddHHmmss");
