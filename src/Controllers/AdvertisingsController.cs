@@ -27,13 +27,13 @@ namespace GarbeRel.Controllers
         public ActionResult Index(int ? id, string Search)
         {
             // A missing or zero page number is treated as page 1.
-            int iStep = id ?? default(int);
-            int step = iStep == 0 ? 1 : iStep;
+            int requestedPage = id ?? default(int);
+            int page = requestedPage == 0 ? 1 : requestedPage;
             AdvertisingsModel advertisingModel = new AdvertisingsModel();
             int totalRecord = advertisingModel.GetTotalSearch(Search);
-            string action = "?Search=" + Search; ;
+            string param = "?Search=" + Search; ;
             // PagingController is expected to set start and offset used below.
-            this.PagingController(this.Url.Action("Index/"), totalRecord, step, action);
+            this.PagingController(this.Url.Action("Index/"), totalRecord, page, param);
             List<udv_Advertise> ltsAdvertising = new List<udv_Advertise>();
             udv_Advertise advertising = new udv_Advertise();
             // The list query is skipped when the count is zero.
@@ -155,12 +155,10 @@ namespace GarbeRel.Controllers
 
                 // SingleOrDefault returns null for an unknown id, and the dereference then throws,
                 // sending the user back to the list through the catch.
-                String maDanhMucbyId = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault().CateID.ToString();
-                ViewData["maDanhMuc"] = maDanhMucbyId;
+                ViewData["maDanhMuc"] = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault().CateID.ToString();
 
-                bool? LoaiQuangCao = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault().IsFlash;
 
-                string maLoaiQuangCao = LoaiQuangCao.ToString();
+                string maLoaiQuangCao = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault().IsFlash.ToString();
 
                 // A null IsFlash yields an empty string, so neither type is preselected.
                 if (maLoaiQuangCao == "False")
@@ -174,50 +172,49 @@ namespace GarbeRel.Controllers
                 
 
 
-                string loaiViTri = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault().Position.ToString();
-                ViewData["loaiViTri"] = loaiViTri;
+                ViewData["loaiViTri"] = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault().Position.ToString();
                 AdvertisingsModel advertising = new AdvertisingsModel();
-                udv_Advertise aDvertising = advertising.GetArticlesComment(id);
+                udv_Advertise storedAd = advertising.GetArticlesComment(id);
                 //Thong tin nguoi gui
-                advertising.CustomerName = aDvertising.CustomerName;
-                advertising.Address = aDvertising.Address;
-                advertising.Fax = aDvertising.Fax;
-                advertising.Phone = aDvertising.Phone;
-                advertising.Email = aDvertising.Email;
+                advertising.CustomerName = storedAd.CustomerName;
+                advertising.Address = storedAd.Address;
+                advertising.Fax = storedAd.Fax;
+                advertising.Phone = storedAd.Phone;
+                advertising.Email = storedAd.Email;
                 //Thong tin Quang cao
-                advertising.AdvName = aDvertising.AdvName;
-                advertising.AdvName_en = aDvertising.AdvName_en;
-                advertising.AddedDate = Convert.ToDateTime(aDvertising.AddedDate);
+                advertising.AdvName = storedAd.AdvName;
+                advertising.AdvName_en = storedAd.AdvName_en;
+                advertising.AddedDate = Convert.ToDateTime(storedAd.AddedDate);
 
-                advertising.DisplayOrder = Convert.ToInt32(aDvertising.DisplayOrder);
-                advertising.AdvWidth = Convert.ToInt32(aDvertising.AdvWidth);
-                advertising.AdvHeight = Convert.ToInt32(aDvertising.AdvHeight);
-                advertising.AdvLink = aDvertising.AdvLink;
-                advertising.IsActive = Convert.ToBoolean(aDvertising.IsActive);
+                advertising.DisplayOrder = Convert.ToInt32(storedAd.DisplayOrder);
+                advertising.AdvWidth = Convert.ToInt32(storedAd.AdvWidth);
+                advertising.AdvHeight = Convert.ToInt32(storedAd.AdvHeight);
+                advertising.AdvLink = storedAd.AdvLink;
+                advertising.IsActive = Convert.ToBoolean(storedAd.IsActive);
 
-                DateTime Releasedate = Convert.ToDateTime(aDvertising.ReleaseDate);
-                String Releasedate2 = String.Format("{0:dd/MM/yyyy}", aDvertising.ReleaseDate);
-                Releasedate2 = Releasedate2.Replace("-", "/");
-                ViewBag.Releasedate = Releasedate2;
+                DateTime Releasedate = Convert.ToDateTime(storedAd.ReleaseDate);
+                String ngayDang = String.Format("{0:dd/MM/yyyy}", storedAd.ReleaseDate);
+                ngayDang = ngayDang.Replace("-", "/");
+                ViewBag.Releasedate = ngayDang;
 
-                String ExpireDate = String.Format("{0:dd/MM/yyyy}", aDvertising.ExpireDate);
+                String ExpireDate = String.Format("{0:dd/MM/yyyy}", storedAd.ExpireDate);
                 ExpireDate = ExpireDate.Replace("-", "/");
                 ViewBag.ExpireDate = ExpireDate;
 
-                ViewBag.TaoBoiAi = aDvertising.AddedBy;
+                ViewBag.TaoBoiAi = storedAd.AddedBy;
                 ViewBag.NguoiUpdate = (string)Session["tenNguoiDung"];
                 ViewBag.NgayUpdate = DateTime.Now;
 
-                ViewBag.TenFileLuu = aDvertising.AdvURL;
-                ViewBag.LuongClick = aDvertising.ClickCount;
+                ViewBag.TenFileLuu = storedAd.AdvURL;
+                ViewBag.LuongClick = storedAd.ClickCount;
 
-                if (aDvertising.IsFlash == true)
+                if (storedAd.IsFlash == true)
                 {
-                    ViewBag.TenFileFlash = aDvertising.AdvURL;
+                    ViewBag.TenFileFlash = storedAd.AdvURL;
                 }
-                if (aDvertising.IsFlash == false)
+                if (storedAd.IsFlash == false)
                 {
-                    ViewBag.TenFileImage = aDvertising.AdvURL;
+                    ViewBag.TenFileImage = storedAd.AdvURL;
                 }
                 return View("DetailsAdvertising", advertising);
             }
@@ -303,11 +300,11 @@ namespace GarbeRel.Controllers
                     }
                     quangCao.AdvName = advertisingModel.AdvName;
                     quangCao.AdvName_en = advertisingModel.AdvName_en;
-                    quangCao.DisplayOrder = Convert.ToInt32(advertisingModel.DisplayOrder);
-                    quangCao.AdvWidth = Convert.ToInt32(advertisingModel.AdvWidth);
-                    quangCao.AdvHeight = Convert.ToInt32(advertisingModel.AdvHeight);
+                    quangCao.DisplayOrder = advertisingModel.DisplayOrder;
+                    quangCao.AdvWidth = advertisingModel.AdvWidth;
+                    quangCao.AdvHeight = advertisingModel.AdvHeight;
                     quangCao.AdvLink = advertisingModel.AdvLink;
-                    quangCao.IsActive = Convert.ToBoolean(advertisingModel.IsActive);
+                    quangCao.IsActive = advertisingModel.IsActive;
                     // Dates come from session set by GetDate just above, so GetDate must run
                     // first.
                     quangCao.ReleaseDate = Convert.ToDateTime(Session["ngayBatDau"]);
@@ -363,19 +360,19 @@ namespace GarbeRel.Controllers
                         {
                             // e.g. "banner.jpg" at 21:05:07 on 3 Jan 2024 becomes
                             // "banner_20240103210507.jpg".
-                            string filename = DateTime.Now.ToString("yyyyMMddHHmmss");
+                            string timeUpload = DateTime.Now.ToString("yyyyMMddHHmmss");
                             fileNameDK = Path.GetFileNameWithoutExtension(hpf.FileName) + Path.GetExtension(hpf.FileName);
-                            string filename2 = Path.GetFileNameWithoutExtension(hpf.FileName) + "_" + filename;
+                            string filename = Path.GetFileNameWithoutExtension(hpf.FileName) + "_" + timeUpload;
                             string extension = Path.GetExtension(hpf.FileName);
-                            filePathSave = filename2 + extension;
+                            filePathSave = filename + extension;
                             string path = Server.MapPath("~/UserUpload/Advertisings/");
 
                             if (!Directory.Exists(path))
                             {
                                 Directory.CreateDirectory(path);
                             }
-                            string pathToSaveVideo = Path.Combine(path, filePathSave);
-                            hpf.SaveAs(pathToSaveVideo);
+                            string fullPath = Path.Combine(path, filePathSave);
+                            hpf.SaveAs(fullPath);
                         }
                         duongDanhHinhAnh = filePathSave;
                         quangCao.AdvURL = filePathSave;
@@ -389,19 +386,19 @@ namespace GarbeRel.Controllers
                         ViewData["TatCa"] = setComBoBox;
                         if (hpf.ContentLength > 0 && string.Equals(Path.GetExtension(hpf.FileName), ".swf", StringComparison.OrdinalIgnoreCase))
                         {
-                            string filename = DateTime.Now.ToString("yyyyMMddHHmmss");
+                            string timeUpload = DateTime.Now.ToString("yyyyMMddHHmmss");
                             fileNameDK = Path.GetFileNameWithoutExtension(hpf.FileName) + Path.GetExtension(hpf.FileName);
-                            string filename2 = Path.GetFileNameWithoutExtension(hpf.FileName) + "_" + filename;
+                            string filename = Path.GetFileNameWithoutExtension(hpf.FileName) + "_" + timeUpload;
                             string extension = Path.GetExtension(hpf.FileName);
-                            filePathSave = filename2 + extension;
+                            filePathSave = filename + extension;
                             string path = Server.MapPath("~/UserUpload/Advertisings/");
 
                             if (!Directory.Exists(path))
                             {
                                 Directory.CreateDirectory(path);
                             }
-                            string pathToSaveVideo = Path.Combine(path, filePathSave);
-                            hpf.SaveAs(pathToSaveVideo);
+                            string fullPath = Path.Combine(path, filePathSave);
+                            hpf.SaveAs(fullPath);
                         }
                         duongDanhHinhAnh = filePathSave;
                         quangCao.AdvURL = filePathSave;
@@ -461,17 +458,17 @@ namespace GarbeRel.Controllers
 
             // ParseExact throws FormatException unless the text is exactly day/month/four-digit
             // year, e.g. "05/03/2024"; callers rely on their catch blocks for bad dates.
-            DateTime dt1 = DateTime.ParseExact(ngayDang, "dd/MM/yyyy",CultureInfo.InvariantCulture);
-            DateTime dt2 = DateTime.ParseExact(ngayHetHan, "dd/MM/yyyy", CultureInfo.InvariantCulture);
+            DateTime releaseDate = DateTime.ParseExact(ngayDang, "dd/MM/yyyy",CultureInfo.InvariantCulture);
+            DateTime expireDate = DateTime.ParseExact(ngayHetHan, "dd/MM/yyyy", CultureInfo.InvariantCulture);
             // The parsed dates are kept in session because the edit upload round-trip redisplays
             // them and the later Save writes them from session, not from the form.
-            Session["ngayBatDau"] = dt1;
-            Session["ngayKetThuc"] = dt2;
+            Session["ngayBatDau"] = releaseDate;
+            Session["ngayKetThuc"] = expireDate;
 
             // These are stored on the shared quangCao field, so GetDate must run before the entity
             // is added or saved to carry the dates.
-            quangCao.ReleaseDate = dt1;
-            quangCao.ExpireDate = dt2;
+            quangCao.ReleaseDate = releaseDate;
+            quangCao.ExpireDate = expireDate;
             
         }
         #endregion Ham xu ly file va ngay
@@ -487,8 +484,8 @@ namespace GarbeRel.Controllers
                 // catch.
                 for (int i = 0; i < chkId.Length; i++)
                 {
-                    int temp = chkId[i];
-                    var quangCao = sdl.udv_Advertise.Where(d => d.AdvID.Equals(temp)).SingleOrDefault();
+                    int advId = chkId[i];
+                    var quangCao = sdl.udv_Advertise.Where(d => d.AdvID.Equals(advId)).SingleOrDefault();
                     if (quangCao != null)
                     {
                         sdl.udv_Advertise.Remove(quangCao);
