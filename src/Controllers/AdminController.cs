@@ -79,31 +79,31 @@ namespace GarbeRel.Controllers
             //thiết lập ảnh
             if (Request.Files != null)
             {
-                HttpPostedFileBase hpf1 = Request.Files["favicon"]as HttpPostedFileBase;
-                if (hpf1 != null && hpf1.FileName != "" && HomeController.IsImageUpload(hpf1, Path.GetExtension(hpf1.FileName)))
+                HttpPostedFileBase faviconFile = Request.Files["favicon"];
+                if (faviconFile != null && faviconFile.FileName != "" && HomeController.IsImageUpload(faviconFile, Path.GetExtension(faviconFile.FileName)))
                 {
-                    doc.DocumentElement.SelectSingleNode(@"/Site/favicon").InnerText = hpf1.FileName;
-                    string fileName1 = System.IO.Path.GetFileName(hpf1.FileName);
+                    doc.DocumentElement.SelectSingleNode(@"/Site/favicon").InnerText = faviconFile.FileName;
+                    string fileName1 = System.IO.Path.GetFileName(faviconFile.FileName);
                     string InputImg1 = "/images/Setting/" + fileName1;
-                    hpf1.SaveAs(Server.MapPath(InputImg1));
+                    faviconFile.SaveAs(Server.MapPath(InputImg1));
                 }
 
-                HttpPostedFileBase hpf2 = Request.Files["logo"] as HttpPostedFileBase;
-                if (hpf2 != null && hpf2.FileName != "" && HomeController.IsImageUpload(hpf2, Path.GetExtension(hpf2.FileName)))
+                HttpPostedFileBase logoFile = Request.Files["logo"];
+                if (logoFile != null && logoFile.FileName != "" && HomeController.IsImageUpload(logoFile, Path.GetExtension(logoFile.FileName)))
                 {
-                    doc.DocumentElement.SelectSingleNode(@"/Site/logo").InnerText = hpf2.FileName;
-                    string fileName2 = System.IO.Path.GetFileName(hpf2.FileName);
+                    doc.DocumentElement.SelectSingleNode(@"/Site/logo").InnerText = logoFile.FileName;
+                    string fileName2 = System.IO.Path.GetFileName(logoFile.FileName);
                     string InputImg2 = "/images/Setting/" + fileName2;
-                    hpf2.SaveAs(Server.MapPath(InputImg2));
+                    logoFile.SaveAs(Server.MapPath(InputImg2));
                 }
 
-                HttpPostedFileBase hpf = Request.Files["banner"] as HttpPostedFileBase;
-                if (hpf != null && hpf.FileName != "" && HomeController.IsImageUpload(hpf, Path.GetExtension(hpf.FileName)))
+                HttpPostedFileBase bannerFile = Request.Files["banner"];
+                if (bannerFile != null && bannerFile.FileName != "" && HomeController.IsImageUpload(bannerFile, Path.GetExtension(bannerFile.FileName)))
                 {
-                    doc.DocumentElement.SelectSingleNode(@"/Site/banner").InnerText = hpf.FileName;
-                    string fileName = System.IO.Path.GetFileName(hpf.FileName);
+                    doc.DocumentElement.SelectSingleNode(@"/Site/banner").InnerText = bannerFile.FileName;
+                    string fileName = System.IO.Path.GetFileName(bannerFile.FileName);
                     string InputImg = "/images/Setting/" + fileName;
-                    hpf.SaveAs(Server.MapPath(InputImg));
+                    bannerFile.SaveAs(Server.MapPath(InputImg));
                 }
             }
 
@@ -164,7 +164,7 @@ namespace GarbeRel.Controllers
                     }
                     Session["User"] = name;
        
-                    FormsAuthentication.SetAuthCookie(id.ToString(), false);
+                    FormsAuthentication.SetAuthCookie(id, false);
                      return RedirectToAction("Index");
                 }
                 else
@@ -238,9 +238,9 @@ namespace GarbeRel.Controllers
             bool result = false; try { mm.From = new System.Net.Mail.MailAddress("support@company.example", "Support Software"); mm.Body += "<br><br>Trân trọng!<br><i>Support Software</i>";
                 mm.Body += "<br><hr><i>* <u>Note</u>: Đây là email tự động. Anh/Chị vui lòng không Reply!</i></hr></body></html>";
                 mm.IsBodyHtml = true;
-                System.Net.Mail.SmtpClient mtmp = new System.Net.Mail.SmtpClient();
-                mtmp.Credentials = new System.Net.NetworkCredential("support@company.example", "<SMTP_PASSWORD>");
-                mtmp.Send(mm);
+                System.Net.Mail.SmtpClient smtp = new System.Net.Mail.SmtpClient();
+                smtp.Credentials = new System.Net.NetworkCredential("support@company.example", "<SMTP_PASSWORD>");
+                smtp.Send(mm);
                 result = true;
             }
             catch
