@@ -24,15 +24,15 @@ namespace GarbeRel.Controllers
             try {
             int tempPage = id ?? 0;
             int iCurPage = (tempPage == 0) ?  1 : tempPage;
-            NewPaperModel NewPaperModel =new NewPaperModel();
-            int count = NewPaperModel.GetTotalSearch(Search);
+            NewPaperModel newPaperModel =new NewPaperModel();
+            int count = newPaperModel.GetTotalSearch(Search);
             var list = new List<NewPaper>();
             string qStr = "?Search=" + Search;
             
                 PagingController(Url.Action("Index/"), count, iCurPage, qStr);
                 if (count > 0)
                 {
-                    list = NewPaperModel.GetListSearch(start, offset, Search);
+                    list = newPaperModel.GetListSearch(start, offset, Search);
                 }
                 return View("Index", list); 
             }
@@ -71,8 +71,7 @@ namespace GarbeRel.Controllers
                 collectionBai.Number = galleryImageModel.Number;
                 sdl.NewPaper.Add(collectionBai);
                 sdl.SaveChanges();
-                int idHikayetler = collectionBai.idPaper;
-                return RedirectToAction("Index", "UploadPaperMvc3", new { id = idHikayetler });
+                return RedirectToAction("Index", "UploadPaperMvc3", new { id = collectionBai.idPaper });
             }
             catch
             {
@@ -103,13 +102,13 @@ namespace GarbeRel.Controllers
                 list = sdl.DetailPapers.Where(d => d.idPaper == id).ToList();
                 ViewData["galleryImage"] = list;
                 ViewBag.Id = id;
-                NewPaperModel galleryImageModel = new NewPaperModel();
-                NewPaper dm = galleryImageModel.GetPaper(id);
-                galleryImageModel.Number = dm.Number.Value;
-                galleryImageModel.IsActive = dm.IsActive.Value;
-                galleryImageModel.ImageAlt = dm.ImageAlt;
+                NewPaperModel paperModel = new NewPaperModel();
+                NewPaper dm = paperModel.GetPaper(id);
+                paperModel.Number = dm.Number.Value;
+                paperModel.IsActive = dm.IsActive.Value;
+                paperModel.ImageAlt = dm.ImageAlt;
                 ViewBag.ImageUrl = dm.ImageUrl;
-                return View("DetailsPaperGalleryImage", galleryImageModel);
+                return View("DetailsPaperGalleryImage", paperModel);
             }
             catch
             {
@@ -161,8 +160,7 @@ namespace GarbeRel.Controllers
                 sdl.SaveChanges();
                 if (cateModel.boSuuTap == true)
                 {
-                    int idHikayetler = galleryId;
-                    return RedirectToAction("Index", "UploadPaperMvc3", new { id = idHikayetler });
+                    return RedirectToAction("Index", "UploadPaperMvc3", new { id = galleryId });
                 }
                 else
                     return RedirectToAction("Index", "NewPapers");
@@ -285,9 +283,9 @@ namespace GarbeRel.Controllers
             {
                 for (int i = 0; chkId != null && i < chkId.Length; i++)
                 {
-                    var temp = chkId[i];
+                    var paperId = chkId[i];
                     var Dm = new NewPaper();
-                    Dm = sdl.NewPaper.Where(d => d.idPaper == temp).SingleOrDefault();
+                    Dm = sdl.NewPaper.Where(d => d.idPaper == paperId).SingleOrDefault();
                     
                     Dm.IsRemove = false;
                     sdl.SaveChanges();
