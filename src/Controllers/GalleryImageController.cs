@@ -98,9 +98,8 @@ namespace GarbeRel.Controllers
                 sdl.udv_CateGalleryImage.Add(info);
                 sdl.SaveChanges();
                 #endregion
-                int imageId = info.GalleryID;
 
-                return RedirectToAction("Index", "UploadMvc3", new { idUpload = imageId });
+                return RedirectToAction("Index", "UploadMvc3", new { idUpload = info.GalleryID });
             }
             catch
             {
@@ -221,8 +220,8 @@ namespace GarbeRel.Controllers
                     for (int i = 0; i < imgId.Count(); i++)
                     {
                         Hinhinfo = new udv_GalleryImage();
-                        int galleryw = Convert.ToInt32(imgId[i]);
-                        Hinhinfo = sdl.udv_GalleryImage.Where(d => d.ImageID == galleryw).SingleOrDefault();
+                        int imageId = Convert.ToInt32(imgId[i]);
+                        Hinhinfo = sdl.udv_GalleryImage.Where(d => d.ImageID == imageId).SingleOrDefault();
                         Hinhinfo.Title = imgTitle[i];
                         sdl.SaveChanges();
                     }
@@ -335,10 +334,10 @@ namespace GarbeRel.Controllers
             {
                 for (int i = 0; i < chkId.Length; i++)
                 {
-                    int temp = chkId[i];
+                    int galleryId = chkId[i];
                     
                     #region cap nhat thong tin tài khoản
-                    udv_CateGalleryImage aTinInfo = sdl.udv_CateGalleryImage.Where(d => d.GalleryID == temp).SingleOrDefault();
+                    udv_CateGalleryImage aTinInfo = sdl.udv_CateGalleryImage.Where(d => d.GalleryID == galleryId).SingleOrDefault();
                     aTinInfo.Remove = false;
                     sdl.SaveChanges();
                     #endregion
