@@ -195,8 +195,8 @@ namespace GarbeRel.Controllers
                 // once, and the catch turns that into a plain redirect.
                 while (i < chkId.Length)
                 {
-                    int temp = chkId[i];
-                    var photo = sdl.udv_PhotoComments.Where(d => d.CommentID == temp).SingleOrDefault();
+                    int commentId = chkId[i];
+                    var photo = sdl.udv_PhotoComments.Where(d => d.CommentID == commentId).SingleOrDefault();
                     if (photo != null)
                     {
                         sdl.udv_PhotoComments.Remove(photo);
@@ -224,11 +224,11 @@ namespace GarbeRel.Controllers
                 int i = 0;
                 while (i < chkId.Length)
                 {
-                    int temp = chkId[i];
-                    var photo = sdl.udv_ArticleComments.Where(d => d.CommentID == temp).SingleOrDefault();
-                    if (photo != null)
+                    int commentId = chkId[i];
+                    var comment = sdl.udv_ArticleComments.Where(d => d.CommentID == commentId).SingleOrDefault();
+                    if (comment != null)
                     {
-                        sdl.udv_ArticleComments.Remove(photo);
+                        sdl.udv_ArticleComments.Remove(comment);
                         sdl.SaveChanges();
                     }
                     i++;
@@ -327,12 +327,12 @@ namespace GarbeRel.Controllers
             int page = id ?? 0;
             int pageIndex = page == 0 ? 1 : page;
             VideosComment videoComment = new VideosComment();
-            int totalArticlesComments = videoComment.GetTotalSearch(Search);
+            int totalVideosComments = videoComment.GetTotalSearch(Search);
             
             string url = "?Search=" + Search;
-            PagingController(Url.Action("Videos/"), totalArticlesComments, pageIndex, url);
+            PagingController(Url.Action("Videos/"), totalVideosComments, pageIndex, url);
             List<udv_VideoComments> listVideosComments = new List<udv_VideoComments>();
-            if (totalArticlesComments > 0)
+            if (totalVideosComments > 0)
             {
                 listVideosComments = videoComment.GetListSearch(start, offset, Search);
             }
@@ -352,8 +352,8 @@ namespace GarbeRel.Controllers
                 int i = 0;
                 while (i < chkId.Length)
                 {
-                    int temp = chkId[i];
-                    var video = sdl.udv_VideoComments.Where(d => d.CommentID == temp).SingleOrDefault();
+                    int commentId = chkId[i];
+                    var video = sdl.udv_VideoComments.Where(d => d.CommentID == commentId).SingleOrDefault();
                     if (video != null)
                     {
                         sdl.udv_VideoComments.Remove(video);
@@ -449,12 +449,12 @@ namespace GarbeRel.Controllers
             int page = id ?? 0;
             int pageIndex = page == 0 ? 1 : page;
             GalleryImageComment galleryImgComment = new GalleryImageComment();
-            int totalArticlesComments = galleryImgComment.GetTotalSearch(Search);
+            int totalGalleriesComments = galleryImgComment.GetTotalSearch(Search);
  
             string url = "?Search="+Search;
-            PagingController(Url.Action("Gallery/"), totalArticlesComments, pageIndex, url);
+            PagingController(Url.Action("Gallery/"), totalGalleriesComments, pageIndex, url);
             List<udv_CateGalleryImageComment> listGalleriesComments = new List<udv_CateGalleryImageComment>();
-            if (totalArticlesComments > 0)
+            if (totalGalleriesComments > 0)
             {
                 listGalleriesComments = galleryImgComment.GetListSearch(start, offset, Search);
             }
@@ -512,7 +512,7 @@ namespace GarbeRel.Controllers
                 currentComment.CommentID = galleryComment.CommentID;
                 currentComment = sdl.udv_CateGalleryImageComment.Where(d => d.CommentID.Equals(id)).SingleOrDefault();
                 currentComment.Comment = galleryComment.Comment;
-                currentComment.IsActive = Convert.ToBoolean(galleryComment.IsActive);
+                currentComment.IsActive = galleryComment.IsActive;
                 string levels = collectionForm["level"];
 
                 currentComment.UpdatedBy = (String)Session["tenNguoiDung"];
