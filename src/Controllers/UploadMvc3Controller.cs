@@ -27,10 +27,10 @@ namespace GarbeRel.Controllers
             for (int i = 0; i < hdFileName.Count(); i++)
             {
                 string date = System.DateTime.Now.ToString("yyyyMMddHHmmss");
-                string str = Path.GetFileNameWithoutExtension(hdFileName[i]);
-                string str2 = str + "_" + date;
-                string str1 = Path.GetExtension(hdFileName[i]);
-                fileName = str2 + str1;
+                string baseName = Path.GetFileNameWithoutExtension(hdFileName[i]);
+                string stampedName = baseName + "_" + date;
+                string extension = Path.GetExtension(hdFileName[i]);
+                fileName = stampedName + extension;
 
                 string serverPath = Server.MapPath("~/UserUpload/GalleryImages/Ablum/");
                 if (!Directory.Exists(serverPath))
@@ -69,16 +69,16 @@ namespace GarbeRel.Controllers
             string imageName = Path.GetFileName(id);
             string fullPath = System.IO.Path.Combine(Server.MapPath("~/UserUpload/GalleryImages/Ablum"), imageName);
 
-            var r = HttpContext;
+            var context = HttpContext;
             if (System.IO.File.Exists(fullPath))
             {
-                r.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + imageName + "\"");
-                r.Response.ContentType = "application/octet-stream";
-                r.Response.ClearContent();
-                r.Response.WriteFile(fullPath);
+                context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + imageName + "\"");
+                context.Response.ContentType = "application/octet-stream";
+                context.Response.ClearContent();
+                context.Response.WriteFile(fullPath);
             }
             else
-                r.Response.StatusCode = 404;
+                context.Response.StatusCode = 404;
         }
 
         [HttpPost]
