@@ -222,8 +222,8 @@ namespace GarbeRel.Controllers
                // null array (no box ticked) deletes nothing; an unknown id throws and stops the loop.
                for (int i = 0; chkId != null && i < chkId.Length; i++)
                { 
-                   int temp = chkId[i];
-                   udv_Videos videos = sdl.udv_Videos.Where(d => d.VideoID.Equals(temp)).SingleOrDefault();
+                   int videoId = chkId[i];
+                   udv_Videos videos = sdl.udv_Videos.Where(d => d.VideoID.Equals(videoId)).SingleOrDefault();
                    sdl.udv_Videos.Remove(videos);
                    sdl.SaveChanges();
                }
