@@ -76,19 +76,19 @@ namespace GarbeRel.Controllers
              udv_Articles model = new udv_Articles();
             // The article id is the one in the URL the page's form posts to, so a comment goes to
             // the article it was written under; with no id or no approved article it gives no match.
-            int ids = Convert.ToInt32(RouteData.Values["id"]);
-             model =  sdl.udv_Articles.OrderBy(t=>t.DisplayOrder).Where(d => d.IsApproved == true && d.ArticleID == ids).FirstOrDefault();
+            int id = Convert.ToInt32(RouteData.Values["id"]);
+             model =  sdl.udv_Articles.OrderBy(t=>t.DisplayOrder).Where(d => d.IsApproved == true && d.ArticleID == id).FirstOrDefault();
             // Like the GET Detail action, an article that cannot be shown goes back to Index.
             if (model == null)
             {
                 return RedirectToAction("Index");
             }
-            string id33 = model.Title;
+            string title = model.Title;
              try
              {
 
                  udv_ArticleComments ykientype = new udv_ArticleComments();
-                 ykientype.ArticleID = ids;
+                 ykientype.ArticleID = id;
                  // New comments are stored inactive and only appear once IsActive is set true, so
                  // the list built below never includes the comment just posted.
                  ykientype.IsActive = false;
@@ -96,7 +96,7 @@ namespace GarbeRel.Controllers
                  ykientype.Comment = collection["txtYKien"];
                  ykientype.AddedBy = collection["name"];
                  ykientype.Levels = 0;
-                 ykientype.Title = id33;
+                 ykientype.Title = title;
                  sdl.udv_ArticleComments.Add(ykientype);
                  sdl.SaveChanges();
                  var bl = new List<udv_ArticleComments>();
@@ -106,7 +106,7 @@ namespace GarbeRel.Controllers
                  List<ArticlesComment> lst = new List<ArticlesComment>();
                  for (int i = 0; (i < bl.Count); i++)
                  {
-                     if ((bl[i].ArticleID == ids) && (bl[i].IsActive == true))
+                     if ((bl[i].ArticleID == id) && (bl[i].IsActive == true))
                      {
                          YKien = YKien + 1;
                          binhluan = new ArticlesComment();
@@ -198,11 +198,11 @@ namespace GarbeRel.Controllers
                 int id = Convert.ToInt32(RouteData.Values["id"]);
                 // SingleOrDefault throws when a gallery id has more than one category row, and the
                 // Title read throws when it has none; both end in the catch.
-                string id33 = sdl.udv_CateGalleryImage.OrderBy(t => t.DisplayOrder).Where(d => d.GalleryID.Equals(id)).SingleOrDefault().Title.ToString();
+                string title = sdl.udv_CateGalleryImage.OrderBy(t => t.DisplayOrder).Where(d => d.GalleryID.Equals(id)).SingleOrDefault().Title.ToString();
                 #region Gallery Commnet
                 udv_CateGalleryImageComment ykien_Gallery = new udv_CateGalleryImageComment();
                 ykien_Gallery.GalleryID = id;
-                ykien_Gallery.Title = id33;
+                ykien_Gallery.Title = title;
                 ykien_Gallery.Levels = 0;
                 ykien_Gallery.DisplayOrder = 0;
                 // Saved inactive, so it stays hidden from the list until activated.
