@@ -15,8 +15,8 @@ namespace GarbeRel.Controllers
 
         public ActionResult Search(int? id, string Keyword, string Date, int? CateID, int? PageSize)
         {
-            int start = id ?? 0;
-            int PageIndex = start == 0 ? 1 : start;
+            int pageId = id ?? 0;
+            int PageIndex = pageId == 0 ? 1 : pageId;
             int CatID = CateID ?? 0;
             int PageSizes = PageSize ?? 10;
             DateTime dt = Date == "" ? DateTime.MinValue : Convert.ToDateTime(Date);
@@ -328,12 +328,12 @@ namespace GarbeRel.Controllers
             ViecLamModel viecLam = new ViecLamModel();
             int total = viecLam.GetTotalSearch2();
             PagingControllerWidthCount(Url.Action("ViecLam/"), total, PageIndex, null, 10);
-            List<udv_ViecLam> lstRaoVat = new List<udv_ViecLam>();
+            List<udv_ViecLam> lstViecLam = new List<udv_ViecLam>();
             if (total > 0)
             {
-                lstRaoVat = viecLam.GetListSearch2(start, offset);
+                lstViecLam = viecLam.GetListSearch2(start, offset);
             }
-            return View("ViecLam", lstRaoVat);
+            return View("ViecLam", lstViecLam);
         }
 
         public ActionResult DangViecLam()
