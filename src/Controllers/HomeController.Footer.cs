@@ -21,8 +21,7 @@ namespace GarbeRel.Controllers
         {
             // ToList runs the procedure here, so the view gets a materialized list rather than a
             // deferred query.
-            var model = sdl.sp_GetAdvertisingDisplay(6).ToList();
-            ViewBag.lstAdv = model;
+            ViewBag.lstAdv = sdl.sp_GetAdvertisingDisplay(6).ToList();
 
             // SingleOrDefault returns null when the position has no row and throws if it returns
             // more than one row. Each position must therefore map to at most one box.

@@ -14,8 +14,7 @@ namespace GarbeRel.Controllers
         /// </summary>
         public ActionResult LayoutHeader() {
             // ToList runs the stored procedure now, before the view is rendered.
-            List<sp_GetMenuIndex_Result> list = sdl.sp_GetMenuIndex().ToList();
-            ViewBag.Menu = list;
+            ViewBag.Menu = sdl.sp_GetMenuIndex().ToList();
             return PartialView("~/Views/Shared/_LayoutHeader.cshtml");
         }
     }

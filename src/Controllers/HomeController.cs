@@ -677,26 +677,18 @@ namespace GarbeRel.Controllers
                 #endregion
                 // The gallery and land price lists are passed through whole, so their size depends
                 // entirely on what the stored procedures return.
-                List<sp_GetGalleryImageIndex_Result> lstA = sdl.sp_GetGalleryImageIndex().ToList();
-                ViewBag.lstAlbum = lstA;
-                List<sp_GetLandPriceIndex_Result> lstD = sdl.sp_GetLandPriceIndex().ToList();
-                ViewBag.lstGiaDat = lstD;
+                ViewBag.lstAlbum = sdl.sp_GetGalleryImageIndex().ToList();
+                ViewBag.lstGiaDat = sdl.sp_GetLandPriceIndex().ToList();
                 // Links of type 4 are capped at two, while types 1 to 3 each supply a single link.
                 // FirstOrDefault leaves FB, TT or YT null when that type has no row.
-                List<sp_GetLinkOutSiteIndex_Result> lstOut = sdl.sp_GetLinkOutSiteIndex(4).Take(2).ToList();
-                ViewBag.TTMT = lstOut;
-                sp_GetLinkOutSiteIndex_Result link1 = sdl.sp_GetLinkOutSiteIndex(1).FirstOrDefault();
-                ViewBag.FB = link1;
-                sp_GetLinkOutSiteIndex_Result link2 = sdl.sp_GetLinkOutSiteIndex(2).FirstOrDefault();
-                ViewBag.TT = link2;
-                sp_GetLinkOutSiteIndex_Result link3 = sdl.sp_GetLinkOutSiteIndex(3).FirstOrDefault();
-                ViewBag.YT = link3;
+                ViewBag.TTMT = sdl.sp_GetLinkOutSiteIndex(4).Take(2).ToList();
+                ViewBag.FB = sdl.sp_GetLinkOutSiteIndex(1).FirstOrDefault();
+                ViewBag.TT = sdl.sp_GetLinkOutSiteIndex(2).FirstOrDefault();
+                ViewBag.YT = sdl.sp_GetLinkOutSiteIndex(3).FirstOrDefault();
                 // Both the ads and the job lists ask for the first page of ten rows. This assumes
                 // the stored procedures take a page number followed by a page size.
-                List<sp_GetRaoVatIndex_Result> lsRaoVat = sdl.sp_GetRaoVatIndex(1,10).ToList();
-                ViewBag.RaoVat = lsRaoVat;
-                List<sp_GetViecLamIndex_Result> lsViecLam = sdl.sp_GetViecLamIndex(1, 10).ToList();
-                ViewBag.ViecLam = lsViecLam;
+                ViewBag.RaoVat = sdl.sp_GetRaoVatIndex(1,10).ToList();
+                ViewBag.ViecLam = sdl.sp_GetViecLamIndex(1, 10).ToList();
                 return View("Index");
             }
             catch (Exception)
