@@ -19,8 +19,7 @@ namespace GarbeRel.Controllers
             FileModel model = new FileModel();
             int totalRecord = model.GetTotalSearch(Search);
             string param = "?Search=" + Search + "&Count=" + Count;
-            string s = Url.Action("Index/"); int i = totalRecord; int i2 = currentPage; string s2 = param; int i3 = Count ?? 10;
-            PagingControllerWidthCount(s, i, i2, s2, i3);
+            PagingControllerWidthCount(Url.Action("Index/"), totalRecord, currentPage, param, Count ?? 10);
             List<udv_Files> lstCate = new List<udv_Files>();
             if (totalRecord > 0)
             {
