@@ -67,7 +67,7 @@ namespace GarbeRel.Controllers
                 {
                     if (FFile.ContentLength > 0 && DocumentExtensions.Contains(Path.GetExtension(FFile.FileName).ToLowerInvariant()))
                     {
-                        string _FileName = "~/UserUpload/TaiLieuHanhChinh/";
+                        string folder = "~/UserUpload/TaiLieuHanhChinh/";
                         DeleteFileWhenEdit(csdl.FileURL);
                         string sRandomOTP = DateTime.Now.ToString("yyyyMMddHHmmss");
 
@@ -76,7 +76,7 @@ namespace GarbeRel.Controllers
                         string ssdd = Path.GetExtension(FFile.FileName);
                         filename = ssfilename + ssdd;
 
-                        var path = Server.MapPath(_FileName);
+                        var path = Server.MapPath(folder);
                         if (!Directory.Exists(path))
                         {
                             Directory.CreateDirectory(path);
@@ -93,7 +93,7 @@ namespace GarbeRel.Controllers
                 {
                     if (FImage.ContentLength > 0 && HomeController.IsImageUpload(FImage, Path.GetExtension(FImage.FileName)))
                     {
-                        string _FileName = "~/UserUpload/TaiLieuHanhChinh/";
+                        string folder = "~/UserUpload/TaiLieuHanhChinh/";
                         DeleteFileWhenEdit(csdl.ImageUrl);
                         string sRandomOTP = DateTime.Now.ToString("yyyyMMddHHmmss");
 
@@ -102,7 +102,7 @@ namespace GarbeRel.Controllers
                         string ssdd = Path.GetExtension(FImage.FileName);
                         filename = ssfilename + ssdd;
 
-                        var path = Server.MapPath(_FileName);
+                        var path = Server.MapPath(folder);
                         if (!Directory.Exists(path))
                         {
                             Directory.CreateDirectory(path);
@@ -175,7 +175,7 @@ namespace GarbeRel.Controllers
                 {
                     if (FFile.ContentLength > 0 && DocumentExtensions.Contains(Path.GetExtension(FFile.FileName).ToLowerInvariant()))
                     {
-                        string _FileName = "~/UserUpload/TaiLieuHanhChinh/";
+                        string folder = "~/UserUpload/TaiLieuHanhChinh/";
                         DeleteFileWhenEdit(csdl.FileURL);
                         string sRandomOTP = DateTime.Now.ToString("yyyyMMddHHmmss");
 
@@ -184,7 +184,7 @@ namespace GarbeRel.Controllers
                         string ssdd = Path.GetExtension(FFile.FileName);
                         filename = ssfilename + ssdd;
 
-                        var path = Server.MapPath(_FileName);
+                        var path = Server.MapPath(folder);
                         if (!Directory.Exists(path))
                         {
                             Directory.CreateDirectory(path);
@@ -201,7 +201,7 @@ namespace GarbeRel.Controllers
                 {
                     if (FImage.ContentLength > 0 && HomeController.IsImageUpload(FImage, Path.GetExtension(FImage.FileName)))
                     {
-                        string _FileName = "~/UserUpload/TaiLieuHanhChinh/";
+                        string folder = "~/UserUpload/TaiLieuHanhChinh/";
                         DeleteFileWhenEdit(csdl.ImageUrl);
                         string sRandomOTP = DateTime.Now.ToString("yyyyMMddHHmmss");
 
@@ -210,7 +210,7 @@ namespace GarbeRel.Controllers
                         string ssdd = Path.GetExtension(FImage.FileName);
                         filename = ssfilename + ssdd;
 
-                        var path = Server.MapPath(_FileName);
+                        var path = Server.MapPath(folder);
                         if (!Directory.Exists(path))
                         {
                             Directory.CreateDirectory(path);
@@ -243,8 +243,8 @@ namespace GarbeRel.Controllers
             {
                 for (int i = 0; i < chkId.Length; i++)
                 {
-                    int temp = chkId[i];
-                    udv_Files csdl = sdl.udv_Files.Where(d => d.FileID == temp).SingleOrDefault<udv_Files>();
+                    int id = chkId[i];
+                    udv_Files csdl = sdl.udv_Files.Where(d => d.FileID == id).SingleOrDefault<udv_Files>();
                     csdl.IsRemove = false;
                     sdl.SaveChanges();
                 }
