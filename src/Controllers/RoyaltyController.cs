@@ -118,10 +118,7 @@ namespace GarbeRel.Controllers
         [HttpPost]
         public ActionResult CalculationOfRoyalties(int Author, string txtFromDate, string txtToDate, int? GroupStt)
         {
-            string fromDataExport = txtFromDate;
-            string toDataExport = txtToDate;
-            int exportAu = Author;
-            List<ExportArticleModel> lstModel = ExportArticleModel.GetItemList(fromDataExport, toDataExport, exportAu, GroupStt.HasValue ? GroupStt.Value : 1);
+            List<ExportArticleModel> lstModel = ExportArticleModel.GetItemList(txtFromDate, txtToDate, Author, GroupStt.HasValue ? GroupStt.Value : 1);
             Workbook document = new Workbook(WorkbookFormat.Excel97To2003);
             Worksheet oldSheet = document.Worksheets.Add("Sheet 1");
             int irow = 1;
@@ -186,7 +183,7 @@ namespace GarbeRel.Controllers
                 var artID = ArticleID[i];
                 udv_Articles checkArt = new udv_Articles();
                 checkArt = sdl.udv_Articles.SingleOrDefault(d => d.ArticleID == artID);
-                checkArt.IsPayment = Convert.ToBoolean(Payment[i]);
+                checkArt.IsPayment = Payment[i];
                 sdl.SaveChanges();
             }
             return RedirectToAction("CheckPayment", "Royalty");
@@ -226,7 +223,7 @@ namespace GarbeRel.Controllers
                 var artID = ArticleID[i];
                 udv_Articles checkArt = new udv_Articles();
                 checkArt = sdl.udv_Articles.SingleOrDefault(d => d.ArticleID == artID);
-                checkArt.RankID = Convert.ToInt32(RankID[i]);
+                checkArt.RankID = RankID[i];
                 sdl.SaveChanges();
             }
             return RedirectToAction("RankArticles", "Royalty");
