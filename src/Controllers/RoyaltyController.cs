@@ -65,13 +65,13 @@ namespace GarbeRel.Controllers
             string sToDate = string.Format("{0:dd/MM/yyyy}", txtToDate);
             sToDate = sToDate.Replace("-", "/");  ViewBag.Todate = sToDate;
             int count = id == null ? 0 : id.Value;
-            int offset = count == 0 ? 1 : count;
+            int page = count == 0 ? 1 : count;
             RoyaltyModel s = new RoyaltyModel();
             int total = s.GetTotalSearch(txtFromDate, txtToDate, Author, GroupStt.HasValue ? GroupStt.Value : 1);
             string sFind = "";
             List<udv_Articles> lstArtice = new List<udv_Articles>();
             sFind = "?Author=" + Author + "&txtFromDate=" + txtFromDate + "&txtToDate=" + txtToDate + "&GroupStt=" + (GroupStt.HasValue ? GroupStt.Value : 1).ToString();
-            PagingController(Url.Action("CalculationOfRoyalties/"), total, offset, sFind);
+            PagingController(Url.Action("CalculationOfRoyalties/"), total, page, sFind);
 
             if (total > 0)
             {
@@ -120,20 +120,20 @@ namespace GarbeRel.Controllers
         {
             List<ExportArticleModel> lstModel = ExportArticleModel.GetItemList(txtFromDate, txtToDate, Author, GroupStt.HasValue ? GroupStt.Value : 1);
             Workbook document = new Workbook(WorkbookFormat.Excel97To2003);
-            Worksheet oldSheet = document.Worksheets.Add("Sheet 1");
+            Worksheet sheet = document.Worksheets.Add("Sheet 1");
             int irow = 1;
             var memoryStream = new MemoryStream();
             var streamWriter = new StreamWriter(memoryStream, System.Text.Encoding.UTF8);
             foreach (var item in lstModel)
             {
-                oldSheet.Rows[irow].Cells[0].Value = irow;
-                oldSheet.Rows[irow].Cells[1].Value = item.MaBaiViet;
-                oldSheet.Rows[irow].Cells[2].Value = item.Title;
-                oldSheet.Rows[irow].Cells[3].Value = item.TacGia;
-                oldSheet.Rows[irow].Cells[4].Value = item.TuNgay;
-                oldSheet.Rows[irow].Cells[5].Value = item.DenNgay;
-                oldSheet.Rows[irow].Cells[6].Value = item.XepHang;
-                oldSheet.Rows[irow].Cells[7].Value = item.NhuanBut;
+                sheet.Rows[irow].Cells[0].Value = irow;
+                sheet.Rows[irow].Cells[1].Value = item.MaBaiViet;
+                sheet.Rows[irow].Cells[2].Value = item.Title;
+                sheet.Rows[irow].Cells[3].Value = item.TacGia;
+                sheet.Rows[irow].Cells[4].Value = item.TuNgay;
+                sheet.Rows[irow].Cells[5].Value = item.DenNgay;
+                sheet.Rows[irow].Cells[6].Value = item.XepHang;
+                sheet.Rows[irow].Cells[7].Value = item.NhuanBut;
                 irow++;
             }
             Save(document);
@@ -157,11 +157,11 @@ namespace GarbeRel.Controllers
             var lstCate = sdl.udv_Categories.Where(d => d.IsActive == true && d.Remove == true).ToList();   ViewData["lstCate"] = lstCate;
             var lstWriter = sdl.udv_Author.OrderBy(a => a.AuthorID).ToList();  ViewData["lstWriter"] = lstWriter;
             int count = id == null ? 0 : id.Value;
-            int offset = count == 0 ? 1 : count; 
+            int page = count == 0 ? 1 : count; 
             RoyaltyModel s = new RoyaltyModel(); 
             int total = s.GetTotalSearch(CateID == null ? 0 : CateID.Value, Search, Writer == null ? 0 : Writer.Value, sDate);
             string sFind = "?Search=" + Search + "&CateID=" + CateID + "&Writer=" + Writer + "&DateRelease=" + DateRelease + "&Count=" + Count;
-            PagingControllerWidthCount(Url.Action("CheckPayment/"), total, offset, sFind, Count == null ? 10 : Count.Value);
+            PagingControllerWidthCount(Url.Action("CheckPayment/"), total, page, sFind, Count == null ? 10 : Count.Value);
             List<udv_Articles> lstArtice = new List<udv_Articles>();
             if (total > 0)
             {
@@ -195,11 +195,11 @@ namespace GarbeRel.Controllers
             var lstCate = sdl.udv_Categories.Where(d => d.IsActive == true && d.Remove == true).ToList();  ViewData["lstCate"] = lstCate;
             var lstWriter = sdl.udv_Author.OrderBy(a => a.AuthorID).ToList();  ViewData["lstWriter"] = lstWriter;
             int count = id == null ? 0 : id.Value;
-            int offset = count == 0 ? 1 : count;
+            int page = count == 0 ? 1 : count;
             ArticlesModel s = new ArticlesModel();
             int total = s.GetTotalSearch(CateID == null ? 0 : CateID.Value, Search, Writer == null ? 0 : Writer.Value, sDate);
             string sFind = "?Search=" + Search + "&CateID=" + CateID + "&Writer=" + Writer + "&DateRelease=" + DateRelease + "&Count=" + Count;
-            PagingControllerWidthCount(Url.Action("RankArticles/"), total, offset, sFind, Count == null ? 10 : Count.Value);
+            PagingControllerWidthCount(Url.Action("RankArticles/"), total, page, sFind, Count == null ? 10 : Count.Value);
             List<udv_Articles> lstArtice = new List<udv_Articles>();
             if (total > 0)
             {
