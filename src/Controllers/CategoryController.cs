@@ -35,7 +35,7 @@ namespace GarbeRel.Controllers
                     updateCate.AddedDate = DateTime.Now;
                     updateCate.Description = category.Description;
                     updateCate.ImageAlt = category.ImageAlt;
-                    updateCate.DisplayOrder = Convert.ToInt32(category.DisplayOrder);
+                    updateCate.DisplayOrder = category.DisplayOrder;
                     if (Countries == null)
                     {
                         updateCate.ParentID = 0;
@@ -45,8 +45,8 @@ namespace GarbeRel.Controllers
                         updateCate.ParentID = Countries;
                     }
                     updateCate.Title = category.Title;
-                    updateCate.PagingSize = Convert.ToInt32(category.PagingSize);
-                    updateCate.IsActive = Convert.ToBoolean(category.IsActive);
+                    updateCate.PagingSize = category.PagingSize;
+                    updateCate.IsActive = category.IsActive;
                     updateCate.Remove = true;
                     updateCate.ImageUrl = filePathSave;
                     sdl.udv_Categories.Add(updateCate);
@@ -65,11 +65,11 @@ namespace GarbeRel.Controllers
                     updateCate.AddedDate = DateTime.Now;
                     updateCate.Description = category.Description;
                     updateCate.ImageAlt = category.ImageAlt;
-                    updateCate.DisplayOrder = Convert.ToInt32(category.DisplayOrder);
+                    updateCate.DisplayOrder = category.DisplayOrder;
                     updateCate.ParentID = Countries;
                     updateCate.Title = category.Title;
-                    updateCate.PagingSize = Convert.ToInt32(category.PagingSize);
-                    updateCate.IsActive = Convert.ToBoolean(category.IsActive);
+                    updateCate.PagingSize = category.PagingSize;
+                    updateCate.IsActive = category.IsActive;
                     updateCate.Remove = true;
                     sdl.SaveChanges();
                 }
@@ -142,8 +142,7 @@ namespace GarbeRel.Controllers
         public SelectList GetCountrySelectList()
         {
             var countryQuery = CategoryParent.GetCountries();
-            var countries = new SelectList(countryQuery.ToArray(), "Code", "Name");
-            return countries;
+            return new SelectList(countryQuery.ToArray(), "Code", "Name");
         }
 
         public ActionResult CountryList()
