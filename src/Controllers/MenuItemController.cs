@@ -18,8 +18,7 @@ namespace GarbeRel.Controllers
             LoadLenTreeView();
             ViewBag.Country = GetCountrySelectList();            
             ViewBag.CountryChuyenMuc = GetCountrySelectListChuyenMuc();
-            List<MenuItemChild> l = new List<MenuItemChild>();
-            ViewBag.ChuyenMucCon = new SelectList(l, "CateIdMenu", "TitleMenu");
+            ViewBag.ChuyenMucCon = new SelectList(new List<MenuItemChild>(), "CateIdMenu", "TitleMenu");
             return View("Index");
         }
         [ValidateInput(false)]
@@ -118,27 +117,27 @@ namespace GarbeRel.Controllers
         {
             try
             {
-                List<MenuItemChild> l, l1;
-                l = sdl.udv_Categories.Where(p => p.ParentID == id)
+                List<MenuItemChild> children, options;
+                children = sdl.udv_Categories.Where(p => p.ParentID == id)
                .Select(p => new MenuItemChild
                {
                    CateIdMenu = p.CateID,
                    TitleMenu = p.Title
                })
                .ToList();
-                l1 = new List<MenuItemChild>();
-                MenuItemChild m1 = new MenuItemChild();
-                m1.CateIdMenu = 0;
-                m1.TitleMenu = "[Chọn chuyên mục con]";
-                l1.Add(m1);
-                foreach (MenuItemChild item in l)
+                options = new List<MenuItemChild>();
+                MenuItemChild option = new MenuItemChild();
+                option.CateIdMenu = 0;
+                option.TitleMenu = "[Chọn chuyên mục con]";
+                options.Add(option);
+                foreach (MenuItemChild item in children)
                 {
-                    m1 = new MenuItemChild();
-                    m1.CateIdMenu = item.CateIdMenu;
-                    m1.TitleMenu = item.TitleMenu;
-                    l1.Add(m1);
+                    option = new MenuItemChild();
+                    option.CateIdMenu = item.CateIdMenu;
+                    option.TitleMenu = item.TitleMenu;
+                    options.Add(option);
                 }
-                return Json(l1);
+                return Json(options);
             }
             catch
             {
