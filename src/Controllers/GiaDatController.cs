@@ -118,8 +118,8 @@ namespace GarbeRel.Controllers
                 // If no boxes are ticked, chkId is null and nothing is changed.
                 for (int i = 0; chkId != null && i < chkId.Length; i++)
                 {
-                    int temp = chkId[i];
-                    var dt = sdl.udv_LandPrice.SingleOrDefault(d => d.ID == temp);
+                    int id = chkId[i];
+                    var dt = sdl.udv_LandPrice.SingleOrDefault(d => d.ID == id);
                     dt.IsRemove = false;
                     // Each record is saved on its own, so if one fails, the ones before it stay
                     // changed and the rest are not processed.

@@ -117,8 +117,8 @@ namespace GarbeRel.Controllers
             {
                 for (int i = 0; chkId != null && i < chkId.Length; i++)
                 {
-                    int temp = chkId[i];
-                    udv_PowerCutSchedule d = sdl.udv_PowerCutSchedule.Where(d1 => d1.ScheduleID == temp).SingleOrDefault();
+                    int id = chkId[i];
+                    udv_PowerCutSchedule d = sdl.udv_PowerCutSchedule.Where(d1 => d1.ScheduleID == id).SingleOrDefault();
                     d.IsRemove = false;
                     sdl.SaveChanges();
                 }

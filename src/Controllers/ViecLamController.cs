@@ -80,8 +80,8 @@ namespace GarbeRel.Controllers
             {
                 for (int i = 0; chkId != null && i < chkId.Length; i++)
                 {
-                    int temp = chkId[i];
-                    udv_ViecLam d = sdl.udv_ViecLam.Where(d1 => d1.ID == temp).SingleOrDefault();
+                    int id = chkId[i];
+                    udv_ViecLam d = sdl.udv_ViecLam.Where(d1 => d1.ID == id).SingleOrDefault();
                     d.IsRemove = false;
                     sdl.SaveChanges();
                 }
