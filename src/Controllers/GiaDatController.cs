@@ -24,9 +24,9 @@ namespace GarbeRel.Controllers
                 var total = gd.GetTotalSearch(Year);
                 // The paging links carry the Year filter in their query string, so moving between
                 // pages keeps the same filter.
-                string extension = "?Year=" + Year;
+                string param = "?Year=" + Year;
                 // This call must come before GetListSearch, which reads start and offset.
-                PagingController(Url.Action("Index/"),  total,page, extension);
+                PagingController(Url.Action("Index/"),  total,page, param);
 
                 var list = new List<udv_LandPrice>();
                 // With no matching records, the query is skipped and the view gets an empty list
@@ -81,8 +81,7 @@ namespace GarbeRel.Controllers
             // SingleOrDefault gives null for an unknown id and throws if the id matches more than
             // one row.
             var dt = sdl.udv_LandPrice.Where(s => s.ID == id).SingleOrDefault<udv_LandPrice>();
-            var dtModel = GiaDatModel.MappingToModel(dt);
-            return View("Edit", dtModel);
+            return View("Edit", GiaDatModel.MappingToModel(dt));
         }
 
         [ValidateInput(false)]

@@ -45,9 +45,7 @@ namespace GarbeRel.Controllers
         {
             udv_RaoVat rvModel = sdl.udv_RaoVat.Where(s => s.ID == id).SingleOrDefault();
 
-            RaoVatModel rvModels = RaoVatModel.MappingToModel(rvModel);
-
-            return View("Edit", rvModels);
+            return View("Edit", RaoVatModel.MappingToModel(rvModel));
         }
 
         [HttpPost, ValidateInput(false)]

@@ -47,9 +47,7 @@ namespace GarbeRel.Controllers
         {
             udv_ViecLam vlModel = sdl.udv_ViecLam.Where(s => s.ID == id).SingleOrDefault();
 
-            ViecLamModel vlModels = ViecLamModel.MappingToModel(vlModel);
-
-            return View("Edit", vlModels);
+            return View("Edit", ViecLamModel.MappingToModel(vlModel));
         }
 
         [HttpPost, ValidateInput(false)]
