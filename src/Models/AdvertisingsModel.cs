@@ -19,24 +19,20 @@ namespace GarbeRel.Models
     GarbeRelEntities sdl = new GarbeRelEntities();
     public int GetTotalSearch(string qsearch)
     {
-      var qrec = GenerateQuerySearch(qsearch);
-      var qret = qrec.Count();
-      return qret;
+      return GenerateQuerySearch(qsearch).Count();
     }
     private IQueryable<udv_Advertise> GenerateQuerySearch(string Search)
     {
       // An empty or null search matches every row; otherwise rows whose position name contains the
       // text. The check runs inside the translated query.
-      var qrec = sdl.udv_Advertise.Where(d => (!string.IsNullOrEmpty(Search) && d.udv_PostionAdv.NamePA.Contains(Search)) || string.IsNullOrEmpty(Search));
-      return qrec;
+      return sdl.udv_Advertise.Where(d => (!string.IsNullOrEmpty(Search) && d.udv_PostionAdv.NamePA.Contains(Search)) || string.IsNullOrEmpty(Search));
     }
     public List<udv_Advertise> GetListSearch(int start, int offset, string qsearch)
     {
-      var qrec = GenerateQuerySearch(qsearch);
+      var query = GenerateQuerySearch(qsearch);
       // Ordering before Skip is required for paging in Entity Framework. With start 20 and offset
       // 10 this returns rows 21 to 30 by DisplayOrder.
-      var qret = qrec.OrderBy(d => d.DisplayOrder).Skip(start).Take(offset).ToList();
-      return qret;
+      return query.OrderBy(d => d.DisplayOrder).Skip(start).Take(offset).ToList();
     }
     /// <summary>
     /// Looks up by AdvID and returns null when no row matches.
