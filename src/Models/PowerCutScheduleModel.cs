@@ -48,8 +48,7 @@ namespace GarbeRel.Models
         public int GetTotalSearch()
         {
             var PowerCutSchedule = sdl.udv_PowerCutSchedule.Where(s => s.IsRemove == true).ToList();
-            int total = PowerCutSchedule.Count();
-            return total;
+            return PowerCutSchedule.Count();
         }
         /// <summary>
         /// Returns a page with the newest DateCut first. For example, start 20 and offset 10 gives
@@ -58,8 +57,7 @@ namespace GarbeRel.Models
         public List<udv_PowerCutSchedule> GetListSearch(int start, int offset)
         {
             var PowerCutSchedule = sdl.udv_PowerCutSchedule.Where(s => s.IsRemove == true).ToList();
-            var q = PowerCutSchedule.OrderByDescending(d => d.DateCut).Skip(start).Take(offset).ToList();
-            return q;
+            return PowerCutSchedule.OrderByDescending(d => d.DateCut).Skip(start).Take(offset).ToList();
         }
     }
 }

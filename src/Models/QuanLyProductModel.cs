@@ -13,9 +13,7 @@ namespace GarbeRel.Models
         private GarbeRelEntities sdl = new GarbeRelEntities();
         public int GetTotalSearch(int MaDanhMuc, string qsearch)
         {
-            var q = GenerateQuerySearch(qsearch, MaDanhMuc);
-            int total = q.Count();
-            return total;
+            return GenerateQuerySearch(qsearch, MaDanhMuc).Count();
         }
         /// <summary>
         /// A null or empty Search drops the keyword test, and CateID 0 matches every category. For
