@@ -46,9 +46,7 @@ namespace GarbeRel.Models
             var objSearch = GenerateQuerySearch(qsearch, MaDanhMuc);
             // Ordering by GalleryID before Skip and Take keeps page boundaries stable; for
             // example, start 20 and offset 10 return rows 21 to 30.
-            var listSearch = objSearch.OrderBy(d => d.GalleryID).Where(s => s.Remove == true).Skip(start).Take(offset).ToList();
-
-            return listSearch;
+            return objSearch.OrderBy(d => d.GalleryID).Where(s => s.Remove == true).Skip(start).Take(offset).ToList();
         }
 
         public int flag { get; set; }

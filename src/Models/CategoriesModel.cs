@@ -34,9 +34,7 @@ namespace GarbeRel.Models
             var objSearch = GenerateQuerySearch(cateID);
             // Ordering by CateID before Skip and Take keeps paging deterministic; start is a row
             // offset, not a page number.
-            var listSearch = objSearch.OrderBy(d => d.CateID).Skip(start).Take(offset).ToList();
-
-            return listSearch;
+            return objSearch.OrderBy(d => d.CateID).Skip(start).Take(offset).ToList();
         }
 
         /// <summary>
@@ -46,7 +44,7 @@ namespace GarbeRel.Models
         /// </summary>
         public CategoriesModel MappingToModel(udv_Categories item)
         {
-            var model = new CategoriesModel()
+            return new CategoriesModel()
             {
                 CateID = item.CateID,
                 AddedDate = Convert.ToDateTime(item.AddedDate),
@@ -70,7 +68,6 @@ namespace GarbeRel.Models
                 UrlRewrite = item.UrlRewrite,
                 Positon = item.Positon.Value,
             };
-            return model;
         }
         /// <summary>
         /// Every field is copied as it stands, so dates left unset on the model arrive as
@@ -78,7 +75,7 @@ namespace GarbeRel.Models
         /// </summary>
         public udv_Categories MappingToEntity(CategoriesModel model)
         {
-            var item = new udv_Categories()
+            return new udv_Categories()
             {
                 CateID = model.CateID,
                 AddedDate=model.AddedDate,
@@ -102,7 +99,6 @@ namespace GarbeRel.Models
                 UrlRewrite=model.UrlRewrite,
                 Positon=model.Positon,
             };
-            return item;
         }
         public int CateID { get; set; }
         public DateTime AddedDate { get; set; }

@@ -82,9 +82,7 @@ namespace GarbeRel.Models
             var objSearch = GenerateQuerySearch(qsearch);
             // Ordering by Title before Skip and Take fixes the page contents, but rows with equal
             // titles may fall on either side of a page boundary.
-            var listSearch = objSearch.OrderBy(d => d.Title).Skip(start).Take(offset).ToList();
-
-            return listSearch;
+            return objSearch.OrderBy(d => d.Title).Skip(start).Take(offset).ToList();
         }
 
         public int CommentID { get; set; }
@@ -126,9 +124,7 @@ namespace GarbeRel.Models
         public List<udv_VideoComments> GetListSearch(int start, int offset, string qsearch)
         {
             var objSearch = GenerateQuerySearch(qsearch);
-            var listSearch = objSearch.OrderBy(d => d.Title).Skip(start).Take(offset).ToList();
-
-            return listSearch;
+            return objSearch.OrderBy(d => d.Title).Skip(start).Take(offset).ToList();
         }
 
         public int CommentID { get; set; }
