@@ -39,8 +39,7 @@ namespace GarbeRel.Models
             // integer, or Convert.ToInt32 throws FormatException.
             int sobao = (Search != "0" && Search != null && Search != "") ? Convert.ToInt32(Search) : 0;
             // Rows are kept only when IsRemove is true.
-            IQueryable<NewPaper> query = sdl.NewPaper.Where(d => (d.Number.Value == sobao || sobao == 0) && (txtFromDate == null || d.Datetime >= txtFromDateTmp) && (txtToDate == null || d.Datetime <= txtToDateTmp) && d.IsRemove == true);
-            return query;
+            return sdl.NewPaper.Where(d => (d.Number.Value == sobao || sobao == 0) && (txtFromDate == null || d.Datetime >= txtFromDateTmp) && (txtToDate == null || d.Datetime <= txtToDateTmp) && d.IsRemove == true);
         }
         /// <summary>
         /// start is the number of rows to skip and offset the page size; start 20, offset 10 gives

@@ -31,8 +31,7 @@ namespace GarbeRel.Models
             // "0", null and an empty search box mean any number.
             int sobao = (Search != "0" && !string.IsNullOrEmpty(Search)) ? Convert.ToInt32(Search) : 0;
             // Only rows where IsRemove is true match; with a number, only rows of that number.
-            IQueryable<NewPaper> query = sdl.NewPaper.Where(d => (d.Number.Value == sobao || sobao == 0) && d.IsRemove == true);
-            return query;
+            return sdl.NewPaper.Where(d => (d.Number.Value == sobao || sobao == 0) && d.IsRemove == true);
         }
         /// <summary>
         /// start is the number of rows to skip and offset the page size; the list also keeps only
