@@ -109,11 +109,11 @@ namespace GarbeRel.Models
         /// The role, user-in-role and user entity properties are carried along for the view and are
         /// not validated.
         /// </summary>
-        private udv_Roles roleID;
+        private udv_Roles role;
         public udv_Roles tenQuyen1
         {
-            set { roleID = value; }
-            get { return roleID; }
+            set { role = value; }
+            get { return role; }
         }
 
         private udv_UsersInRoles layrole;
@@ -123,11 +123,11 @@ namespace GarbeRel.Models
             get { return layrole; }
         }
 
-        private udvaspnet_Users username;
+        private udvaspnet_Users aspnetUser;
         public udvaspnet_Users userId1
         {
-            set { username = value; }
-            get { return username; }
+            set { aspnetUser = value; }
+            get { return aspnetUser; }
         }
     }
 }
