@@ -281,23 +281,23 @@ namespace GarbeRel.Models
         public static udv_ViecLam MappingToEntity(ViecLamModel vlModel)
         {
             // Carrer and Province names are not copied; only their ids go back to the record.
-            var model = new udv_ViecLam();
-            model.ID = vlModel.ID;
-            model.Title = vlModel.Title;
-            model.Description = vlModel.Description;
-            model.Abstract = vlModel.Abstract;
-            model.CarrerID = vlModel.CarrerID;
-            model.ProvinceID = vlModel.ProvinceID;
-            model.ImageUrl = vlModel.ImageUrl;
-            model.Employee = vlModel.Employee;
-            model.Email = vlModel.Email;
-            model.Address = vlModel.Address;
-            model.Phone = vlModel.Phone;
+            var entity = new udv_ViecLam();
+            entity.ID = vlModel.ID;
+            entity.Title = vlModel.Title;
+            entity.Description = vlModel.Description;
+            entity.Abstract = vlModel.Abstract;
+            entity.CarrerID = vlModel.CarrerID;
+            entity.ProvinceID = vlModel.ProvinceID;
+            entity.ImageUrl = vlModel.ImageUrl;
+            entity.Employee = vlModel.Employee;
+            entity.Email = vlModel.Email;
+            entity.Address = vlModel.Address;
+            entity.Phone = vlModel.Phone;
             // An AddedDate that was never set goes in as DateTime.MinValue, not null.
-            model.AddedDate = vlModel.AddedDate;
-            model.IsRemove = vlModel.IsRemove;
-            model.IsActive = vlModel.IsActive;
-            return model;
+            entity.AddedDate = vlModel.AddedDate;
+            entity.IsRemove = vlModel.IsRemove;
+            entity.IsActive = vlModel.IsActive;
+            return entity;
         }
     }
 }
