@@ -174,7 +174,7 @@ namespace GarbeRel.Controllers
 
                 ViewData["loaiViTri"] = sdl.udv_Advertise.Where(d => d.AdvID.Equals(id)).SingleOrDefault().Position.ToString();
                 AdvertisingsModel advertising = new AdvertisingsModel();
-                udv_Advertise storedAd = advertising.GetArticlesComment(id);
+                udv_Advertise storedAd = advertising.GetAdvertising(id);
                 //Thong tin nguoi gui
                 advertising.CustomerName = storedAd.CustomerName;
                 advertising.Address = storedAd.Address;

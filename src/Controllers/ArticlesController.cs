@@ -672,7 +672,7 @@ namespace GarbeRel.Controllers
                 ViewData["lstCate"] = cate;
                 ArticlesModel model = new ArticlesModel();
                 //Load bài viết lên
-                var temp = model.GetArticlesComment(id);
+                var temp = model.GetArticle(id);
                 model.Title = temp.Title;
                 model.Title = temp.Title;
                 model.AuthorId = temp.AddedBy.Value;

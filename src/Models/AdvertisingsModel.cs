@@ -37,7 +37,7 @@ namespace GarbeRel.Models
     /// <summary>
     /// Looks up by AdvID and returns null when no row matches.
     /// </summary>
-    public udv_Advertise GetArticlesComment(int id)
+    public udv_Advertise GetAdvertising(int id)
     {
       return sdl.udv_Advertise.FirstOrDefault(d => d.AdvID == id);
     }

@@ -104,7 +104,7 @@ namespace GarbeRel.Models
         /// <summary>
         /// The article with this id, or null; its author loads from this model's context.
         /// </summary>
-        public udv_Articles GetArticlesComment(int id)
+        public udv_Articles GetArticle(int id)
         {
             return sdl.udv_Articles.FirstOrDefault(a => a.ArticleID == id);
         }
