@@ -99,7 +99,7 @@ namespace GarbeRel.Controllers
         /// </summary>
         [HttpPost]
         [ValidateInput(false)]
-        public ActionResult ArticleEdit(PhoToComment photoComment, string Command, FormCollection collectionForm)
+        public ActionResult ArticleEdit(PhoToComment articleComment, string Command, FormCollection collectionForm)
         {
             // Command holds the caption of the button that was pressed, so these literals must
             // match the button values in the view exactly.
@@ -110,10 +110,10 @@ namespace GarbeRel.Controllers
                 // The row to update is the id in the address the form posted to, not the posted
                 // model's. The CommentID assigned just below is replaced by the query result.
                 int id = Convert.ToInt32(RouteData.Values["id"]);
-                currentComment.CommentID = photoComment.CommentID;
+                currentComment.CommentID = articleComment.CommentID;
                 currentComment = sdl.udv_ArticleComments.Where(d => d.CommentID.Equals(id)).SingleOrDefault();
-                currentComment.Comment = photoComment.Comment;
-                currentComment.IsActive = photoComment.IsActive;
+                currentComment.Comment = articleComment.Comment;
+                currentComment.IsActive = articleComment.IsActive;
 
 
                 
@@ -390,7 +390,7 @@ namespace GarbeRel.Controllers
 
         [ValidateInput(false)]
         [HttpPost]
-        public ActionResult VideoEdit(VideosComment photoComment, string Command, FormCollection collectionForm)
+        public ActionResult VideoEdit(VideosComment videoComment, string Command, FormCollection collectionForm)
         {
             if (Command.Equals("Lưu"))
             { 
@@ -398,10 +398,10 @@ namespace GarbeRel.Controllers
                 udv_VideoComments currentVideoComment = new udv_VideoComments();
                 // The id comes from the address the form posted to, as in ArticleEdit.
                 int id = Convert.ToInt32(RouteData.Values["id"]);
-                currentVideoComment.CommentID = photoComment.CommentID;
+                currentVideoComment.CommentID = videoComment.CommentID;
                 currentVideoComment = sdl.udv_VideoComments.Where(d => d.CommentID.Equals(id)).SingleOrDefault();
-                currentVideoComment.Comment = photoComment.Comment;
-                currentVideoComment.IsActive = photoComment.IsActive;
+                currentVideoComment.Comment = videoComment.Comment;
+                currentVideoComment.IsActive = videoComment.IsActive;
 
                 string levels = collectionForm["level"];
 

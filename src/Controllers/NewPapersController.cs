@@ -50,7 +50,7 @@ namespace GarbeRel.Controllers
         }
 
         [HttpPost,ValidateInput(false)]
-        public ActionResult AddNewPaper(HttpPostedFileBase[] files, FormCollection collection,NewPaperModel galleryImageModel)
+        public ActionResult AddNewPaper(HttpPostedFileBase[] files, FormCollection collection,NewPaperModel paperModel)
         {
             try
             {
@@ -62,13 +62,13 @@ namespace GarbeRel.Controllers
                 }
 
                 NewPaper collectionBai = new NewPaper();
-                collectionBai.Number = galleryImageModel.Number;
-                collectionBai.ImageAlt = galleryImageModel.ImageAlt;
+                collectionBai.Number = paperModel.Number;
+                collectionBai.ImageAlt = paperModel.ImageAlt;
                 collectionBai.ImageUrl = strImg;
                 collectionBai.IsRemove = true;
-                collectionBai.IsActive = galleryImageModel.IsActive;
+                collectionBai.IsActive = paperModel.IsActive;
                 collectionBai.Datetime = DateTime.Now;
-                collectionBai.Number = galleryImageModel.Number;
+                collectionBai.Number = paperModel.Number;
                 sdl.NewPaper.Add(collectionBai);
                 sdl.SaveChanges();
                 return RedirectToAction("Index", "UploadPaperMvc3", new { id = collectionBai.idPaper });
