@@ -69,16 +69,15 @@ namespace GarbeRel.Controllers
             string imageName = Path.GetFileName(id);
             string fullPath = System.IO.Path.Combine(Server.MapPath("~/UserUpload/GalleryImages/Ablum"), imageName);
 
-            var context = HttpContext;
             if (System.IO.File.Exists(fullPath))
             {
-                context.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + imageName + "\"");
-                context.Response.ContentType = "application/octet-stream";
-                context.Response.ClearContent();
-                context.Response.WriteFile(fullPath);
+                HttpContext.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + imageName + "\"");
+                HttpContext.Response.ContentType = "application/octet-stream";
+                HttpContext.Response.ClearContent();
+                HttpContext.Response.WriteFile(fullPath);
             }
             else
-                context.Response.StatusCode = 404;
+                HttpContext.Response.StatusCode = 404;
         }
 
         [HttpPost]
